@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+using Dalritor.Bridges;
+using Dalritor.OnlineBooking;
+
+namespace Dalritor
+{
+	class CorePlugin : Plugin
+	{
+		/// <summary>
+		/// Core plugin that fills the shared lists through named filters. Each filter adds to the
+		/// list it receives and must return it for the next filter.
+		/// </summary>
+		public CorePlugin() : base(
+			"Zalvoro.Plugins.Core",
+			"Example Vendor B.V. <support@vendor.example>",
+			"Provides core functionality")
+		{
+			// Settings pages are added in this order, which the settings view receives unchanged.
+			RegisterFilter<List<SettingsPage>>("get_setting_pages", (value, args) =>
+			{
+				value.Add(new SettingsPageGeneral());
+				value.Add(new SettingsPageBank());
+				value.Add(new SettingsPageContact());
+				value.Add(new SettingsPageExternalApplications());
+				value.Add(new SettingsPageAppointmentBooks());
+				value.Add(new SettingsPageAppointmentCategories());
+				value.Add(new SettingsPageUserGroups());
+				value.Add(new SettingsPageUsers());
+				value.Add(new SettingsPageProcedures());
+				value.Add(new EmailSettingsPage());
+				value.Add(new SmsSettingsPage());
+				value.Add(new SettingsPageBackup());
+				value.Add(new SettingsPageOnlineBooking());
+
+				return value;
+			});
+
+			RegisterFilter<List<MedicalControl>>("get_patient_medical", (value, args) =>
+			{
+				value.Add(new PatientControlMedialHistory());
+				value.Add(new PatientControlMedicalPlan());
+
+				return value;
+			});
+
+			// Returns the list unchanged so the filter chain keeps any bridges added by other
+			// plugins.
+			RegisterFilter<List<IBridge>>("get_bridges", (value, args) =>
+			{
+				return value;
+			});
+
+			RegisterFilter<List<Permission>>("get_permissions", (value, args) =>
+			{
+				// Permission keys are stored by string, so renaming them would detach existing
+				// grants.
+				value.Add(new Permission("modules.financial", Strings.financial, ""));
+				value.Add(new Permission("modules.management", Strings.management, ""));
+
+				return value;
+			});
+		}
+	}
+}

@@ -1,0 +1,238 @@
+using System;
+using System.Windows.Forms;
+
+using MySql.Data.MySqlClient;
+using Dalritor.Data;
+
+namespace Dalritor
+{
+    static class InvoiceHelper
+    {
+        /// <summary>
+        /// Records a payment. Any part beyond the outstanding balance becomes a second payment row
+        /// with no invoice, which is patient credit. Returns the invoice-linked transaction id, or
+        /// 0.
+        /// </summary>
+        public static int ProcessPayment(int patientId, int invoiceId, decimal amount, string description)
+        {
+            // A zero amount writes nothing and returns 0.
+            if (amount == 0) return 0;
+
+            int id = 0;
+
+            using (var connection = Database.Connection)
+            {
+                using (var transaction = connection.BeginTransaction())
+                {
+                    int    status      = 0;
+                    decimal invoiceAmount = 0;
+                    decimal amountPaid   = 0;
+
+                    using (var command = connection.CreateCommand())
+                    {
+                        command.CommandText = "SELECT `amount`, `amount_paid`, `status` FROM invoices WHERE id = ?invoiceId";
+
+                        command.Parameters.Add("?invoiceId", MySqlDbType.Int32).Value = invoiceId;
+
+                        using (var reader = command.ExecuteReader())
+                        {
+                            // Unknown invoice: returns 0 before any write, and the transaction is
+                            // disposed without commit.
+                            if (!reader.Read()) return 0;
+
+                            invoiceAmount = (decimal)reader["amount"];
+                            amountPaid    = (decimal)reader["amount_paid"];
+                            status        = (int)   reader["status"];
+                        }
+                    }
+
+                    decimal credit = 0;
+
+                    // Example: invoice 100, already paid 60, payment 70. Remaining is 40, credit
+                    // is 30, and 40 is booked on the invoice.
+                    if ((amountPaid + amount) > invoiceAmount)
+                    {
+                        decimal remaining = invoiceAmount - amountPaid;
+
+                        credit = amount - remaining;
+                        // Capping keeps amount_paid from ever exceeding the invoice amount through
+                        // this path.
+                        amount = remaining;
+                    }
+
+                    using (var command = connection.CreateCommand())
+                    {
+                        command.CommandText =
+                            "INSERT INTO `transactions` " +
+                                "(`patient_id`, `invoice_id`, `type`, `description`, `amount`, `date`) " +
+                            "VALUES " +
+                                "(?patientId, ?invoiceId, 'payment', ?description, ?amount, NOW())";
+
+                        command.Parameters.Add("?patientId",   MySqlDbType.Int32).Value   = patientId;
+                        command.Parameters.Add("?invoiceId",   MySqlDbType.Int32).Value   = invoiceId;
+                        command.Parameters.Add("?description", MySqlDbType.VarChar).Value = description;
+                        command.Parameters.Add("?amount",      MySqlDbType.Decimal).Value = amount;
+
+                        command.ExecuteNonQuery();
+
+                        // Captured from the first insert, so the returned id always refers to the
+                        // invoice payment, never the credit row.
+                        id = Convert.ToInt32(command.LastInsertedId);
+                    }
+
+                    using (var command = connection.CreateCommand())
+                    {
+                        command.CommandText =
+                            "UPDATE `invoices` SET " +
+                                "`amount_pending` = ?amountPending, " +
+                                "`amount_paid`    = ?amountPaid, " +
+                                "`paid`           = ?paid, " +
+                                "`status`         = ?status " +
+                            "WHERE `id` = ?invoiceId";
+
+                        // Example: invoice 100, paid 60, payment 30. amount_paid becomes 90,
+                        // amount_pending 10, and status is left unchanged.
+                        decimal amountPaidNew = amountPaid + amount;
+
+                        command.Parameters.Add("?amountPending", MySqlDbType.Decimal).Value = invoiceAmount - amountPaidNew;
+                        command.Parameters.Add("?amountPaid",    MySqlDbType.Decimal).Value = amountPaidNew;
+                        // Paid and status 1 are set only when the invoice is settled exactly.
+                        // Otherwise the previous status is kept.
+                        command.Parameters.Add("?paid",          MySqlDbType.Bit).Value     = invoiceAmount == amountPaidNew;
+                        command.Parameters.Add("?status",        MySqlDbType.Int32).Value   = invoiceAmount == amountPaidNew ? 1 : status;
+                        command.Parameters.Add("?invoiceId",     MySqlDbType.Int32).Value   = invoiceId;
+
+                        command.ExecuteNonQuery();
+                    }
+
+                    // A credit row is written only on overpayment.
+                    if (credit > 0)
+                    {
+                        using (var command = connection.CreateCommand())
+                        {
+                            command.CommandText =
+                                "INSERT INTO `transactions` " +
+                                    "(`patient_id`, `invoice_id`, `type`, `description`, `amount`, `date`) " +
+                                "VALUES " +
+                                    "(?patientId, ?invoiceId, 'payment', ?description, ?amount, NOW())";
+
+                            command.Parameters.Add("?patientId",   MySqlDbType.Int32).Value        = patientId;
+                            // A null invoice id marks the row as unallocated credit on the
+                            // patient.
+                            command.Parameters.Add("?invoiceId",   MySqlDbType.Int32).Value        = DBNull.Value;
+                            command.Parameters.Add("?description", MySqlDbType.VarChar).Value      = description;
+                            command.Parameters.Add("?amount",      MySqlDbType.Decimal).Value      = credit;
+
+                            command.ExecuteNonQuery();
+                        }
+                    }
+
+                    // Commits all writes together. An exception before this point disposes the
+                    // transaction uncommitted.
+                    transaction.Commit();
+                }
+            }
+
+            return id;
+        }
+
+        /// <summary>
+        /// Credit-notes an invoice (status 2). When nothing has been paid yet
+        /// the user confirms the credit; if payments exist the dialog offers a
+        /// total or a partial credit.
+        /// </summary>
+        public static bool Credit(int invoiceId)
+        {
+            // The credit amount starts as the full invoice amount and may be reduced by the
+            // dialog.
+            decimal amount = 0;
+
+            using (var connection = Database.Connection)
+            {
+                int patientId;
+
+                using (var command = connection.CreateCommand())
+                {
+                    command.CommandText =
+                        "SELECT `patient_id`, `amount`, `amount_paid` " +
+                        "FROM `invoices` WHERE `id` = ?invoiceId";
+
+                    command.Parameters.Add("?invoiceId", MySqlDbType.Int32).Value = invoiceId;
+
+                    using (var reader = command.ExecuteReader())
+                    {
+                        if (!reader.Read()) return false;
+
+                        patientId  = (int)     reader["patient_id"];
+                        amount     = (decimal) reader["amount"];
+                        decimal amountPaid = (decimal) reader["amount_paid"];
+
+                        if (amountPaid > 0)
+                        {
+                            switch (MessageBox.Show(
+                                Strings.invoice_credit_total_or_partial,
+                                Strings.invoice,
+                                MessageBoxButtons.YesNoCancel,
+                                MessageBoxIcon.Question))
+                            {
+                                case DialogResult.Cancel: return false;
+                                // Partial credit covers only the unpaid part. Example: invoice
+                                // 100, paid 30 gives a credit of 70.
+                                case DialogResult.No: amount -= amountPaid; break;
+                                // Yes → credit the full invoice amount
+                            }
+                        }
+                        else if (MessageBox.Show(
+                            Strings.confirm_credit_invoice,
+                            Strings.invoice,
+                            MessageBoxButtons.YesNo,
+                            MessageBoxIcon.Question) == DialogResult.No)
+                        {
+                            return false;
+                        }
+                    }
+                }
+
+                // The status change and the credit row are committed together or not at all.
+                using (var transaction = connection.BeginTransaction())
+                {
+                    using (var update = connection.CreateCommand())
+                    {
+                        update.CommandText = "UPDATE `invoices` SET `status` = 2 WHERE `id` = ?invoiceId";
+                        update.Transaction = transaction;
+                        update.Parameters.Add("?invoiceId", MySqlDbType.Int32).Value = invoiceId;
+                        update.ExecuteNonQuery();
+                    }
+
+                    // A zero amount, such as a partial credit of a fully paid invoice, only
+                    // changes the status and writes no credit row.
+                    if (amount > 0)
+                    {
+                        using (var insert = connection.CreateCommand())
+                        {
+                            insert.CommandText =
+                                "INSERT INTO `transactions` " +
+                                    "(`patient_id`, `invoice_id`, `date`, `type`, `description`, `amount`) " +
+                                "VALUES " +
+                                    "(?patientId, ?invoiceId, ?date, ?type, ?description, ?amount)";
+
+                            insert.Transaction = transaction;
+                            insert.Parameters.Add("?patientId",   MySqlDbType.Int32).Value    = patientId;
+                            insert.Parameters.Add("?invoiceId",   MySqlDbType.Int32).Value    = invoiceId;
+                            insert.Parameters.Add("?date",        MySqlDbType.Date).Value     = DateTime.Today;
+                            insert.Parameters.Add("?type",        MySqlDbType.VarChar).Value  = "credit";
+                            insert.Parameters.Add("?description", MySqlDbType.VarChar).Value  =
+                                $"{Strings.credit_note_for_invoice} {$"F-{invoiceId:D8}"}";
+                            insert.Parameters.Add("?amount",      MySqlDbType.Decimal).Value  = amount;
+                            insert.ExecuteNonQuery();
+                        }
+                    }
+
+                    transaction.Commit();
+                }
+            }
+
+            return true;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace Dalritor.Modules.Svbz
+{
+    internal sealed class SvbzException : Exception
+    {
+        #region Constructors
+
+        public SvbzException(string message)
+            : base(message)
+        {
+        }
+
+        #endregion
+    }
+}

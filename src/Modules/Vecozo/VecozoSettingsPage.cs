@@ -1,0 +1,224 @@
+using System;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Security.Cryptography.X509Certificates;
+using System.Text;
+using System.Windows.Forms;
+
+
+namespace Dalritor.Modules.Vecozo
+{
+	[ToolboxItem(false)]
+	public class VecozoSettingsPage : SettingsPage
+	{
+		private X509Certificate2 _certificate;
+		private byte[]           _certificateData;
+		private string           _certificatePassword;
+		private IContainer components;
+		private Label labelCertificateExpiryDate;
+		private TextBox textBoxCertificateExpiryDate;
+		private Button buttonImport;
+		private TextBox textBoxCertificateSubject;
+		private Label labelCertificate;
+		private PictureBox pictureBoxLogo;
+		private Label labelInfo;
+		private Label labelCovServiceUrl;
+		private TextBox textBoxCovServiceUrl;
+		private CheckBox checkBoxCovIsEnabled;
+
+		public VecozoSettingsPage()
+		{
+			InitializeComponent();
+			SetTitle("Vecozo");
+		}
+
+		public override void Initialize()
+		{
+			checkBoxCovIsEnabled.Checked = Preferences.GetBool("vecozo.cov.enabled", false);
+			// This replaces the address set in the designer, so the page shows the stored value or
+			// this default.
+			textBoxCovServiceUrl.Text    = Preferences.GetString("vecozo.cov.url", "https://covwebservice.vecozo.nl/v1/VZ801802.svc");
+			// Certificaat laden voor weergave
+			var certData = Preferences.GetString("vecozo.certificate", "");
+			if (string.IsNullOrEmpty(certData))
+			{
+				return;
+			}
+			// A corrupt stored value or a wrong password leaves the subject and expiry boxes
+			// empty, and the page still opens.
+			try
+			{
+				var bytes      = Convert.FromBase64String(certData);
+				var password   = Preferences.GetString("vecozo.certificate.password", "");
+				_certificate   = new X509Certificate2(bytes, password);
+				textBoxCertificateSubject.Text    = _certificate.Subject;
+				// NotAfter is in local time, like DateTime.Now, so the colour check below compares
+				// the same kind of time. At exactly NotAfter the date already shows red.
+				textBoxCertificateExpiryDate.Text = _certificate.GetExpirationDateString();
+				// Rood als het certificaat verlopen is
+				textBoxCertificateExpiryDate.ForeColor =
+					DateTime.Now >= _certificate.NotAfter ? Color.Red : Color.Green;
+			}
+			catch { }
+		}
+
+		protected override void OnSave()
+		{
+			Preferences.Set("vecozo.cov.enabled", checkBoxCovIsEnabled.Checked);
+			Preferences.Set("vecozo.cov.url", textBoxCovServiceUrl.Text);
+			// Alleen opslaan als er een nieuw certificaat is geïmporteerd
+			if (_certificateData != null)
+			{
+				Preferences.Set("vecozo.certificate", Convert.ToBase64String(_certificateData));
+				// A null password is saved as empty, which is also the default Initialize reads
+				// back.
+				Preferences.Set("vecozo.certificate.password", _certificatePassword ?? string.Empty);
+			}
+			Preferences.Save();
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+		   if (disposing && (components != null))
+		   {
+			  components.Dispose();
+		   }
+		   base.Dispose(disposing);
+		}
+
+		private void InitializeComponent()
+		{
+			var resources               = new ComponentResourceManager(typeof(VecozoSettingsPage));
+			pictureBoxLogo              = new PictureBox();
+			labelInfo                   = new Label();
+			labelCovServiceUrl          = new Label();
+			textBoxCovServiceUrl        = new TextBox();
+			checkBoxCovIsEnabled        = new CheckBox();
+			textBoxCertificateSubject   = new TextBox();
+			labelCertificate            = new Label();
+			buttonImport                = new Button();
+			textBoxCertificateExpiryDate = new TextBox();
+			labelCertificateExpiryDate  = new Label();
+			((ISupportInitialize)pictureBoxLogo).BeginInit();
+			SuspendLayout();
+			// 
+			// pictureBoxLogo
+			// 
+			pictureBoxLogo.Image    = (Image)resources.GetObject("pictureBoxLogo.Image");
+			pictureBoxLogo.Location = new Point(3, 4);
+			pictureBoxLogo.Margin   = new Padding(3, 4, 3, 4);
+			pictureBoxLogo.Name     = "pictureBoxLogo";
+			pictureBoxLogo.Size     = new Size(373, 63);
+			pictureBoxLogo.SizeMode = PictureBoxSizeMode.Zoom;
+			pictureBoxLogo.TabIndex = 0;
+			pictureBoxLogo.TabStop  = false;
+			// 
+			// labelInfo
+			// 
+			labelInfo.Location  = new Point(3, 88);
+			labelInfo.Name      = "labelInfo";
+			labelInfo.Size      = new Size(544, 90);
+			labelInfo.TabIndex  = 0;
+			labelInfo.Text      = resources.GetString("labelInfo.Text");
+			// 
+			// labelCovServiceUrl
+			// 
+			labelCovServiceUrl.AutoSize  = true;
+			labelCovServiceUrl.Font      = new Font("Segoe UI", 9.75F, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
+			labelCovServiceUrl.Location  = new Point(3, 234);
+			labelCovServiceUrl.Name      = "labelCovServiceUrl";
+			labelCovServiceUrl.Size      = new Size(191, 17);
+			labelCovServiceUrl.TabIndex  = 2;
+			labelCovServiceUrl.Text      = "Vecozo COV webservice adres";
+			// 
+			// textBoxCovServiceUrl
+			// 
+			textBoxCovServiceUrl.Anchor                        = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+			textBoxCovServiceUrl.Location                      = new Point(3, 254);
+			textBoxCovServiceUrl.Margin                        = new Padding(3, 3, 3, 26);
+			textBoxCovServiceUrl.Name                          = "textBoxCovServiceUrl";
+			textBoxCovServiceUrl.Size                          = new Size(544, 25);
+			textBoxCovServiceUrl.TabIndex                      = 3;
+			textBoxCovServiceUrl.Text                          = "https://tstcovwebservice.vecozo.nl/v1/VZ801802.svc";
+			// 
+			// checkBoxCovIsEnabled
+			// 
+			checkBoxCovIsEnabled.AutoSize                      = true;
+			checkBoxCovIsEnabled.Location                      = new Point(3, 181);
+			checkBoxCovIsEnabled.Margin                        = new Padding(3, 3, 3, 30);
+			checkBoxCovIsEnabled.Name                          = "checkBoxCovIsEnabled";
+			checkBoxCovIsEnabled.Size                          = new Size(355, 23);
+			checkBoxCovIsEnabled.TabIndex                      = 1;
+			checkBoxCovIsEnabled.Text                          = "Controle op Verzekeringsgegevens (COV) inschakelen";
+			checkBoxCovIsEnabled.UseVisualStyleBackColor       = true;
+			// 
+			// textBoxCertificateSubject
+			// 
+			textBoxCertificateSubject.Anchor                   = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+			textBoxCertificateSubject.Location                 = new Point(3, 325);
+			textBoxCertificateSubject.Name                     = "textBoxCertificateSubject";
+			textBoxCertificateSubject.ReadOnly                 = true;
+			textBoxCertificateSubject.Size                     = new Size(418, 25);
+			textBoxCertificateSubject.TabIndex                 = 4;
+			// 
+			// labelCertificate
+			// 
+			labelCertificate.AutoSize                          = true;
+			labelCertificate.Font                              = new Font("Segoe UI", 9.75F, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
+			labelCertificate.Location                          = new Point(3, 305);
+			labelCertificate.Name                              = "labelCertificate";
+			labelCertificate.Size                              = new Size(116, 17);
+			labelCertificate.TabIndex                          = 5;
+			labelCertificate.Text                              = "Praktijkcertificaat";
+			// 
+			// buttonImport
+			// 
+			buttonImport.Location                              = new Point(427, 356);
+			buttonImport.Name                                  = "buttonImport";
+			buttonImport.Size                                  = new Size(120, 30);
+			buttonImport.TabIndex                              = 6;
+			buttonImport.Text                                  = "&Importeren";
+			buttonImport.UseVisualStyleBackColor               = true;
+			// 
+			// textBoxCertificateExpiryDate
+			// 
+			textBoxCertificateExpiryDate.Anchor                = AnchorStyles.Top | AnchorStyles.Right;
+			textBoxCertificateExpiryDate.Location              = new Point(427, 325);
+			textBoxCertificateExpiryDate.Name                  = "textBoxCertificateExpiryDate";
+			textBoxCertificateExpiryDate.ReadOnly              = true;
+			textBoxCertificateExpiryDate.Size                  = new Size(120, 25);
+			textBoxCertificateExpiryDate.TabIndex              = 4;
+			// 
+			// labelCertificateExpiryDate
+			// 
+			labelCertificateExpiryDate.AutoSize                = true;
+			labelCertificateExpiryDate.Font                    = new Font("Segoe UI", 9.75F, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
+			labelCertificateExpiryDate.Location                = new Point(427, 305);
+			labelCertificateExpiryDate.Name                    = "labelCertificateExpiryDate";
+			labelCertificateExpiryDate.Size                    = new Size(70, 17);
+			labelCertificateExpiryDate.TabIndex                = 7;
+			labelCertificateExpiryDate.Text                    = "Geldig tot";
+			// 
+			// VecozoSettingsPage
+			// 
+			AutoScaleMode   = AutoScaleMode.None;
+			BackColor       = Color.White;
+			Controls.Add(labelCertificateExpiryDate);
+			Controls.Add(buttonImport);
+			Controls.Add(labelCertificate);
+			Controls.Add(textBoxCertificateExpiryDate);
+			Controls.Add(textBoxCertificateSubject);
+			Controls.Add(checkBoxCovIsEnabled);
+			Controls.Add(textBoxCovServiceUrl);
+			Controls.Add(labelCovServiceUrl);
+			Controls.Add(labelInfo);
+			Controls.Add(pictureBoxLogo);
+			Name            = "VecozoSettingsPage";
+			Size            = new Size(550, 500);
+			((ISupportInitialize)pictureBoxLogo).EndInit();
+			ResumeLayout(false);
+			PerformLayout();
+		}
+	}
+}
