@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using MigraDoc.Rendering;
+using MigraDocCore.Rendering;
 using MigraDoc.Rendering.Forms;
 using MigraDoc.Rendering.Printing;
 using Dalritor.Theme;

@@ -75,7 +75,7 @@ namespace Dalritor
 		/// <summary>
 		/// The constructor for printed documents.
 		/// </summary>
-		public DialogPrintPdf(MigraDoc.DocumentObjectModel.Document document, string printerSetting) : this(printerSetting)
+		public DialogPrintPdf(MigraDocCore.DocumentObjectModel.Document document, string printerSetting) : this(printerSetting)
 		{
 			mode = PrintMode.Document;
 			this.document = document;
@@ -125,7 +125,7 @@ namespace Dalritor
 		/// <summary>
 		/// The document to be printed.
 		/// </summary>
-		private MigraDoc.DocumentObjectModel.Document document;
+		private MigraDocCore.DocumentObjectModel.Document document;
 
 		/// <summary>
 		/// The print action to be done.
@@ -166,7 +166,7 @@ namespace Dalritor
 				printDocument.PrinterSettings.PrinterName = printerName;
 				// A new renderer is built on every print, and PrepareDocument must run before
 				// Print so the pages are laid out.
-				printDocument.Renderer = new MigraDoc.Rendering.DocumentRenderer(document);
+				printDocument.Renderer = new MigraDocCore.Rendering.DocumentRenderer(document);
 				printDocument.Renderer.PrepareDocument();
 				printDocument.Print();
 			}

@@ -157,6 +157,7 @@ namespace Dalritor
             resources.GetString("statusComboBox.Items3")});
             resources.ApplyResources(this.statusComboBox, "statusComboBox");
             this.statusComboBox.Name = "statusComboBox";
+            this.statusComboBox.SelectedIndexChanged += new System.EventHandler(this.statusComboBox_SelectedIndexChanged);
             // 
             // refreshButton
             // 

@@ -297,6 +297,16 @@ namespace Dalritor
 			UseWaitCursor = false;
 		}
 
+		private void statusComboBox_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			// Item 0 shows every claim; items 1 to 3 show the claims with status 0 (open),
+			// 1 (accepted) and 2 (rejected). The BindingSource keeps the filter across reloads.
+			if (statusComboBox.SelectedIndex > 0)
+				claimsBindingSource.Filter = $"status = {statusComboBox.SelectedIndex - 1}";
+			else
+				claimsBindingSource.RemoveFilter();
+		}
+
 		private void FinancialPageClaims_Load(object sender, EventArgs e)
 		{
 			refreshButton_Click(sender, e);

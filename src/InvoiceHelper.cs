@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 
 using MySql.Data.MySqlClient;
@@ -233,6 +234,97 @@ namespace Dalritor
             }
 
             return true;
+        }
+
+        /// <summary>
+        /// Asks to bill the marked procedures and puts them on a new invoice. Returns the invoice
+        /// id, or 0 when nothing was billed.
+        /// </summary>
+        public static int BillProcedures(IWin32Window owner, int patientId, int[] patientProcedureIds)
+        {
+            if (patientProcedureIds.Length > 0)
+            {
+                string question = patientProcedureIds.Length == 1
+                    ? Strings.invoice_bill_marked_procedures_one
+                    : string.Format(Strings.invoice_bill_marked_procedures_plural, patientProcedureIds.Length);
+                if (MessageBox.Show(owner, question, Strings.invoice, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+                    return 0;
+
+                int invoiceId = CreateInvoice(patientId, patientProcedureIds);
+                if (invoiceId > 0)
+                    return invoiceId;
+            }
+
+            MessageBox.Show(owner, Strings.invoice_no_procedures_to_bill, Strings.invoice, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            return 0;
+        }
+
+        /// <summary>
+        /// Puts the patient's given procedures on one new invoice. Only performed procedures
+        /// (status 1) that are on no invoice or claim yet are billed; the invoice amount is the
+        /// sum of their total_price and it is due after 14 days. Returns the invoice id, or 0 when
+        /// none of them can be billed.
+        /// </summary>
+        public static int CreateInvoice(int patientId, int[] patientProcedureIds)
+        {
+            if (patientProcedureIds.Length == 0) return 0;
+
+            var invoice = new Data.Dental.Invoice { PatientID = patientId };
+
+            using (var connection = Database.Connection)
+            {
+                var names = new List<string>();
+                for (int i = 0; i < patientProcedureIds.Length; i++)
+                    names.Add("?id" + i);
+                string billable = "`patient_id` = ?patientId AND `status` = 1 AND `invoice_id` IS NULL AND `claim_id` IS NULL AND `id` IN (" + string.Join(", ", names) + ")";
+
+                using (var command = connection.CreateCommand())
+                {
+                    command.CommandText = "SELECT COUNT(*) AS `count`, SUM(`total_price`) AS `amount`, LEFT(GROUP_CONCAT(`description` SEPARATOR ', '), 255) AS `description` FROM `patient_procedures` WHERE " + billable;
+                    AddIds(command, patientId, patientProcedureIds);
+                    using (var reader = command.ExecuteReader())
+                    {
+                        reader.Read();
+                        if (Convert.ToInt32(reader["count"]) == 0) return 0;
+                        invoice.Amount = Convert.ToDecimal(reader["amount"]);
+                        invoice.Description = reader["description"] as string;
+                    }
+                }
+
+                invoice.Save();
+
+                using (var transaction = connection.BeginTransaction())
+                {
+                    using (var command = connection.CreateCommand())
+                    {
+                        command.Transaction = transaction;
+                        command.CommandText = "UPDATE `patient_procedures` SET `invoice_id` = ?invoiceId WHERE " + billable;
+                        AddIds(command, patientId, patientProcedureIds);
+                        command.Parameters.Add("?invoiceId", MySqlDbType.Int32).Value = invoice.ID;
+                        command.ExecuteNonQuery();
+                    }
+
+                    using (var command = connection.CreateCommand())
+                    {
+                        command.Transaction = transaction;
+                        command.CommandText = "UPDATE `invoices` SET `status` = 0, `due_date` = ?dueDate WHERE `id` = ?invoiceId";
+                        command.Parameters.Add("?dueDate", MySqlDbType.Date).Value = invoice.Date.AddDays(14);
+                        command.Parameters.Add("?invoiceId", MySqlDbType.Int32).Value = invoice.ID;
+                        command.ExecuteNonQuery();
+                    }
+
+                    transaction.Commit();
+                }
+            }
+
+            return invoice.ID;
+        }
+
+        private static void AddIds(MySqlCommand command, int patientId, int[] patientProcedureIds)
+        {
+            command.Parameters.Add("?patientId", MySqlDbType.Int32).Value = patientId;
+            for (int i = 0; i < patientProcedureIds.Length; i++)
+                command.Parameters.Add("?id" + i, MySqlDbType.Int32).Value = patientProcedureIds[i];
         }
     }
 }

@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using MySql.Data.MySqlClient;
-using MigraDoc.DocumentObjectModel.Shapes;
-using MigraDoc.DocumentObjectModel.Tables;
-using MigraDoc.DocumentObjectModel.IO;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.Rendering;
-using PdfSharp.Drawing;
-using PdfSharp.Pdf;
+using MigraDocCore.DocumentObjectModel.Shapes;
+using MigraDocCore.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel.IO;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.Rendering;
+using PdfSharpCore.Drawing;
+using PdfSharpCore.Pdf;
 using Newtonsoft.Json;
 
 namespace Dalritor
@@ -363,9 +363,17 @@ namespace Dalritor
             return "";
         }
 
+        /// <summary>
+        /// A reminder is the invoice document under a reminder heading.
+        /// </summary>
         public static void PrintInvoiceReminder(int invoiceId)
         {
-
+            var document = BuildInvoiceDocument(invoiceId, "Reminder");
+            if (document == null) return;
+            using (var dlg = new DialogPrintPdf(document, "printer.finance"))
+            {
+                dlg.ShowDialog();
+            }
         }
 
         /// <summary>
@@ -374,12 +382,22 @@ namespace Dalritor
         /// </summary>
         public static void PrintInvoice(int invoiceId)
         {
+            var document = BuildInvoiceDocument(invoiceId, "Invoice");
+            if (document == null) return;
+            using (var dlg = new DialogPrintPdf(document, "printer.finance"))
+            {
+                dlg.ShowDialog();
+            }
+        }
+
+        internal static Document BuildInvoiceDocument(int invoiceId, string title)
+        {
             Document document = NewDocument();
             Section section = document.AddSection();
 
             var inv = Data.Dental.Invoice.GetByID(invoiceId);
             // Stops silently, with no dialog, when the invoice id does not resolve.
-            if (inv == null) return;
+            if (inv == null) return null;
 
             using (var conn = Data.Database.Connection)
             using (var cmd = conn.CreateCommand())
@@ -391,7 +409,7 @@ namespace Dalritor
 
                 using (var reader = cmd.ExecuteReader())
                 {
-                    if (!reader.Read()) return;
+                    if (!reader.Read()) return null;
                 }
             }
 
@@ -402,7 +420,7 @@ namespace Dalritor
             headerInvoiceDetails.Format.SpaceAfter = "0.1cm";
 
             var headerInvoice = section.Headers.Primary.AddParagraph();
-            headerInvoice.AddText("Invoice");
+            headerInvoice.AddText(title);
             headerInvoice.Format.Font.Size = 14;
             headerInvoice.Format.Font.Bold = true;
             headerInvoice.Format.Alignment = ParagraphAlignment.Center;
@@ -679,10 +697,7 @@ namespace Dalritor
 
             // Unlike the other documents, the invoice goes to the PDF dialog as a Document object,
             // with the "printer.finance" setting key.
-            using (var dlg = new DialogPrintPdf(document, "printer.finance"))
-            {
-                dlg.ShowDialog();
-            }
+            return document;
         }
 
         /// <summary>
@@ -913,7 +928,7 @@ namespace Dalritor
         /// Prints one day of one appointment book, optionally limited to a single provider, in
         /// start-time order.
         /// </summary>
-        public static void PrintAppointmentBook(int appointmentBookId, DateTime date, int? userId)
+        public static void PrintAppointmentBook(int appointmentBookId, DateTime date, int? userId = null)
         {
             Document document = NewDocument();
             Section section = document.AddSection();
@@ -1682,7 +1697,7 @@ namespace Dalritor
             row = table.AddRow();
             row.Cells[0].AddParagraph("Gender");
             // Any gender value other than Male prints as "Female".
-            row.Cells[1].AddParagraph(selectedPatient.Gender == PatientControl.Genders.Male ? "Male" : "Female");
+            row.Cells[1].AddParagraph(selectedPatient.Gender == Data.Dental.PatientGender.Male ? "Male" : "Female");
             row.Cells[1].Format.Alignment = ParagraphAlignment.Right;
             row.Format.Font.Size = "8pt";
             row.Format.Font.Bold = false;

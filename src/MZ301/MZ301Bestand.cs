@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Dalritor.Systeem;
 using System.Security.Cryptography;
 using System.IO;
 using System.Windows.Forms;

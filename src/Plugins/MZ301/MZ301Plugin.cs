@@ -8,7 +8,7 @@ namespace Dalritor.Plugins.MZ301 {
 		/// constructed.
 		/// </summary>
 		public MZ301Plugin() : base("Dalritor.Plugins.MZ301", "Plugin Vendor B.V. <info@plugin-vendor.example>", "Plugin voor het maken van MZ301 declaratiebestanden t.b.v. servicebureau\'s.") {
-			Dalritor.Paro.ClaimProcessors.Register<MZ301ClaimProcessor>();
+			ClaimProcessors.Register<MZ301ClaimProcessor>();
 		}
 	}
 }

@@ -1,6 +1,5 @@
 using MySql.Data.MySqlClient;
 using Dalritor;
-using Dalritor.Claims;
 using Dalritor.Data;
 using Dalritor.MZ301;
 using System;
@@ -261,11 +260,11 @@ namespace Dalritor.Plugins.MZ301
                     mz301FileWriter.WriterHeader(
                         procedurecode: 0,
                         ontvangerAGB: GetAgbCodeForRecipient(),
-                        soortAGBcode: Preferences.GetBool("clinic.institution", false) ? SoortAgbCode.Institution : SoortAgbCode.Dentist,
+                        soortAGBcode: Preferences.GetBool("clinic.institution", false) ? SoortAgbCode.Instelling : SoortAgbCode.Praktijk,
                         AGBCodeDigibeteel: GetAgbCode(),
                         AGBCodeBehandelaar: GetAgbCodeForUser(UserId),
                         controleNummer: $"SL{Id.ToString().PadLeft(9, '0')}",
-                        vekt: Preferences.GetBool("clinic.institution", false) ? Dalritor.MZ301.COD833_VEKT.Institution : Dalritor.MZ301.COD833_VEKT.DentistPractice
+                        vekt: Preferences.GetBool("clinic.institution", false) ? Dalritor.MZ301.COD833_VEKT.Instelling : Dalritor.MZ301.COD833_VEKT.Praktijk
                     );
 
                     foreach (KeyValuePair<int, List<ClaimPatientProcedure>> claimPatientProceduresForPatient in claimPatientProceduresPerPatient)
