@@ -33,6 +33,8 @@ namespace Dalritor
 				value.Add(new SmsSettingsPage());
 				value.Add(new SettingsPageBackup());
 				value.Add(new SettingsPageOnlineBooking());
+				value.Add(new Modules.Svbz.SbvzSettingsPage());
+				value.Add(new Modules.Vecozo.VecozoSettingsPage());
 
 				return value;
 			});
@@ -58,6 +60,7 @@ namespace Dalritor
 				// grants.
 				value.Add(new Permission("modules.financial", Strings.financial, ""));
 				value.Add(new Permission("modules.management", Strings.management, ""));
+				value.Add(new Permission("appointments.delete", Strings.appointment_confirm_delete, ""));
 
 				return value;
 			});
