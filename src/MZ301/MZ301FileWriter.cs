@@ -96,6 +96,8 @@ namespace Dalritor.MZ301
 		{
 			MZ301PrestatieRecord prestatie = NewPrestatie(BSN, UZOVI, verzekerdenKnummer, autorisatieNummer, datumUitvoering, bijzondereZorg, verrichtingscode, gebit, element, tandvlakken, agbCodeUitvoerder, bedrag, aantal);
 			prestatie.ReferentieNummer = controlenummer;
+			lastPrestatieId = prestatie.ID;
+			commentLine = 0;
 
 			// Material and technical costs go in a second service record that refers to the first.
 			if (bedragExtra > 0)
@@ -127,15 +129,13 @@ namespace Dalritor.MZ301
 			prestatie.BedragBerekend = bedrag * aantal;
 			prestatie.BedragDeclaratie = bedrag * aantal;
 			records.Add(prestatie);
-			lastPrestatieId = prestatie.ID;
-			commentLine = 0;
 			sluitRecord.AantalPrestaties++;
 			total += prestatie.BedragDeclaratie;
 			return prestatie;
 		}
 
 		/// <summary>
-		/// Comments belong to the last service record; a text longer than 140 characters takes
+		/// Comments belong to the last service record written by WritePrestatie; a text longer than 140 characters takes
 		/// several lines.
 		/// </summary>
 		public void WriteComment(string comment)
