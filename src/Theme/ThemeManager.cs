@@ -40,6 +40,8 @@ namespace Dalritor.Theme
             // Only forms still on the system defaults are recoloured; explicit colours stay.
             if (form.BackColor == SystemColors.Control) form.BackColor = Paper;
             if (form.ForeColor == SystemColors.ControlText) form.ForeColor = Ink;
+            // Captions: the language's caption map and the edition's brand pass.
+            Localizer.Apply(form);
         }
 
         public static void PrimaryButton(Button button)
