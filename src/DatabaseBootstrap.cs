@@ -63,6 +63,8 @@ string serverConn = server2.ConnectionString;
                 // tables may be created and filled in any order.
                 Execute(conn, "SET FOREIGN_KEY_CHECKS=0");
                 RunScript(conn, "practice-schema.sql", progress, "Creating tables");
+                Data.Database.ConnectionString = BuildConnectionString(server, port, serverUser, serverPassword, database);
+                FreshInstallSeed.RunNewPractice();
                 MedicalCatalogSeed.Bootstrap(conn, s => Report(progress, s));
                 Execute(conn, "SET FOREIGN_KEY_CHECKS=1");
 

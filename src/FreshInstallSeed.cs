@@ -268,6 +268,18 @@ namespace Dalritor
         }
 
         /// <summary>
+        /// The tariff list, materials, restoration reasons and appointment categories of a new
+        /// practice, seeded once into the practice Database.ConnectionString points at.
+        /// </summary>
+        public static void RunNewPractice()
+        {
+            Try("restoration_reasons", SeedRestorationReasons);
+            Try("materials", SeedMaterials);
+            Try("appointment_categories", SeedAppointmentCategories);
+            Try("procedures", SeedProcedures);
+        }
+
+        /// <summary>
         /// Turns any exception from a seed step into a log line, so startup never sees it. The
         /// caller cannot tell success from failure; only seed.log records the outcome.
         /// </summary>
