@@ -1,5 +1,5 @@
 using MySql.Data.MySqlClient;
-using PdfSharp.Drawing;
+using PdfSharpCore.Drawing;
 using Dalritor;
 using Dalritor.Communication;
 using Dalritor.Core.Helpers;

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using MySql.Data.MySqlClient;
 using Dalritor.Communication;
 using Dalritor.Data;
+using Dalritor.Data.Dental;
 using Dalritor.Mail;
 using Dalritor.UI;
 
