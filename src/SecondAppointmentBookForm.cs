@@ -284,6 +284,16 @@ namespace Dalritor
         private System.Windows.Forms.Button refreshButton;
         private System.Windows.Forms.ToolStripSeparator toolStripMenuItem7;
         private System.Windows.Forms.ToolStripMenuItem blockToolStripMenuItem;
+        // side panel and toolbar (AgendaLayout)
+        private AgendaLayout.Toolbar toolbar;
+        private System.Windows.Forms.ListBox patientsListBox = new System.Windows.Forms.ListBox();
+        private System.Windows.Forms.Label patientNameLabel = new System.Windows.Forms.Label();
+        private System.Windows.Forms.Label dateOfBirthLabel = new System.Windows.Forms.Label();
+        private System.Windows.Forms.LinkLabel emailLabel = new System.Windows.Forms.LinkLabel();
+        private System.Windows.Forms.Label phoneNumberLabel = new System.Windows.Forms.Label();
+        private System.Windows.Forms.LinkLabel mobileNumberLabel = new System.Windows.Forms.LinkLabel();
+        private System.Windows.Forms.PictureBox genderPictureBox = new System.Windows.Forms.PictureBox { Size = new Size(16, 16) };
+        private Dalritor.Theme.Controls.AvatarControl avatar;
 
         public SecondAppointmentBookForm()
         {
@@ -318,6 +328,7 @@ namespace Dalritor
             Plugin.RegisterAction("appointment_books_changed", (a) =>
             {
                 LoadAppointmentBooks();
+                AttachBookPicker();
             });
             //
             UpdatePatientList();
@@ -331,14 +342,54 @@ namespace Dalritor
         private void ModernizeAgenda()
         {
             calendar.Dock = DockStyle.Fill;
-            AgendaLayout.BuildToolbar(this, calendar,
+            toolbar = AgendaLayout.BuildToolbar(this, calendar,
                 previous6MonthsButton, previousMonthButton, previous7DaysButton, previousDayButton,
                 todayButton, refreshButton,
                 nextDayButton, next7DaysButton, nextMonthButton, next6MonthsButton);
+            // time scale -/+ sit left of the refresh pill
+            foreach (var scale in new[] { new { Text = "−", X = 212, Click = (EventHandler)timeScaleMinButton_Click }, new { Text = "+", X = 164, Click = (EventHandler)timeScalePlusButton_Click } })
+            {
+                Button button = new Button { Text = scale.Text, Bounds = new Rectangle(toolbar.Bar.Width - scale.X, 15, 40, 34), Anchor = AnchorStyles.Right };
+                button.Click += scale.Click;
+                toolbar.Bar.Controls.Add(button);
+                AgendaLayout.ReplaceWithPill(button, false);
+            }
+            AgendaLayout.BuildContextPanel(this, calendar,
+                HiddenButton(newAppointmentButton_Click), HiddenButton(newPatientButton_Click), HiddenButton(printButton_Click), HiddenButton(cancelledAppointmentsButton_Click),
+                null, null, patientsListBox, patientNameLabel, dateOfBirthLabel, emailLabel, phoneNumberLabel, mobileNumberLabel, null, genderPictureBox, out avatar);
+            emailLabel.LinkClicked += emailLabel_LinkClicked;
+            mobileNumberLabel.LinkClicked += phoneMobileLabel_LinkClicked;
+            patientsListBox.DrawMode = DrawMode.OwnerDrawFixed;
+            patientsListBox.ItemHeight = 24;
+            patientsListBox.DrawItem += (s, e) =>
+            {
+                if (e.Index >= 0 && patientsListBox.Items[e.Index] is Patient patient) DrawPatientListItem(e, patient.Name, patient.Gender, patient.DateOfBirth);
+            };
+            patientsListBox.DoubleClick += (s, e) =>
+            {
+                if (patientsListBox.SelectedItem is Patient patient) ActivatePatient(patient.Id);
+            };
             calendar.BringToFront();
             PerformLayout();
         }
 
+
+        /// <summary>A hidden button for a side-panel pill to forward its click to.</summary>
+        private Button HiddenButton(EventHandler click)
+        {
+            Button button = new Button { Visible = false };
+            button.Click += click;
+            Controls.Add(button);
+            return button;
+        }
+
+        /// <summary>Puts the books in the toolbar's picker, replacing the picker of a previous list.</summary>
+        private void AttachBookPicker()
+        {
+            toolbar.BookPicker?.Parent?.Dispose();
+            AgendaLayout.AttachBookPicker(toolbar, appointmentBooks.Select(b => b.Name).ToList(), appointmentBooks.Select(b => b.Id).ToList(), appointmentBookId,
+                id => ActivateAppointmentBook(appointmentBooks.First(b => b.Id == id)));
+        }
 
         private void LoadAppointmentBooks()
         {
@@ -1467,7 +1518,16 @@ namespace Dalritor
 
                     using (MySqlDataReader reader = command.ExecuteReader())
                     {
-                        reader.Read();
+                        if (reader.Read())
+                        {
+                            patientNameLabel.Text = avatar.NameSource = (string)reader["display_name"];
+                            dateOfBirthLabel.Text = ((DateTime)reader["date_of_birth"]).ToShortDateString();
+                            emailLabel.Text = (string)reader["email"];
+                            phoneNumberLabel.Text = (string)reader["phone_number"];
+                            mobileNumberLabel.Text = (string)reader["mobile_number"];
+                            genderPictureBox.Image = Convert.ToInt32(reader["gender"]) == 1 ? Resources.gender_male : Resources.gender_female;
+                            avatar.Invalidate();
+                        }
                     }
                 }
 
@@ -1635,7 +1695,8 @@ namespace Dalritor
 
         private void UpdatePatientList()
         {
-
+            patientsListBox.Items.Clear();
+            patientsListBox.Items.AddRange(patientList.Patients.Where(p => p != null).ToArray());
         }
 
         private void ShowContextMenuForAppointment(Appointment appointment)
@@ -2305,6 +2366,7 @@ namespace Dalritor
                 int idx = Math.Min(Math.Max(this.PreferredBookIndex, 0), appointmentBooks.Count - 1);
                 ActivateAppointmentBook(appointmentBooks[idx]);
             }
+            AttachBookPicker();
             // Runs even when no book exists.
             todayButton_Click(sender, e);
         }
