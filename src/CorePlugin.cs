@@ -17,6 +17,11 @@ namespace Dalritor
 			"Example Vendor B.V. <support@vendor.example>",
 			"Provides core functionality")
 		{
+			// A patient's reminders marked for a popup show when the patient is opened.
+			RegisterAction("dialog_patient_open", args =>
+			{
+				if (args.Length == 1 && args[0] is DialogPatient dialog) DialogPatientReminderPopup.ShowForPatient(dialog, dialog.PatientId);
+			});
 			// Settings pages are added in this order, which the settings view receives unchanged.
 			RegisterFilter<List<SettingsPage>>("get_setting_pages", (value, args) =>
 			{

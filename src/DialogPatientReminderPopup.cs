@@ -107,6 +107,38 @@ namespace Dalritor
             }
         }
 
+        /// <summary>
+        /// Shows, beside the patient window, every reminder of the patient still marked for a popup.
+        /// </summary>
+        public static void ShowForPatient(Form owner, int patientId)
+        {
+            int top = owner.Top + 60;
+            using (MySqlConnection conn = Database.Connection)
+            using (MySqlCommand cmd = conn.CreateCommand())
+            {
+                cmd.CommandText = "SELECT r.`id`, r.`date`, r.`reminder`, r.`color`, COALESCE(u.`name`, '') AS `user` FROM `patient_reminders` r LEFT JOIN `users` u ON u.`id` = r.`user_id` WHERE r.`patient_id` = ?patientId AND r.`show_popup` = 1 ORDER BY r.`date`";
+                cmd.Parameters.Add("?patientId", MySqlDbType.Int32).Value = patientId;
+                using (MySqlDataReader reader = cmd.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        DialogPatientReminderPopup popup = new DialogPatientReminderPopup
+                        {
+                            PatientReminderId = (int)reader["id"],
+                            Date = (DateTime)reader["date"],
+                            UserName = (string)reader["user"],
+                            Color = (string)reader["color"],
+                            Reminder = (string)reader["reminder"]
+                        };
+                        popup.Location = new Point(owner.Right - popup.Width - 20, top);
+                        top += popup.Height + 10;
+                        owner.FormClosed += (s, e) => popup.Close();
+                        popup.Show(owner);
+                    }
+                }
+            }
+        }
+
         private void closeLabel_Click(object sender, EventArgs e)
         {
             this.Close();

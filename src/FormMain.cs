@@ -60,6 +60,7 @@ namespace Dalritor
 
             ShowModuleButtons();
             ShowAgenda();
+            OnlineBooking.OnlineBookingSync.StartIfConfigured();
             UpdateChecker.CheckOnStartup();
         }
 
