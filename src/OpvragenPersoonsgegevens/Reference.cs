@@ -1,4 +1,5 @@
 namespace Dalritor.OpvragenPersoonsgegevens {
+    using Dalritor.OpvragenVerifieren;
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]

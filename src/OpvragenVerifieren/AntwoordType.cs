@@ -1,6 +1,7 @@
 namespace Dalritor.OpvragenVerifieren
 {
 using System.Xml.Serialization;
+using Dalritor.OpvragenPersoonsgegevens;
 
 [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.3")]
 [System.SerializableAttribute()]

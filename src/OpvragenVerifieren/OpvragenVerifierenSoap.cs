@@ -6,6 +6,18 @@ namespace Dalritor.OpvragenVerifieren {
 		[System.ServiceModel.XmlSerializerFormat(SupportFaults=true)]
 		[System.ServiceModel.ServiceKnownType(typeof(AntwoordType))]
 		[return: System.ServiceModel.MessageParameter(Name="OpvragenVerifierenAntwoordBericht")]
-		System.Threading.Tasks.Task<OpvragenVerifierenAntwoordBericht> OpvragenVerifierenAsync(OpvragenVerifierenVraagBericht OpvragenVerifierenVraagBericht);
+		OpvragenVerifierenAntwoordBericht OpvragenVerifieren(OpvragenVerifierenVraagBericht OpvragenVerifierenVraagBericht);
+	}
+
+	/// <summary>
+	/// Mono runs only synchronous WCF operations, so the awaited call runs the synchronous one on the thread pool.
+	/// </summary>
+	public class OpvragenVerifierenSoapClient : System.ServiceModel.ClientBase<OpvragenVerifierenSoap> {
+		public OpvragenVerifierenSoapClient(System.ServiceModel.Channels.Binding binding,System.ServiceModel.EndpointAddress remoteAddress) : base(binding,remoteAddress) {
+		}
+
+		public System.Threading.Tasks.Task<OpvragenVerifierenAntwoordBericht> OpvragenVerifierenAsync(OpvragenVerifierenVraagBericht request) {
+			return System.Threading.Tasks.Task.Run(() => Channel.OpvragenVerifieren(request));
+		}
 	}
 }
