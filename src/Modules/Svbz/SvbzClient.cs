@@ -1,13 +1,11 @@
 using Dalritor.OpvragenPersoonsgegevens;
 using Dalritor.OpvragenVerifieren;
 using System;
-using System.IO;
 using System.Linq;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Threading.Tasks;
 using System.Security.Cryptography.X509Certificates;
-using Newtonsoft.Json;
 using Dalritor.Modules.Svbz.Dtos;
 
 namespace Dalritor.Modules.Svbz
@@ -57,8 +55,14 @@ namespace Dalritor.Modules.Svbz
             return null;
         }
 
-        private static Binding GetBinding()
+        private static Binding GetBinding(string endpointUrl)
         {
+            // A plain http address (a local stand-in) carries no transport security.
+            if (!endpointUrl.StartsWith("https:", StringComparison.OrdinalIgnoreCase))
+            {
+                return new BasicHttpBinding(BasicHttpSecurityMode.None);
+            }
+
             return new BasicHttpBinding
             {
                 Security =
@@ -87,11 +91,12 @@ namespace Dalritor.Modules.Svbz
 
         private OpvragenVerifierenSoapClient GetVerificationClient()
         {
-            var certificate = EnsureCertificatePresent();
-
             var endpointUrl = Preferences.GetString("svbz.services.verification", "https://webservice.sbv-z.nl/cibg.sbv.interface.xis.webservice.dec14/opvragenverifieren.asmx");
 
-            var client = new OpvragenVerifierenSoapClient(GetBinding(), new EndpointAddress(endpointUrl));
+            // The UZI card signs in over https only; plain http has no use for it.
+            var certificate = endpointUrl.StartsWith("https:", StringComparison.OrdinalIgnoreCase) ? EnsureCertificatePresent() : null;
+
+            var client = new OpvragenVerifierenSoapClient(GetBinding(endpointUrl), new EndpointAddress(endpointUrl));
 
             if (client.ClientCredentials != null)
             {
@@ -103,11 +108,12 @@ namespace Dalritor.Modules.Svbz
 
         private OpvragenPersoonsgegevensSoapClient GetLookupClient()
         {
-            var certificate = EnsureCertificatePresent();
-
             var endpointUrl = Preferences.GetString("svbz.services.lookup", "https://webservice.sbv-z.nl/cibg.sbv.interface.xis.webservice.dec14/opvragenpersoonsgegevens.asmx");
 
-            var client = new OpvragenPersoonsgegevensSoapClient(GetBinding(), new EndpointAddress(endpointUrl));
+            // The UZI card signs in over https only; plain http has no use for it.
+            var certificate = endpointUrl.StartsWith("https:", StringComparison.OrdinalIgnoreCase) ? EnsureCertificatePresent() : null;
+
+            var client = new OpvragenPersoonsgegevensSoapClient(GetBinding(endpointUrl), new EndpointAddress(endpointUrl));
 
             if (client.ClientCredentials != null)
             {
@@ -311,6 +317,8 @@ namespace Dalritor.Modules.Svbz
                 HouseNumberExt = WrapValue(response.Antwoord.Adres.Huisnummertoevoeging),
                 PostalCode = WrapValue(response.Antwoord.Adres.Postcode),
                 City = response.Antwoord.Adres.Woonplaatsnaam,
+                IndicationPersonalInformationUnderInvestigation = response.Antwoord.Persoon.AanduidingGegevensInOnderzoekPersoon,
+                IndicationAddressUnderInvestigation = response.Antwoord.Adres.AanduidingGegevensInOnderzoekAdres,
             };
         }
 
@@ -350,30 +358,6 @@ namespace Dalritor.Modules.Svbz
                 };
 
                 var result = await client.OpvragenVerifierenAsync(apiRequest);
-
-                // debug
-                {
-                    var filename = "UZI_" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".txt";
-
-                    var path = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-                    path = Path.Combine(path, "Dalritor");
-                    if (!Directory.Exists(path))
-                    {
-                        Directory.CreateDirectory(path);
-                    }
-
-                    path = Path.Combine(path, filename);
-
-                    using (var file = File.OpenWrite(path))
-                    using (var writer = new StreamWriter(file))
-                    {
-                        await writer.WriteLineAsync("[REQUEST]");
-                        await writer.WriteLineAsync(JsonConvert.SerializeObject(apiRequest));
-                        await writer.WriteLineAsync();
-                        await writer.WriteLineAsync("[RESPONSE]");
-                        await writer.WriteLineAsync(JsonConvert.SerializeObject(result));
-                    }
-                }
 
                 return Wrap(result);
             }

@@ -6,6 +6,7 @@ namespace Dalritor.Modules.Vecozo {
     using System.Linq;
     using System.Security.Cryptography.X509Certificates;
     using System.ServiceModel;
+    using System.ServiceModel.Channels;
     using System.Threading;
     using System.Threading.Tasks;
 
@@ -102,11 +103,15 @@ namespace Dalritor.Modules.Vecozo {
         /// </summary>
         /// <returns>The client.</returns>
         private vz801802ServiceClient GetClient() {
-            // The binding is read from the configuration named vz801802Soap12, while the address
-            // below overrides the configured endpoint.
-            vz801802ServiceClient client = new vz801802ServiceClient("vz801802Soap12");
+            // There is no configuration file, so the SOAP 1.2 binding is built here: https
+            // presents the client certificate, plain http (a local stand-in) runs without
+            // transport security.
             // The vecozo.cov.url preference replaces the default service URL when it is set.
-            client.Endpoint.Address = new EndpointAddress(Preferences.GetString("vecozo.cov.url", "https://covwebservice.vecozo.nl/v1/VZ801802.svc"));
+            string url = Preferences.GetString("vecozo.cov.url", "https://covwebservice.vecozo.nl/v1/VZ801802.svc");
+            TransportBindingElement transport = url.StartsWith("https:", StringComparison.OrdinalIgnoreCase)
+                ? new HttpsTransportBindingElement() { RequireClientCertificate = true }
+                : new HttpTransportBindingElement();
+            vz801802ServiceClient client = new vz801802ServiceClient(new CustomBinding(new TextMessageEncodingBindingElement(MessageVersion.Soap12, System.Text.Encoding.UTF8), transport), new EndpointAddress(url));
             // The certificate is attached only when the client exposes credentials. Certificate
             // errors from GetCertficate therefore surface when the client is created, before any
             // request is sent.
@@ -205,16 +210,10 @@ namespace Dalritor.Modules.Vecozo {
             // details are echoed back, so the notFound callback still gets identifying fields and
             // the PatientId.
             if (result.Resultaat == ZoekresultaatType.Gevonden && result.Verzekerde != null) {
-                return new CovResult() {
-                    PatientId = patient.Id,
-                    Bsn = result.Verzekerde.Bsn,
-                    Initials = result.Verzekerde.Voorletters,
-                    LastNamePrefix = result.Verzekerde.Voorvoegsel1,
-                    LastName = result.Verzekerde.Achternaam1,
-                    BirthDate = DateTime.Parse(result.Verzekerde.Geboortedatum),
-                    Gender = result.Verzekerde.CodeGeslacht,
-                    Deceased = result.Verzekerde.Overleden
-                };
+                // The policies are copied as well, so the bulk update stores the insurer.
+                CovResult found = ProcessResult(result);
+                found.PatientId = patient.Id;
+                return found;
             }
             // This result carries no Policies, because only patient data is copied here.
             return new CovResult() {
@@ -327,6 +326,9 @@ namespace Dalritor.Modules.Vecozo {
                         // Remove entry from list of patients to search
                         patients.Remove(entry.Item1);
                     }
+                } else {
+                    // The same chunk would be sent again and again, so the search stops here.
+                    throw new CovException("Onverwacht zoekresultaat. Probeer het later opnieuw.");
                 }
             }
             return results;

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
+using System.IO;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Windows.Forms;
@@ -61,6 +62,55 @@ namespace Dalritor.Modules.Vecozo
 					DateTime.Now >= _certificate.NotAfter ? Color.Red : Color.Green;
 			}
 			catch { }
+		}
+
+		/// <summary>
+		/// Reads a PKCS#12 file and its password. The certificate is kept only when it opens with
+		/// that password, and it is stored when the page is saved.
+		/// </summary>
+		private void ButtonImport_Click(object sender, EventArgs e)
+		{
+			using (var dialog = new OpenFileDialog { Filter = "Certificaat (*.p12;*.pfx)|*.p12;*.pfx|Alle bestanden (*.*)|*.*" })
+			{
+				if (dialog.ShowDialog(this) != DialogResult.OK)
+				{
+					return;
+				}
+				var password = AskPassword();
+				if (password == null)
+				{
+					return;
+				}
+				try
+				{
+					var data    = File.ReadAllBytes(dialog.FileName);
+					_certificate = new X509Certificate2(data, password);
+					_certificateData     = data;
+					_certificatePassword = password;
+				}
+				catch (Exception)
+				{
+					MessageBox.Show("Het certificaat kan niet worden geopend. Controleer het bestand en het wachtwoord.", "Vecozo", MessageBoxButtons.OK, MessageBoxIcon.Error);
+					return;
+				}
+				textBoxCertificateSubject.Text         = _certificate.Subject;
+				textBoxCertificateExpiryDate.Text      = _certificate.GetExpirationDateString();
+				textBoxCertificateExpiryDate.ForeColor = DateTime.Now >= _certificate.NotAfter ? Color.Red : Color.Green;
+			}
+		}
+
+		/// <returns>The password typed, or null when cancelled.</returns>
+		private string AskPassword()
+		{
+			using (var form     = new Form { Text = "Wachtwoord certificaat", FormBorderStyle = FormBorderStyle.FixedDialog, StartPosition = FormStartPosition.CenterParent, ClientSize = new Size(300, 80), MinimizeBox = false, MaximizeBox = false, ShowInTaskbar = false })
+			using (var textBox  = new TextBox { Location = new Point(10, 10), Size = new Size(280, 25), UseSystemPasswordChar = true })
+			using (var buttonOk = new Button { Text = "OK", Location = new Point(210, 45), Size = new Size(80, 28), DialogResult = DialogResult.OK })
+			{
+				form.Controls.Add(textBox);
+				form.Controls.Add(buttonOk);
+				form.AcceptButton = buttonOk;
+				return form.ShowDialog(this) == DialogResult.OK ? textBox.Text : null;
+			}
 		}
 
 		protected override void OnSave()
@@ -180,6 +230,7 @@ namespace Dalritor.Modules.Vecozo
 			buttonImport.TabIndex                              = 6;
 			buttonImport.Text                                  = "&Importeren";
 			buttonImport.UseVisualStyleBackColor               = true;
+			buttonImport.Click                                += ButtonImport_Click;
 			// 
 			// textBoxCertificateExpiryDate
 			// 

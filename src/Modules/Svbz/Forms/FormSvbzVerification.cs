@@ -1,8 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Dalritor.Common.Dto;
-using Dalritor.Common.Service;
-using Dalritor.Contracts.Dental;
 using Dalritor.Data.Dental;
 using Dalritor.Modules.Svbz.Dtos;
 

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
-using System.Windows.Forms.Calendar;
 
 namespace Dalritor.Modules.Vecozo.Forms
 {
