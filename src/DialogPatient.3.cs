@@ -150,7 +150,8 @@ namespace Dalritor
 		private void dialogPatient_Load(object sender, EventArgs e)
 		{
 			Plugin.DoAction("dialog_patient_open", this);
-			this.buttonUzi.Visible = false;
+			// The UZI button shows when SBV-Z is enabled in its settings.
+			this.buttonUzi.Visible = Preferences.GetBool("svbz.enabled", false);
 		}
 
 		private void acceptButton_Click(object sender, EventArgs e)

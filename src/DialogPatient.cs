@@ -568,8 +568,8 @@ namespace Dalritor
             lastNamePrefixLabel.Visible = Preferences.GetBool("extra.fields.lastname_prefix", false);
             lastNamePrefixTextBox.Visible = Preferences.GetBool("extra.fields.lastname_prefix", false);
 
-            // The COV button is hidden.
-            covButton.Visible = false;
+            // The COV button shows when COV is enabled in the Vecozo settings.
+            covButton.Visible = Preferences.GetBool("vecozo.cov.enabled", false);
 
             // Runs after covButton is hidden; the click handler is still attached.
             WireNlInsuranceButtons();
@@ -624,10 +624,18 @@ namespace Dalritor
 
             // A null result from the check stops the update, so the check time is stored only
             // after a check that returns something.
-            if (Dalritor.Modules.Vecozo.CovUI.Check(this) == null)
+            var covResult = Dalritor.Modules.Vecozo.CovUI.Check(this);
+            if (covResult == null)
             {
                 return;
             }
+
+            // The insurer and policy found are taken into the window (saved with the patient), and
+            // the window keeps the new check time so its save does not write back the old one.
+            var policy = covResult.Policies.FirstOrDefault(x => x.Type == Dalritor.Modules.Vecozo.Dtos.CovInsurancePolicyType.Primary);
+            UZOVI = policy?.Uzovi ?? 0;
+            InsurancePolicy = policy?.PolicyNumber ?? string.Empty;
+            covCheck = DateTime.Now;
 
             try
             {
@@ -658,11 +666,20 @@ namespace Dalritor
                 return;
             }
 
+            // A saved patient is verified (corrections land in the window and are saved with it); a
+            // new patient takes over the person looked up by BSN.
+            if (patientId > 0)
+            {
+                Dalritor.Modules.Svbz.SvbzUI.Verify(this);
+                return;
+            }
+
             // Passes the raw text, not the trimmed SSN property, so surrounding spaces reach the
             // search form.
-            using (Dalritor.Modules.Svbz.Forms.FormSvbzSearch searchForm = new Dalritor.Modules.Svbz.Forms.FormSvbzSearch(ssnTextBox.Text))
+            var person = Dalritor.Modules.Svbz.SvbzUI.Lookup(ssnTextBox.Text);
+            if (person != null)
             {
-                searchForm.ShowDialog(this);
+                Dalritor.Modules.Svbz.SvbzUI.TakeOver(person, this);
             }
         }
 

@@ -57,6 +57,14 @@ namespace Dalritor
                 using (DialogSmsMass dialog = new DialogSmsMass())
                     dialog.ShowDialog(this);
             });
+            // Bulk insurance check (Vecozo COV), behind the same licence feature as the patient's COV button.
+            patientsNavigation.Add("COV controle", () =>
+            {
+                if (!Theme.Controls.PluginGate.Ensure(this, "vecozo", "Vecozo COV"))
+                    return;
+                using (var dialog = new Dalritor.Modules.Vecozo.Forms.FormCovBulk())
+                    dialog.ShowDialog(this);
+            });
         }
 
         private void ShowSettingsNavigation()

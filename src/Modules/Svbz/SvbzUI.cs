@@ -33,6 +33,26 @@ namespace Dalritor.Modules.Svbz
         }
 
         /// <summary>
+        /// Copies a looked-up person into the patient; the caller saves the patient. The house letter
+        /// and the addition both go into the patient's house number extra.
+        /// </summary>
+        public static void TakeOver(SvbzLookupResult result, IPatient patient)
+        {
+            patient.SSN = result.Bsn;
+            patient.FirstName = result.FirstName;
+            patient.Initials = result.Initials;
+            patient.LastNamePrefix = result.LastnamePrefix;
+            patient.LastName = result.Lastname;
+            patient.BirthDate = result.BirthDate ?? patient.BirthDate;
+            patient.Gender = result.Gender == SvbzGender.Male ? PatientGender.Male : PatientGender.Female;
+            patient.StreetName = result.StreetName;
+            patient.HouseNumber = result.HouseNumber;
+            patient.HouseNumberExtra = result.HouseLetter + result.HouseNumberExt;
+            patient.PostalCode = result.PostalCode;
+            patient.City = result.City;
+        }
+
+        /// <summary>
         /// Shows the verification form of SBV-Z.
         /// </summary>
         /// <returns><c>True</c> when the new data of the patient is saved, otherwise <c>false</c>.</returns>
