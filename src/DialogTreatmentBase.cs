@@ -108,6 +108,28 @@ namespace Dalritor
             }
         }
 
+        /// <summary>
+        /// Gives a dialog built in code its OK and Cancel buttons at the bottom right; OK runs
+        /// accept, which sets DialogResult itself.
+        /// </summary>
+        protected void AddDialogButtons(System.EventHandler accept)
+        {
+            var acceptButton = new UI.SlButton { Text = "OK", Style = UI.SlButtonStyle.Primary, Anchor = AnchorStyles.Bottom | AnchorStyles.Right };
+            var cancelButton = new UI.SlButton { Text = "Cancel", DialogResult = DialogResult.Cancel, Anchor = AnchorStyles.Bottom | AnchorStyles.Right };
+            acceptButton.SetBounds(ClientSize.Width - 200, ClientSize.Height - 40, 90, 30);
+            cancelButton.SetBounds(ClientSize.Width - 100, ClientSize.Height - 40, 90, 30);
+            acceptButton.Click += accept;
+            Controls.Add(acceptButton);
+            Controls.Add(cancelButton);
+            AcceptButton = acceptButton;
+            CancelButton = cancelButton;
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterParent;
+        }
+
         protected void SetTabContainer(bool tabContainer)
         {
             // Repaints only when the value actually changes.

@@ -61,7 +61,17 @@ namespace Dalritor.UI {
 		Buccal=4,
 		Palatinal=8,
 		Lingual=16,
-		Oclusal=32
+		Oclusal=32,
+		// The chart names each surface by where it lies on the drawn tooth; these carry the
+		// letter that SlDentalElement prints on that side.
+		VestibularJawUpper=Buccal,
+		VestibularJawLower=Lingual,
+		LinguealPalatinalUpper=Palatinal,
+		LinguealPalatinalLower=Buccal,
+		MesialLeft=Distal,
+		MesialRight=Mesial,
+		DistalLeft=Mesial,
+		DistalRight=Distal
 	}
 
 	public enum SlElementSelectionMode {

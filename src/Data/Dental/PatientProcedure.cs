@@ -292,7 +292,7 @@ namespace Dalritor.Data.Dental
                 if (value != _status)
                 {
                     _status = value;
-                    if (_status == PatientProcedureStatus.Planned)
+                    if (_status == PatientProcedureStatus.Open)
                     {
                         _datePerformed = null;
                     }

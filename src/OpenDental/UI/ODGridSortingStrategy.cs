@@ -1,4 +1,3 @@
-using MigraDoc.DocumentObjectModel;
 
 namespace OpenDental.UI {
 	///<summary>Indicates the logic used to sort a grid based on its contents.</summary>
