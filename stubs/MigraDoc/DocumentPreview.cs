@@ -6,9 +6,11 @@ using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using MigraDocCore.DocumentObjectModel;
 using MigraDocCore.DocumentObjectModel.IO;
+using MigraDocCore.DocumentObjectModel.Tables;
 using MigraDocCore.Rendering;
 using Color = System.Drawing.Color;
 
@@ -52,7 +54,42 @@ namespace MigraDoc.Rendering.Forms
 			set
 			{
 				ddl = value;
-				Document = value == null ? null : DdlReader.DocumentFromString(value);
+				if (value == null)
+				{
+					Document = null;
+					return;
+				}
+				// MigraDocCore's DdlReader rejects the MergeRight/MergeDown cell attributes that its
+				// DdlWriter writes, so they travel through the parser as a cell style and are set
+				// back afterwards.
+				var document = DdlReader.DocumentFromString(Regex.Replace(value, @"\b(MergeRight|MergeDown) = (\d+)", "Style = \"~$1~$2\""));
+				foreach (Section section in document.Sections)
+				{
+					RestoreMerges(section.Elements);
+					foreach (HeadersFooters hf in new[] { section.Headers, section.Footers })
+						foreach (HeaderFooter part in new[] { hf.Primary, hf.FirstPage, hf.EvenPage })
+							RestoreMerges(part.Elements);
+				}
+				Document = document;
+			}
+		}
+
+		private static void RestoreMerges(DocumentElements elements)
+		{
+			foreach (DocumentObject element in elements)
+			{
+				if (!(element is Table table))
+					continue;
+				foreach (Row row in table.Rows)
+					foreach (Cell cell in row.Cells)
+					{
+						string[] merge = (cell.Style ?? "").Split('~');
+						if (merge.Length != 3)
+							continue;
+						cell.Style = "";
+						if (merge[1] == "MergeRight") cell.MergeRight = int.Parse(merge[2]);
+						else cell.MergeDown = int.Parse(merge[2]);
+					}
 			}
 		}
 
