@@ -32,6 +32,7 @@ namespace Dalritor
 
 		private void LoadReferrers(MySqlConnection connection)
 		{
+			referrerComboBox.Items.Clear();
 			using (var command = connection.CreateCommand())
 			{
 				command.CommandText = "SELECT `id`, `name` FROM `referrers` WHERE `active` = 1 ORDER BY `name`";
@@ -43,8 +44,7 @@ namespace Dalritor
 					}
 				}
 			}
-			// The first referrer is preselected only when nothing was selected before. This list
-			// is not cleared first, so calling it again appends the rows once more.
+			// The first referrer is preselected only when nothing was selected before.
 			if (referrerComboBox.SelectedItem == null && referrerComboBox.Items.Count > 0)
 			{
 				referrerComboBox.SelectedIndex = 0;
@@ -286,6 +286,7 @@ namespace Dalritor
 			// Layout is suspended while the pages are added so the tab control lays them out only
 			// once.
 			medicalTabControl.SuspendLayout();
+			medicalTabControl.TabPages.Clear();
 			foreach (var medicalControl in medicalControlsList)
 			{
 				TabPage medicalControlTab = new TabPage();
@@ -644,10 +645,10 @@ namespace Dalritor
 				patientRecallsBindingSource.DataSource = patientRecallsTable;
 			}
 			// Now we have patient properties.
-			emailAppointmentCheckBox.Checked = PatientProperties.GetBoolean(patientId, "messenger.sms.appointments", true);
-			emailAppointmentReminderCheckBox.Checked = PatientProperties.GetBoolean(patientId, "messenger.sms.reminders", true);
-			smsAppointmentCheckBox.Checked = PatientProperties.GetBoolean(patientId, "messenger.email.appointments", true);
-			smsAppointmentReminderCheckBox.Checked = PatientProperties.GetBoolean(patientId, "messenger.email.reminders", true);
+			emailAppointmentCheckBox.Checked = PatientProperties.GetBoolean(patientId, "messenger.email.appointments", true);
+			emailAppointmentReminderCheckBox.Checked = PatientProperties.GetBoolean(patientId, "messenger.email.reminders", true);
+			smsAppointmentCheckBox.Checked = PatientProperties.GetBoolean(patientId, "messenger.sms.appointments", true);
+			smsAppointmentReminderCheckBox.Checked = PatientProperties.GetBoolean(patientId, "messenger.sms.reminders", true);
 			mondayCheckBox.Checked = PatientProperties.GetBoolean(patientId, "recalls.preferences.monday", true);
 			tuesdayCheckBox.Checked = PatientProperties.GetBoolean(patientId, "recalls.preferences.tuesday", true);
 			wednesdayCheckBox.Checked = PatientProperties.GetBoolean(patientId, "recalls.preferences.wednesday", true);

@@ -3,7 +3,6 @@ using Newtonsoft.Json.Linq;
 using Dalritor.Data.Dental;
 using Dalritor.Theme;
 using Dalritor.UI;
-using Dalritor.Utils;
 using System;
 using System.ComponentModel;
 using System.Data;
@@ -132,10 +131,10 @@ namespace Dalritor
 			// Each preference is written as its own property through PatientProperties.Set, keyed
 			// by patient id and a dotted name, so a renamed key leaves the value stored under the
 			// old name unread.
-			PatientProperties.Set(this.patientId, "messenger.sms.appointments", this.emailAppointmentCheckBox.Checked);
-			PatientProperties.Set(this.patientId, "messenger.sms.reminders", this.emailAppointmentReminderCheckBox.Checked);
-			PatientProperties.Set(this.patientId, "messenger.email.appointments", this.smsAppointmentCheckBox.Checked);
-			PatientProperties.Set(this.patientId, "messenger.email.reminders", this.smsAppointmentReminderCheckBox.Checked);
+			PatientProperties.Set(this.patientId, "messenger.email.appointments", this.emailAppointmentCheckBox.Checked);
+			PatientProperties.Set(this.patientId, "messenger.email.reminders", this.emailAppointmentReminderCheckBox.Checked);
+			PatientProperties.Set(this.patientId, "messenger.sms.appointments", this.smsAppointmentCheckBox.Checked);
+			PatientProperties.Set(this.patientId, "messenger.sms.reminders", this.smsAppointmentReminderCheckBox.Checked);
 			PatientProperties.Set(this.patientId, "recalls.preferences.monday", this.mondayCheckBox.Checked);
 			PatientProperties.Set(this.patientId, "recalls.preferences.tuesday", this.tuesdayCheckBox.Checked);
 			PatientProperties.Set(this.patientId, "recalls.preferences.wednesday", this.wednesdayCheckBox.Checked);

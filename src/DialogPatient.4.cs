@@ -2,7 +2,6 @@ using MySql.Data.MySqlClient;
 using Dalritor.Communication;
 using Dalritor.Data;
 using Dalritor.Data.Dental;
-using Dalritor.Settings;
 using Dalritor.Theme;
 using System;
 using System.ComponentModel;
@@ -781,6 +780,12 @@ namespace Dalritor
             this.parodontalPrintDocument.DefaultPageSettings.Landscape = true;
             this.parodontalPrintDialog.Document = this.parodontalPrintDocument;
             this.parodontalPrintDialog.ShowDialog();
+        }
+
+        private void parodontalPrintDocument_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
+        {
+            // Prints the chart captured by printButton_Click at the top left of the printable area.
+            e.Graphics.DrawImage(bitmap, e.MarginBounds.Location);
         }
     }
 }

@@ -1,8 +1,6 @@
 using MySql.Data.MySqlClient;
 using Dalritor.Data;
 using Dalritor.Data.Dental;
-using Dalritor.Recalls;
-using Dalritor.Reporting;
 using Dalritor.UI;
 using System;
 using System.Collections.Generic;
@@ -15,7 +13,6 @@ using System.Windows.Forms;
 using System.IO.Ports;
 using System.Runtime.CompilerServices;
 using Newtonsoft.Json;
-using Dalritor.Financial;
 
 namespace Dalritor
 {
@@ -101,10 +98,7 @@ namespace Dalritor
         public string Initials 
         { 
             get { return initialsTextBox.Text.Trim(); }
-            // Assignments to Initials are discarded; the getter only reads the text box.
-            set 
-            {
-            }
+            set { initialsTextBox.Text = value; }
         }
 
         public bool Deceased
@@ -503,9 +497,6 @@ namespace Dalritor
         public DialogPatient()
         {
             InitializeComponent();
-
-            // The parodontal tab is not part of the patient dialog.
-            patientTabControl.TabPages.Remove(parodontalTabPage);
 
             // Resizable and maximisable, with a minimum size.
             FormBorderStyle = FormBorderStyle.Sizable;

@@ -631,7 +631,7 @@ namespace Dalritor.Data.Dental
             {
                 // The DISTINCT subquery lists each patient only once, even when several procedures
                 // on the invoice belong to them.
-                command.CommandText = "SELECT * FROM patients WHERE id IN (SELECT DISTINCT patient_id FROM patient_procedures WHERE invoice_id = ?invoiceId)";
+                command.CommandText = "SELECT p.*, u.name AS user_name FROM patients p JOIN users u ON u.id = p.user_id WHERE p.id IN (SELECT DISTINCT patient_id FROM patient_procedures WHERE invoice_id = ?invoiceId)";
                 command.Parameters.Add("?invoiceId", MySqlDbType.Int32).Value = invoiceId;
                 using (var reader = command.ExecuteReader())
                 {
@@ -759,7 +759,7 @@ namespace Dalritor.Data.Dental
                 // any other ID updates the existing row.
                 if (id == 0)
                 {
-                    command.CommandText = "INSERT INTO patients (ID_Type, ID_Operator, ID_Country, referrer_id, SSN, Gender, FirstName, LastName, LastNamePrefix, Initials, DisplayName, BirthDate, AddressPostalCode, AddressCity, AddressStreet, AddressHouseNo, AddressHouseNoExt, AddressShort, AddressFull, PhonePrivate, PhoneMobile, PhoneWork, Fax, EmailPrivate, EmailCC, Notes, PassedAway, Active, date_added, LastCOVCheck, uzovi, insurance_policy, family_id) VALUES (?patientTypeId, ?userId, ?countryId, ?referrerId, ?ssn, ?gender, ?firstName, ?lastName, ?lastNamePrefix, ?initials, ?displayName, ?birthDate, ?postalCode, ?city, ?streetName, ?streetHouseNr, ?streetHouseNrExt, ?address, '', ?phone, ?phoneMobile, ?phoneWork, ?faxnr, ?email, ?emailCC, ?remarks, ?deceased, ?active, ?dateAdded, ?cov, ?uzovi, ?insurancePolicy, ?familyId)";
+                    command.CommandText = "INSERT INTO patients (patient_type_id, user_id, country_id, referrer_id, ssn, gender, first_name, last_name, last_name_prefix, initials, display_name, date_of_birth, postal_code, city, street, house_number, house_number_extra, address_line1, phone_number, mobile_number, work_number, email, email_cc, remarks, deceased, active, date_added, cov_check, uzovi, insurance_policy, family_id) VALUES (?patientTypeId, ?userId, ?countryId, ?referrerId, ?ssn, ?gender, ?firstName, ?lastName, ?lastNamePrefix, ?initials, ?displayName, ?birthDate, ?postalCode, ?city, ?streetName, ?streetHouseNr, ?streetHouseNrExt, ?address, ?phone, ?phoneMobile, ?phoneWork, ?email, ?emailCC, ?remarks, ?deceased, ?active, ?dateAdded, ?cov, ?uzovi, ?insurancePolicy, ?familyId)";
                     command.ExecuteNonQuery();
                     // Keeps the new key, so a later Save on this object updates the row instead of
                     // inserting a second one, and Number and the property collection can use it.
@@ -767,7 +767,7 @@ namespace Dalritor.Data.Dental
                 }
                 else
                 {
-                    command.CommandText = "UPDATE patients SET ID_Type = ?patientTypeId, ID_Operator = ?userId, ID_Country = ?countryId, referrer_id = ?referrerId, SSN = ?ssn, Gender = ?gender, FirstName = ?firstName, LastName = ?lastName, LastNamePrefix = ?lastNamePrefix, Initials = ?initials, DisplayName = ?displayName, BirthDate = ?birthDate, AddressPostalCode = ?postalCode, AddressCity = ?city, AddressStreet = ?streetName, AddressHouseNo = ?streetHouseNr, AddressHouseNoExt = ?streetHouseNrExt, AddressShort = ?address, PhonePrivate = ?phone, PhoneMobile = ?phoneMobile, PhoneWork = ?phoneWork, Fax = ?faxNr, EmailPrivate = ?email, EmailCC = ?emailCC, Notes = ?remarks, PassedAway = ?deceased, Active = ?active, LastCOVCheck = ?cov, uzovi = ?uzovi, insurance_policy = ?insurancePolicy, family_id = ?familyId WHERE ID = ?id";
+                    command.CommandText = "UPDATE patients SET patient_type_id = ?patientTypeId, user_id = ?userId, country_id = ?countryId, referrer_id = ?referrerId, ssn = ?ssn, gender = ?gender, first_name = ?firstName, last_name = ?lastName, last_name_prefix = ?lastNamePrefix, initials = ?initials, display_name = ?displayName, date_of_birth = ?birthDate, postal_code = ?postalCode, city = ?city, street = ?streetName, house_number = ?streetHouseNr, house_number_extra = ?streetHouseNrExt, address_line1 = ?address, phone_number = ?phone, mobile_number = ?phoneMobile, work_number = ?phoneWork, email = ?email, email_cc = ?emailCC, remarks = ?remarks, deceased = ?deceased, active = ?active, cov_check = ?cov, uzovi = ?uzovi, insurance_policy = ?insurancePolicy, family_id = ?familyId WHERE id = ?id";
                     // The ID parameter is needed only by the UPDATE statement, so it is added in
                     // this branch alone.
                     command.Parameters.Add("?id", MySqlDbType.Int32).Value = this.id;
@@ -888,7 +888,7 @@ namespace Dalritor.Data.Dental
             using (var connection = Database.Connection)
             using (var command = connection.CreateCommand())
             {
-                command.CommandText = "SELECT p.*, u.Name AS user_name FROM patients p JOIN users u ON u.ID = p.ID_Operator ORDER BY ID";
+                command.CommandText = "SELECT p.*, u.name AS user_name FROM patients p JOIN users u ON u.id = p.user_id ORDER BY id";
                 using (var reader = command.ExecuteReader())
                 {
                     while (reader.Read())
@@ -915,7 +915,7 @@ namespace Dalritor.Data.Dental
             using (var connection = Database.Connection)
             using (var command = connection.CreateCommand())
             {
-                command.CommandText = "SELECT p.*, u.Name AS user_name FROM patients p JOIN users u ON u.ID = p.ID_Operator";
+                command.CommandText = "SELECT p.*, u.name AS user_name FROM patients p JOIN users u ON u.id = p.user_id";
 
                 List<string> filters = new List<string>();
 
@@ -923,33 +923,33 @@ namespace Dalritor.Data.Dental
                 // not filter.
                 if (name.Length > 0)
                 {
-                    filters.Add("p.DisplayName LIKE ?name");
+                    filters.Add("p.display_name LIKE ?name");
                     // The text is wrapped in % wildcards so it matches anywhere in the field; a %
                     // or _ typed by the user also acts as a wildcard.
                     command.Parameters.Add("?name", MySqlDbType.VarChar, 255).Value = "%" + name + "%";
                 }
                 if (ssn.Length > 0)
                 {
-                    filters.Add("p.SSN LIKE ?ssn");
+                    filters.Add("p.ssn LIKE ?ssn");
                     command.Parameters.Add("?ssn", MySqlDbType.VarChar, 255).Value = "%" + ssn + "%";
                 }
                 if (birthDate.HasValue)
                 {
                     // Birth date must match exactly, with no partial matching.
-                    filters.Add("p.BirthDate = ?birthDate");
+                    filters.Add("p.date_of_birth = ?birthDate");
                     command.Parameters.Add("?birthDate", MySqlDbType.DateTime).Value = birthDate.Value;
                 }
                 if (address.Length > 0)
                 {
                     // One address value is checked against the short address, the postal code and
                     // the city, and a match on any of them is enough.
-                    filters.Add("(p.AddressShort LIKE ?address OR AddressPostalCode LIKE ?address OR AddressCity LIKE ?address)");
+                    filters.Add("(p.address_line1 LIKE ?address OR p.postal_code LIKE ?address OR p.city LIKE ?address)");
                     command.Parameters.Add("?address", MySqlDbType.VarChar, 255).Value = "%" + address + "%";
                 }
                 // When false, patients are not filtered on the active flag, so active and inactive
                 // patients are both returned.
                 if (active)
-                    filters.Add("p.Active = 1");
+                    filters.Add("p.active = 1");
 
                 // All filters must match together; with no filters at all, every patient is
                 // returned.

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using MySql.Data.MySqlClient;
-using Dalritor.Data.Dental.Enums;
 
 namespace Dalritor.Data.Dental
 {

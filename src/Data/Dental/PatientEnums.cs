@@ -2,7 +2,8 @@ namespace Dalritor.Data.Dental {
 	public enum PatientDocumentType {
 		Document,
 		File,
-		XRay
+		XRay,
+		Image = XRay
 	}
 
 	public enum PatientEndoPulpa {
@@ -36,7 +37,8 @@ namespace Dalritor.Data.Dental {
 	public enum PatientProcedureStatus {
 		Open,
 		Performed,
-		Closed
+		Closed,
+		Planned = Open
 	}
 
 	public enum ProcedureQuantityType {
