@@ -777,12 +777,12 @@ namespace Dalritor
       this.lastAppointmentCaptionLabel = new Label();
       this.photoPictureBox = new PictureBox();
       this.patientContextMenuStrip.SuspendLayout();
-      this.patientsDataGridView.BeginInit();
-      this.patientsBindingSource.BeginInit();
+      ((ISupportInitialize) this.patientsDataGridView).BeginInit();
+      ((ISupportInitialize) this.patientsBindingSource).BeginInit();
       this.searchCriteriaGroupBox.SuspendLayout();
-      this.searchPictureBox.BeginInit();
+      ((ISupportInitialize) this.searchPictureBox).BeginInit();
       this.patientInfoGroupBox.SuspendLayout();
-      this.photoPictureBox.BeginInit();
+      ((ISupportInitialize) this.photoPictureBox).BeginInit();
       this.SuspendLayout();
       this.iconsImageList.ImageStream = (ImageListStreamer) componentResourceManager.GetObject("iconsImageList.ImageStream");
       this.iconsImageList.TransparentColor = Color.Transparent;
@@ -1046,13 +1046,13 @@ namespace Dalritor
       this.ShowInTaskbar = false;
       this.Load += new EventHandler(this.DialogPatientSearch_Load);
       this.patientContextMenuStrip.ResumeLayout(false);
-      this.patientsDataGridView.EndInit();
-      this.patientsBindingSource.EndInit();
+      ((ISupportInitialize) this.patientsDataGridView).EndInit();
+      ((ISupportInitialize) this.patientsBindingSource).EndInit();
       this.searchCriteriaGroupBox.ResumeLayout(false);
       this.searchCriteriaGroupBox.PerformLayout();
-      this.searchPictureBox.EndInit();
+      ((ISupportInitialize) this.searchPictureBox).EndInit();
       this.patientInfoGroupBox.ResumeLayout(false);
-      this.photoPictureBox.EndInit();
+      ((ISupportInitialize) this.photoPictureBox).EndInit();
       this.ResumeLayout(false);
     }
   }

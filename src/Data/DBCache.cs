@@ -7,7 +7,7 @@ namespace Dalritor.Data
     /// <summary>
     /// Acts as a cache for DBRecord classes
     /// </summary>
-    public class DBCache<T> where T : DBRecord
+    public class DBCache<T> where T : class, DBRecord
     {
         /// <summary>
         /// Internal data storage
