@@ -170,7 +170,14 @@ CREATE TABLE `medical_conditions` (
   `id` INT NOT NULL AUTO_INCREMENT,
   `description` VARCHAR(255) NOT NULL DEFAULT '',
   `type` INT NOT NULL DEFAULT 0,
+  `is_custom` TINYINT(1) NOT NULL DEFAULT 0,
   PRIMARY KEY (`id`)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE `patient_anamnese` (
+  `patient_id` INT NOT NULL,
+  `is_anamnese_ok` TINYINT(1) NOT NULL DEFAULT 0,
+  PRIMARY KEY (`patient_id`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `patient_documents` (
