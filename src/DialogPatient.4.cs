@@ -309,6 +309,29 @@ namespace Dalritor
             accidentCheckBox.Enabled = emergencyCheckBox.Checked;
         }
 
+        private void specialistButton_Click(object sender, EventArgs e)
+        {
+            // The dentist or specialist is picked from the practice's specialists list; the name and
+            // e-mail are copied into the emergency details and saved with the patient.
+            using (DialogSpecialistList form = new DialogSpecialistList())
+            {
+                if (form.ShowDialog(this) != DialogResult.OK) return;
+
+                using (MySqlConnection connection = Data.Database.Connection)
+                using (MySqlCommand command = connection.CreateCommand())
+                {
+                    command.CommandText = "SELECT `name`, `email` FROM `specialists` WHERE `id` = ?specialistId";
+                    command.Parameters.Add("?specialistId", MySqlDbType.Int32).Value = form.SpecialistId;
+                    using (MySqlDataReader reader = command.ExecuteReader())
+                    {
+                        if (!reader.Read()) return;
+                        dentistNameTextBox.Text = (string)reader["name"];
+                        dentistEmailTextBox.Text = (string)reader["email"];
+                    }
+                }
+            }
+        }
+
         private void CreateRecall(int appointmentCategoryId, int interval, DateTime nextRecallDate, bool emailReminders, bool smsReminders)
         {
             using (MySqlConnection connection = Data.Database.Connection)

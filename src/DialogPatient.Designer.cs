@@ -416,6 +416,10 @@ namespace Dalritor
             AddCheck(emergencyGroupBox, this.accidentCheckBox, "accidentCheckBox", "Accident", 200, 22);
             this.accidentCheckBox.Enabled = false;
             AddField(emergencyGroupBox, "Own dentist", this.dentistNameTextBox, "dentistNameTextBox", 1, 28);
+            this.dentistNameTextBox.Width -= 34;
+            Button specialistButton = new Button();
+            AddButton(emergencyGroupBox, specialistButton, "specialistButton", "...", this.dentistNameTextBox.Right + 4, this.dentistNameTextBox.Top, 30, 23);
+            specialistButton.Click += this.specialistButton_Click;
             AddField(emergencyGroupBox, "Address", this.dentistAddressTextBox, "dentistAddressTextBox", 2, 28);
             AddField(emergencyGroupBox, Strings.email, this.dentistEmailTextBox, "dentistEmailTextBox", 3, 28);
             this.emergencyCheckBox.CheckedChanged += this.emergencyCheckBox_CheckedChanged;
