@@ -22,8 +22,10 @@ namespace TelteTia.Tests
             protected override void Error(string message, Control control = null) { throw new InvalidOperationException(message); }
         }
 
-        static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, Any).GetValue(o);
-        static object Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, Any).Invoke(o, args);
+        // Private members of the form itself, also when the test uses a subclass of it.
+        static Type Declaring(object o) => o is Dialog ? typeof(DialogPatient) : o.GetType();
+        static T Field<T>(object o, string name) => (T)Declaring(o).GetField(name, Any).GetValue(o);
+        static object Call(object o, string name, params object[] args) => Declaring(o).GetMethod(name, Any).Invoke(o, args);
         static object Click(object o, string handler) => Call(o, handler, null, EventArgs.Empty);
 
         static int SignIn(TestDb db)
