@@ -500,20 +500,21 @@ dialogProcedure.Classification);
 			}
 		}
 
-		private void CreateProcedure(int procedureCategoryId, string code, string description, decimal price, string classification)
+		private void CreateProcedure(int procedureCategoryId, string code, string description, decimal price, int flags, string classification)
 		{
 			using (MySqlConnection conn = Database.Connection)
 			{
 				using (MySqlCommand command = conn.CreateCommand())
 				{
 					command.CommandText = "INSERT INTO `procedures` " +
-						"(`procedure_category_id`, `procedure_list_id`, `code`, `description`, `price`, `classification`) " +
-						"VALUES (?procedureCategoryId, ?procedureListId, ?code, ?description, ?price, ?classification)";
+						"(`procedure_category_id`, `procedure_list_id`, `code`, `description`, `price`, `element_flags`, `classification`) " +
+						"VALUES (?procedureCategoryId, ?procedureListId, ?code, ?description, ?price, ?flags, ?classification)";
 					command.Parameters.Add("?procedureCategoryId", MySqlDbType.Int32).Value = procedureCategoryId;
 					command.Parameters.Add("?procedureListId", MySqlDbType.Int32).Value = procedureListId;
 					command.Parameters.Add("?code", MySqlDbType.VarChar).Value = code;
 					command.Parameters.Add("?description", MySqlDbType.VarChar).Value = description;
 					command.Parameters.Add("?price", MySqlDbType.Decimal).Value = price;
+					command.Parameters.Add("?flags", MySqlDbType.Int32).Value = flags;
 					command.Parameters.Add("?classification", MySqlDbType.VarChar).Value = classification;
 					command.ExecuteNonQuery();
 
@@ -544,7 +545,7 @@ dialogProcedure.Classification);
 
                 if (dialogProcedure.ShowDialog(this) == DialogResult.OK)
                 {
-                    CreateProcedure(dialogProcedure.ProcedureCategoryId, dialogProcedure.Code, dialogProcedure.Description, dialogProcedure.Price, dialogProcedure.Classification);
+                    CreateProcedure(dialogProcedure.ProcedureCategoryId, dialogProcedure.Code, dialogProcedure.Description, dialogProcedure.Price, dialogProcedure.Flags, dialogProcedure.Classification);
                 }
 			}
 		}

@@ -258,9 +258,10 @@ namespace Dalritor
 
         // Inserts extraction procedures for a set of elements the user multi-selected on the
         // odontogram: the first tooth per quadrant gets H11 and the rest get H16.
-        private void ExtractElements(int patientId, int? patientTreatmentPlanId, bool historical, int[] elements)
+        private int[] ExtractElements(int patientId, int? patientTreatmentPlanId, bool historical, int[] elements)
         {
             var quadrantUnclaimed = new[] { true, true, true, true };
+            var patientProcedureIds = new List<int>();
 
             using (var connection = Data.Database.Connection)
             {
@@ -304,16 +305,17 @@ namespace Dalritor
                     {
                         quadrantUnclaimed[quadrant] = false;
 
-                        CreatePatientProcedure(patientId, patientTreatmentPlanId, element, historical, "H11",
-                            1, null, null, "", 0, "", 0, 1);
+                        patientProcedureIds.Add(CreatePatientProcedure(patientId, patientTreatmentPlanId, element, historical, "H11",
+                            1, null, null, "", 0, "", 0, 1));
                     }
                     else
                     {
-                        CreatePatientProcedure(patientId, patientTreatmentPlanId, element, historical, "H16",
-                            1, null, null, "", 0, "", 0, 1);
+                        patientProcedureIds.Add(CreatePatientProcedure(patientId, patientTreatmentPlanId, element, historical, "H16",
+                            1, null, null, "", 0, "", 0, 1));
                     }
                 }
             }
+            return patientProcedureIds.ToArray();
         }
 
         private bool PerformTreatmentExtraction(int patientId, int? patientTreatmentPlanId, int element, bool historical, out int[] patientProcedureIds)
@@ -338,7 +340,8 @@ namespace Dalritor
                 {
                     if (dialog.ShowDialog() == DialogResult.OK)
                     {
-                        ExtractElements(patientId, patientTreatmentPlanId, historical, dialog.Elements);
+                        patientProcedureIds = ExtractElements(patientId, patientTreatmentPlanId, historical, dialog.Elements);
+                        return true;
                     }
                 }
             }
