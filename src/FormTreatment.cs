@@ -30,8 +30,13 @@ namespace Dalritor
 		public FormTreatment(int patientId)
 		{
 			this.patientId = patientId;
-			var patient = Patient.GetByID(patientId);
-			Text = "Treatment - " + (patient != null ? patient.DisplayName : patientId.ToString());
+			using (MySqlConnection connection = Database.Connection)
+			using (MySqlCommand command = connection.CreateCommand())
+			{
+				command.CommandText = "SELECT `display_name` FROM `patients` WHERE `id` = ?patientId";
+				command.Parameters.Add("?patientId", MySqlDbType.Int32).Value = patientId;
+				Text = "Treatment - " + Convert.ToString(command.ExecuteScalar() ?? patientId);
+			}
 			ClientSize = new Size(980, 680);
 			MinimumSize = new Size(800, 560);
 			StartPosition = FormStartPosition.CenterScreen;
