@@ -27,12 +27,12 @@ namespace Dalritor
             string bundled = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mariadb", "bin", "mariadb-dump.exe");
             if (File.Exists(bundled)) return bundled;
 
-            string[] names = { "mariadb-dump.exe", "mysqldump.exe" };
+            string[] names = { "mariadb-dump.exe", "mysqldump.exe", "mariadb-dump", "mysqldump" };
             string path = Environment.GetEnvironmentVariable("PATH") ?? "";
             // Names form the outer loop: a mariadb-dump anywhere on PATH is preferred over a
             // mysqldump that appears earlier.
             foreach (string name in names)
-            foreach (string dir in path.Split(';'))
+            foreach (string dir in path.Split(Path.PathSeparator))
             {
                 try
                 {

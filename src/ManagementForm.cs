@@ -27,6 +27,7 @@ namespace Dalritor
         private void ManagementForm_Load(object sender, EventArgs e)
         {
             ShowManagementNavigation();
+            ShowSettingsNavigation();
             // Any failure while loading the profile is ignored, so the maintenance group is still
             // added after it.
             try { ShowUserProfieNavigation(); } catch (Exception) { }
@@ -78,6 +79,13 @@ namespace Dalritor
                 settingsPage.Initialize();
                 settingsNavigation.Add(settingsPage.Title, settingsPage, settingsPage.Icon);
             }
+            // The pages keep their changes until the module closes, as in the settings dialog's OK.
+            FormClosing += (sender, e) =>
+            {
+                foreach (SettingsPage settingsPage in settingPages)
+                    settingsPage.Save();
+                Preferences.Save();
+            };
         }
 
         private void ShowMaintenanceNavigation()

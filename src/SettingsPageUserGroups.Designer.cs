@@ -1,5 +1,4 @@
 namespace Dalritor {
-	[System.ComponentModel.ToolboxItem(false)]
 	partial class SettingsPageUserGroups {
 		/// <summary>
 		/// Required designer variable.

@@ -89,9 +89,9 @@ namespace Dalritor {
 				command.Parameters.Add("phone", MySqlDbType.String).Value = phone;
 				command.Parameters.Add("email", MySqlDbType.String).Value = email;
 				command.Parameters.Add("address", MySqlDbType.String).Value = address;
-				command.Parameters.Add("provider", MySqlDbType.Bool).Value = provider;
-				command.Parameters.Add("active", MySqlDbType.Bool).Value = active;
-				command.Parameters.Add("administrator", MySqlDbType.Bool).Value = administrator;
+				command.Parameters.Add("provider", MySqlDbType.Byte).Value = provider;
+				command.Parameters.Add("active", MySqlDbType.Byte).Value = active;
+				command.Parameters.Add("administrator", MySqlDbType.Byte).Value = administrator;
 
 				command.ExecuteNonQuery();
 				return Convert.ToInt32(command.LastInsertedId);
@@ -137,9 +137,9 @@ namespace Dalritor {
 				command.Parameters.Add("phone", MySqlDbType.String).Value = phone;
 				command.Parameters.Add("email", MySqlDbType.String).Value = email;
 				command.Parameters.Add("address", MySqlDbType.String).Value = address;
-				command.Parameters.Add("provider", MySqlDbType.Bool).Value = provider;
-				command.Parameters.Add("active", MySqlDbType.Bool).Value = active;
-				command.Parameters.Add("administrator", MySqlDbType.Bool).Value = administrator;
+				command.Parameters.Add("provider", MySqlDbType.Byte).Value = provider;
+				command.Parameters.Add("active", MySqlDbType.Byte).Value = active;
+				command.Parameters.Add("administrator", MySqlDbType.Byte).Value = administrator;
 
 				command.ExecuteNonQuery();
 			}
