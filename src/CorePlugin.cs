@@ -51,6 +51,9 @@ namespace Dalritor
 			// plugins.
 			RegisterFilter<List<IBridge>>("get_bridges", (value, args) =>
 			{
+				value.Add(new DBSWinBridge());
+				value.Add(new SoproBridge());
+				value.Add(new VisiQuickBridge());
 				return value;
 			});
 

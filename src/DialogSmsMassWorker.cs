@@ -39,6 +39,8 @@ namespace Dalritor
 
             // A null list becomes empty, so the Shown guard reports that there is nothing to send.
             this.patientIds = patientIds ?? new List<int>();
+            // Stops the loop between patients, as in the e-mail worker.
+            this.cancelButton.Click += (sender, e) => this.cancellationTokenSource?.Cancel();
         }
 
         private void CreateCommunicationForPatient(int patientId, string type, string description, string content)

@@ -106,8 +106,8 @@ namespace Dalritor.Forms
                     }
                 }
 
-                bool needsHash;
-                if (user == null || !PasswordHasher.Verify(selectedUser.Password, user.Password, out needsHash))
+                // No password is typed here: the stored hash must still be the one listed.
+                if (user == null || user.Password != selectedUser.Password)
                 {
                     Error("Invalid username or password.", usersComboBox);
                     return;

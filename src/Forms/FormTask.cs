@@ -12,7 +12,7 @@ namespace Dalritor.Forms
     /// Dialog that edits a TaskItem in place. The caller reads TaskItem after the dialog returns
     /// OK; Cancel leaves the item unchanged.
     /// </summary>
-    public class FormTask : FormBase
+    public partial class FormTask : FormBase
     {
         private readonly TaskItem taskItem;
         /// <summary>

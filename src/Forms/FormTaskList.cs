@@ -145,6 +145,25 @@ namespace Dalritor.Forms
             this.MaximizeBox = true;
             this.MinimumSize = new System.Drawing.Size(1000, 540);
             Dalritor.Theme.ThemeManager.PrimaryButton(this.searchButton);
+
+            Button newButton = new Button { Text = "&New task", Location = new System.Drawing.Point(961, 24), Size = new System.Drawing.Size(110, 30), Anchor = AnchorStyles.Top | AnchorStyles.Right };
+            newButton.Click += NewButton_Click;
+            this.Controls.Add(newButton);
+        }
+
+        /// <summary>
+        /// Creates a task through FormTask and lists it.
+        /// </summary>
+        private void NewButton_Click(object sender, EventArgs e)
+        {
+            using (FormTask formTask = new FormTask(null))
+            {
+                if (formTask.ShowDialog(this) == DialogResult.OK)
+                {
+                    formTask.TaskItem.Save();
+                    SearchButton_Click(this, EventArgs.Empty);
+                }
+            }
         }
 
 

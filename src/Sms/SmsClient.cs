@@ -2,8 +2,19 @@ using System.Net;
 
 using Newtonsoft.Json.Linq;
 
-namespace Dalritor.Sms
+namespace Dalritor.Communication
 {
+    /// <summary>
+    /// Sends an SMS through the gateway in the preference sms.server.
+    /// </summary>
+    public static class Sms
+    {
+        public static bool Send(string number, string message)
+        {
+            return new SmsClient(Preferences.GetString("sms.server", "")).Send(number, message);
+        }
+    }
+
     public class SmsClient
     {
         public SmsClient(string endpoint)
