@@ -293,6 +293,10 @@ namespace Dalritor
 			});
 			claimsTable.EndLoadData();
 			claimsBindingSource.DataSource = claimsTable;
+			// Mono's DataGridView maps its columns only when its own DataSource is set, so it is set
+			// again once the binding source holds the loaded table.
+			claimsDataGridView.DataSource = null;
+			claimsDataGridView.DataSource = claimsBindingSource;
 			refreshButton.Enabled = true;
 			UseWaitCursor = false;
 		}

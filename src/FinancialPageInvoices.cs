@@ -320,6 +320,10 @@ namespace Dalritor
             // Replacing the DataSource keeps the BindingSource's current Filter, so the status and
             // provider selection survive a refresh.
             invoicesBindingSource.DataSource = invoicesTable;
+            // Mono's DataGridView maps its columns only when its own DataSource is set, so it is set
+            // again once the binding source holds the loaded table.
+            invoicesDataGridView.DataSource = null;
+            invoicesDataGridView.DataSource = invoicesBindingSource;
             refreshButton.Enabled = true;
             UpdateKpis();
         }

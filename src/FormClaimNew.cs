@@ -53,6 +53,7 @@ namespace Dalritor
             if (processorComboBox.Items.Count > 0)
                 processorComboBox.SelectedIndex = 0;
 
+            LoadProcedures();
             createButton.Click += createButton_Click;
             Shown += FormClaimNew_Shown;
         }
@@ -64,15 +65,8 @@ namespace Dalritor
             proceduresDataGridView.Columns.Add(column);
         }
 
-        private void FormClaimNew_Shown(object sender, EventArgs e)
+        private void LoadProcedures()
         {
-            if (ClaimProcessors.List.Count == 0)
-            {
-                MessageBox.Show(this, Strings.claims_no_plugins_available, Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
-                Close();
-                return;
-            }
-
             using (var conn = Database.Connection)
             using (var cmd = conn.CreateCommand())
             {
@@ -86,14 +80,20 @@ namespace Dalritor
                 using (var reader = cmd.ExecuteReader())
                     proceduresTable.Load(reader);
             }
-            proceduresTable.Columns.Add("selected", typeof(bool)).DefaultValue = true;
+            proceduresTable.Columns.Add("selected", typeof(bool));
             foreach (DataRow row in proceduresTable.Rows)
                 row["selected"] = true;
+            // Bound before the form is shown: Mono's DataGridView maps its columns only then.
             proceduresDataGridView.DataSource = proceduresTable;
+        }
 
-            if (proceduresTable.Rows.Count == 0)
+        private void FormClaimNew_Shown(object sender, EventArgs e)
+        {
+            string message = ClaimProcessors.List.Count == 0 ? Strings.claims_no_plugins_available
+                : proceduresTable.Rows.Count == 0 ? Strings.claim_no_procedures_available_to_claim : null;
+            if (message != null)
             {
-                MessageBox.Show(this, Strings.claim_no_procedures_available_to_claim, Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(this, message, Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 Close();
             }
         }
