@@ -104,7 +104,9 @@ namespace Dalritor
 			}
 			
 			// Redrawing makes CellFormatting run again, so the new status text is shown.
-			claimsDataGridView.InvalidateRow(rowIndex);
+			// A row whose new status no longer passes the status filter has left the grid.
+			if (rowIndex < claimsDataGridView.RowCount)
+				claimsDataGridView.InvalidateRow(rowIndex);
 		}
 
 		private void claimsDataGridView_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)

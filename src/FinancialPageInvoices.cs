@@ -348,7 +348,9 @@ namespace Dalritor
                         dataRowView["amount_pending"] = reader["amount_pending"];
                         dataRowView["status"] = reader["status"];
                         dataRowView.EndEdit();
-                        invoicesDataGridView.InvalidateRow(rowIndex);
+                        // A row whose new status no longer passes the filter has left the grid.
+                        if (rowIndex < invoicesDataGridView.RowCount)
+                            invoicesDataGridView.InvalidateRow(rowIndex);
                         UpdateKpis();
                     }
                 }
