@@ -77,6 +77,11 @@ namespace Dalritor
                                         surfaces,
                                         jaw
                                     );
+                                    // The factory books the list price only; the dialog's
+                                    // material and technical costs and invoice text are added to
+                                    // the new row with its totals.
+                                    if (priceMaterial != 0 || priceTechnical != 0 || invoiceDescription != "")
+                                        SetPatientProcedureCosts(id, priceMaterial, priceTechnical, invoiceDescription);
                                     // Only successfully created ids are recorded, so Procedures
                                     // lists exactly what this dialog instance booked.
                                     Procedures.Add(id);
@@ -88,6 +93,22 @@ namespace Dalritor
                 }
             }
             return 0;
+        }
+
+        private void SetPatientProcedureCosts(int patientProcedureId, decimal priceMaterial, decimal priceTechnical, string invoiceDescription)
+        {
+            using (MySqlConnection connection = Database.Connection)
+            {
+                using (MySqlCommand command = connection.CreateCommand())
+                {
+                    command.CommandText = "UPDATE `patient_procedures` SET `price_material` = ?priceMaterial, `price_technical` = ?priceTechnical, `invoice_description` = ?invoiceDescription, `price_total` = (`price` + ?priceMaterial + ?priceTechnical), `total_price` = ((`price` + ?priceMaterial + ?priceTechnical) * `quantity`) WHERE `id` = ?patientProcedureId";
+                    command.Parameters.Add("?patientProcedureId", MySqlDbType.Int32).Value = patientProcedureId;
+                    command.Parameters.Add("?priceMaterial", MySqlDbType.Decimal).Value = priceMaterial;
+                    command.Parameters.Add("?priceTechnical", MySqlDbType.Decimal).Value = priceTechnical;
+                    command.Parameters.Add("?invoiceDescription", MySqlDbType.VarChar).Value = invoiceDescription;
+                    command.ExecuteNonQuery();
+                }
+            }
         }
 
         protected void SetPatientProcedurePrice(int patientProcedureId, decimal price)
