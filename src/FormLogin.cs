@@ -232,7 +232,9 @@ namespace Dalritor
                 return;
             }
 
-            usernameTextBox.Text = Settings.Default.LastLoginUser;
+            // A new practice's administrator name, set by LoadDatabases, is kept on a first run.
+            if (!string.IsNullOrEmpty(Settings.Default.LastLoginUser))
+                usernameTextBox.Text = Settings.Default.LastLoginUser;
 
             usernameTextBox.Enabled = true;
             passwordTextBox.Enabled = true;
