@@ -2,7 +2,6 @@ using MySql.Data.MySqlClient;
 using Dalritor.Communication;
 using Dalritor.Data;
 using Dalritor.Data.Dental;
-using Dalritor.Settings;
 using Dalritor.Theme;
 using System;
 using System.ComponentModel;
@@ -310,6 +309,29 @@ namespace Dalritor
             accidentCheckBox.Enabled = emergencyCheckBox.Checked;
         }
 
+        private void specialistButton_Click(object sender, EventArgs e)
+        {
+            // The dentist or specialist is picked from the practice's specialists list; the name and
+            // e-mail are copied into the emergency details and saved with the patient.
+            using (DialogSpecialistList form = new DialogSpecialistList())
+            {
+                if (form.ShowDialog(this) != DialogResult.OK) return;
+
+                using (MySqlConnection connection = Data.Database.Connection)
+                using (MySqlCommand command = connection.CreateCommand())
+                {
+                    command.CommandText = "SELECT `name`, `email` FROM `specialists` WHERE `id` = ?specialistId";
+                    command.Parameters.Add("?specialistId", MySqlDbType.Int32).Value = form.SpecialistId;
+                    using (MySqlDataReader reader = command.ExecuteReader())
+                    {
+                        if (!reader.Read()) return;
+                        dentistNameTextBox.Text = (string)reader["name"];
+                        dentistEmailTextBox.Text = (string)reader["email"];
+                    }
+                }
+            }
+        }
+
         private void CreateRecall(int appointmentCategoryId, int interval, DateTime nextRecallDate, bool emailReminders, bool smsReminders)
         {
             using (MySqlConnection connection = Data.Database.Connection)
@@ -521,7 +543,7 @@ namespace Dalritor
                 if (dialogSms.ShowDialog(this) == DialogResult.OK &&
                     !String.IsNullOrWhiteSpace(dialogSms.Message))
                 {
-                    Sms.Send(dialogSms.Number, dialogSms.Message);
+                    Communication.Sms.Send(dialogSms.Number, dialogSms.Message);
                     // The message text is logged as both description and content; the description
                     // is cut to 255 characters before saving.
                     CreateCommunicationForPatient(patientId, "sms", dialogSms.Message, dialogSms.Message);
@@ -781,6 +803,12 @@ namespace Dalritor
             this.parodontalPrintDocument.DefaultPageSettings.Landscape = true;
             this.parodontalPrintDialog.Document = this.parodontalPrintDocument;
             this.parodontalPrintDialog.ShowDialog();
+        }
+
+        private void parodontalPrintDocument_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
+        {
+            // Prints the chart captured by printButton_Click at the top left of the printable area.
+            e.Graphics.DrawImage(bitmap, e.MarginBounds.Location);
         }
     }
 }

@@ -27,6 +27,7 @@ namespace Dalritor
         private void ManagementForm_Load(object sender, EventArgs e)
         {
             ShowManagementNavigation();
+            ShowSettingsNavigation();
             // Any failure while loading the profile is ignored, so the maintenance group is still
             // added after it.
             try { ShowUserProfieNavigation(); } catch (Exception) { }
@@ -57,6 +58,14 @@ namespace Dalritor
                 using (DialogSmsMass dialog = new DialogSmsMass())
                     dialog.ShowDialog(this);
             });
+            // Bulk insurance check (Vecozo COV), behind the same licence feature as the patient's COV button.
+            patientsNavigation.Add("COV controle", () =>
+            {
+                if (!Theme.Controls.PluginGate.Ensure(this, "vecozo", "Vecozo COV"))
+                    return;
+                using (var dialog = new Dalritor.Modules.Vecozo.Forms.FormCovBulk())
+                    dialog.ShowDialog(this);
+            });
         }
 
         private void ShowSettingsNavigation()
@@ -70,6 +79,13 @@ namespace Dalritor
                 settingsPage.Initialize();
                 settingsNavigation.Add(settingsPage.Title, settingsPage, settingsPage.Icon);
             }
+            // The pages keep their changes until the module closes, as in the settings dialog's OK.
+            FormClosing += (sender, e) =>
+            {
+                foreach (SettingsPage settingsPage in settingPages)
+                    settingsPage.Save();
+                Preferences.Save();
+            };
         }
 
         private void ShowMaintenanceNavigation()
