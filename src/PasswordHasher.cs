@@ -32,9 +32,8 @@ namespace Dalritor
         }
 
         /// <summary>
-        /// Checks a password against the stored value. The stored value itself is accepted as
-        /// well (a plain-text password of an older database, or the stored hash handed on when
-        /// switching user). needsRehash is set when the stored value is not a current hash.
+        /// Checks a password against the stored value, which may still be a plain-text password
+        /// of an older database. needsRehash is set when the stored value is not a current hash.
         /// </summary>
         public static bool Verify(string plain, string stored, out bool needsRehash)
         {
@@ -46,8 +45,6 @@ namespace Dalritor
                 needsRehash = true;
                 return plain == stored;
             }
-            if (plain == stored)
-                return true;
 
             string[] parts = stored.Split('$');
             int iterations = int.Parse(parts[1]);

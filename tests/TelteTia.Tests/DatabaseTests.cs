@@ -88,6 +88,7 @@ namespace TelteTia.Tests
             Assert.True(PasswordHasher.Verify("secret", hash, out bool needsRehash));
             Assert.False(needsRehash);
             Assert.False(PasswordHasher.Verify("Secret", hash, out needsRehash));
+            Assert.False(PasswordHasher.Verify(hash, hash, out needsRehash));
             Assert.Equal(hash, PasswordHasher.EnsureHashed(hash));
             Assert.True(PasswordHasher.Verify("secret", PasswordHasher.EnsureHashed("secret"), out needsRehash));
         }
