@@ -177,7 +177,7 @@ namespace Dalritor
             AddPage(this.parodontalTabPage, "parodontalTabPage", "Periodontal chart");
             AddPage(this.financialTabPage, "financialTabPage", Strings.financial);
             AddPage(this.documentsTabPage, "documentsTabPage", "Documents");
-            AddPage(this.xRayPhotoTab, "xRayPhotoTab", "X-ray & photo");
+            AddPage(this.xRayPhotoTab, "xRayPhotoTab", "X-ray && photo");
             AddPage(this.communicationTabPage, "communicationTabPage", "Communication");
             AddPage(appointmentsTabPage, "appointmentsTabPage", "Appointments");
             AddPage(this.notesTabPage, "notesTabPage", Strings.notes);
@@ -226,17 +226,17 @@ namespace Dalritor
             AddField(addressGroupBox, "Mobile", this.phoneMobileTextBox, "phoneMobileTextBox", 6);
             AddField(addressGroupBox, Strings.email, this.emailPrivateTextBox, "emailPrivateTextBox", 7);
             AddField(addressGroupBox, "E-mail CC", this.emailCCTextBox, "emailCCTextBox", 8);
-            AddGroup(detailsTabPage, insuranceGroupBox, "insuranceGroupBox", "Insurance", 436, 312, 290, 118);
+            AddGroup(detailsTabPage, insuranceGroupBox, "insuranceGroupBox", "Insurance", 436, 330, 290, 118);
             AddControl(insuranceGroupBox, this.insurerComboBox, "insurerComboBox", 10, 24, 200);
             this.insurerComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             AddControl(insuranceGroupBox, this.uzoviTextBox, "uzoviTextBox", 215, 24, 65);
             AddLabel(insuranceGroupBox, "Policy number", 10, 57);
             AddControl(insuranceGroupBox, this.insurancePolicyNumberTextBox, "insurancePolicyNumberTextBox", 115, 54, 165);
             this.photoPictureBox.Name = "photoPictureBox";
-            this.photoPictureBox.Bounds = new Rectangle(740, 312, 116, 112);
+            this.photoPictureBox.Bounds = new Rectangle(740, 330, 116, 100);
             this.photoPictureBox.SizeMode = PictureBoxSizeMode.Zoom;
             detailsTabPage.Controls.Add(this.photoPictureBox);
-            AddButton(detailsTabPage, this.selectImageButton, "selectImageButton", "Photo...", 740, 428, 116, 26);
+            AddButton(detailsTabPage, this.selectImageButton, "selectImageButton", "Photo...", 740, 434, 116, 26);
             // 
             // actions and insurance check, right of the tabs
             // 
@@ -261,6 +261,7 @@ namespace Dalritor
             // 
             this.parodontalTabPage.AutoScroll = true;
             AddGrid(this.parodontalTabPage, this.patientParodontalDataGridView, "patientParodontalDataGridView", this.patientParodontalBindingSource, 8, 8, 180, 260);
+            this.patientParodontalDataGridView.Anchor = AnchorStyles.Top | AnchorStyles.Left;
             AddColumn(this.patientParodontalDataGridView, this.parodontalDateTextBoxColumn, "parodontalDateTextBoxColumn", "date", Strings.date);
             AddColumn(this.patientParodontalDataGridView, this.parodontalUserTextBoxColumn, "parodontalUserTextBoxColumn", "name", Strings.user);
             AddButton(this.parodontalTabPage, this.parodontalNewButton, "parodontalNewButton", "New", 8, 274, 88, 28);
@@ -291,7 +292,7 @@ namespace Dalritor
             // 
             // financialTabPage
             // 
-            AddGrid(this.financialTabPage, this.patientInvoicesDataGridView, "patientInvoicesDataGridView", this.invoicesBindingSource, 8, 8, 680, 440);
+            AddGrid(this.financialTabPage, this.patientInvoicesDataGridView, "patientInvoicesDataGridView", this.invoicesBindingSource, 8, 8, 680, 498);
             AddColumn(this.patientInvoicesDataGridView, this.invoiceNumberTextBoxColumn, "invoiceNumberTextBoxColumn", "id", Strings.invoice);
             AddColumn(this.patientInvoicesDataGridView, this.invoiceDateTextBoxColumn, "invoiceDateTextBoxColumn", "date", Strings.date);
             AddColumn(this.patientInvoicesDataGridView, this.dueDateTextBoxColumn, "dueDateTextBoxColumn", "due_date", "Due date");
@@ -311,7 +312,7 @@ namespace Dalritor
             // 
             // documentsTabPage
             // 
-            AddGrid(this.documentsTabPage, this.patientDocumentsDataGridView, "patientDocumentsDataGridView", this.patientDocumentsBindingSource, 8, 8, 700, 440);
+            AddGrid(this.documentsTabPage, this.patientDocumentsDataGridView, "patientDocumentsDataGridView", this.patientDocumentsBindingSource, 8, 8, 700, 498);
             AddColumn(this.patientDocumentsDataGridView, this.documentDateTextBoxColumn, "documentDateTextBoxColumn", "date_added", Strings.date);
             AddColumn(this.patientDocumentsDataGridView, this.documentDescriptionTextBoxColumn, "documentDescriptionTextBoxColumn", "description", Strings.description);
             AddColumn(this.patientDocumentsDataGridView, this.createByUserNameColumn, "createByUserNameColumn", "created_by_user", Strings.user);
@@ -333,7 +334,7 @@ namespace Dalritor
             // 
             // xRayPhotoTab
             // 
-            AddGrid(this.xRayPhotoTab, this.xRayPhotoGrid, "xRayPhotoGrid", null, 8, 8, 700, 440);
+            AddGrid(this.xRayPhotoTab, this.xRayPhotoGrid, "xRayPhotoGrid", null, 8, 8, 700, 498);
             AddColumn(this.xRayPhotoGrid, this.dataGridViewTextBoxColumn1, "dataGridViewTextBoxColumn1", "date_added", Strings.date);
             AddColumn(this.xRayPhotoGrid, this.dataGridViewTextBoxColumn2, "dataGridViewTextBoxColumn2", "description", Strings.description);
             AddColumn(this.xRayPhotoGrid, this.dataGridViewTextBoxColumn3, "dataGridViewTextBoxColumn3", "created_by_user", Strings.user);
@@ -342,7 +343,7 @@ namespace Dalritor
             // 
             // communicationTabPage
             // 
-            AddGrid(this.communicationTabPage, this.communicationDataGridView, "communicationDataGridView", this.communicationBindingSource, 8, 8, 850, 440);
+            AddGrid(this.communicationTabPage, this.communicationDataGridView, "communicationDataGridView", this.communicationBindingSource, 8, 8, 850, 498);
             AddColumn(this.communicationDataGridView, this.communicationDateTextBoxColumn, "communicationDateTextBoxColumn", "date", Strings.date);
             AddColumn(this.communicationDataGridView, this.communicationUserTextBoxColumn, "communicationUserTextBoxColumn", "user_name", Strings.user);
             AddColumn(this.communicationDataGridView, this.communicationTypeTextBoxColumn, "communicationTypeTextBoxColumn", "type", "Type");
@@ -357,7 +358,7 @@ namespace Dalritor
             this.appointmentsLabel.Text = Strings.appointment;
             this.appointmentsLabel.Bounds = new Rectangle(8, 6, 300, 18);
             appointmentsTabPage.Controls.Add(this.appointmentsLabel);
-            AddGrid(appointmentsTabPage, this.appointmentsDataGridView, "appointmentsDataGridView", this.appointmentsBindingSource, 8, 26, 500, 420);
+            AddGrid(appointmentsTabPage, this.appointmentsDataGridView, "appointmentsDataGridView", this.appointmentsBindingSource, 8, 26, 500, 480);
             AddColumn(this.appointmentsDataGridView, this.appointmentDateTextBoxColumn, "appointmentDateTextBoxColumn", "date", Strings.date);
             this.appointmentDateTextBoxColumn.DefaultCellStyle.Format = "g";
             AddColumn(this.appointmentsDataGridView, this.appointmentUserTextBoxColumn, "appointmentUserTextBoxColumn", "name", Strings.provider);
@@ -366,6 +367,7 @@ namespace Dalritor
             this.appointmentsDataGridView.CellDoubleClick += this.appointmentsDataGridView_CellDoubleClick;
             this.appointmentsDataGridView.CellFormatting += this.appointmentsDataGridView_CellFormatting;
             AddGrid(appointmentsTabPage, this.recallsDataGridView, "recallsDataGridView", this.patientRecallsBindingSource, 520, 26, 330, 150);
+            this.recallsDataGridView.Anchor = AnchorStyles.Top | AnchorStyles.Left;
             AddColumn(this.recallsDataGridView, this.recallDateTextBoxColumn, "recallDateTextBoxColumn", "recall_date", Strings.date);
             AddColumn(this.recallsDataGridView, this.recallTypeTextBoxColumn, "recallTypeTextBoxColumn", "category", Strings.category);
             this.recallsDataGridView.CellMouseDoubleClick += this.recallsDataGridView_CellMouseDoubleClick;
@@ -476,6 +478,8 @@ namespace Dalritor
         {
             page.Name = name;
             page.Text = text;
+            // The size the tab control gives its pages, so anchored controls keep their margins.
+            page.Size = new Size(872, 514);
             page.UseVisualStyleBackColor = true;
         }
 
