@@ -101,12 +101,12 @@ namespace TelteTia.Tests
         public void VisiQuick_SendsTheNewPatientCommandToVqdde32()
         {
             Patient patient = Patient("An|na", "Di~jk");
-            string program = AppDomain.CurrentDomain.BaseDirectory;
-            File.Copy(Path.Combine(StandIn.Stubs, "imaging/bin/Debug/net48/VQDDE32.DLL"), Path.Combine(program, "VQDDE32.DLL"), true);
-            string log = Path.Combine(program, "VQDDE32.log");
-            File.Delete(log);
+            // The bridge looks for the library in the current folder; Mono loads it from the program's.
+            string library = Path.Combine(StandIn.Stubs, "imaging/bin/Debug/net48/VQDDE32.DLL");
+            File.Copy(library, Path.Combine(Path.GetDirectoryName(typeof(VisiQuickBridge).Assembly.Location), "VQDDE32.DLL"), true);
+            File.Copy(library, Path.Combine(dir, "VQDDE32.DLL"));
             string current = Directory.GetCurrentDirectory();
-            Directory.SetCurrentDirectory(program);
+            Directory.SetCurrentDirectory(dir);
             try
             {
                 new VisiQuickBridge().Open(new BridgeSettings(), patient);
@@ -116,7 +116,7 @@ namespace TelteTia.Tests
                 Directory.SetCurrentDirectory(current);
             }
 
-            Assert.Equal(new[] { "VISI_INITI ", "VISI_COMMAND %VQCMD%=newpat|100~" + patient.ID + "|101~Anna|102~Dijk" }, File.ReadAllLines(log));
+            Assert.Equal(new[] { "VISI_INITI ", "VISI_COMMAND %VQCMD%=newpat|100~" + patient.ID + "|101~Anna|102~Dijk" }, File.ReadAllLines(Path.Combine(dir, "VQDDE32.log")));
         }
 
         [Fact]
