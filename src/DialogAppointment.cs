@@ -97,6 +97,34 @@ namespace Dalritor
 			};
 		}
 
+		private int appointmentId;
+
+		/// <summary>
+		/// Loads a stored appointment; OK then writes the changes back to its row.
+		/// </summary>
+		public void LoadAppointment(int appointmentId)
+		{
+			using (MySqlConnection connection = Database.Connection)
+			using (MySqlCommand command = connection.CreateCommand())
+			{
+				command.CommandText = "SELECT `patient_id`, `appointment_category_id`, `user_id`, `date`, `start`, `duration`, `notes` FROM `appointments` WHERE `id` = ?appointmentId";
+				command.Parameters.Add("?appointmentId", MySqlDbType.Int32).Value = appointmentId;
+				using (MySqlDataReader reader = command.ExecuteReader())
+				{
+					if (!reader.Read()) return;
+					this.appointmentId = appointmentId;
+					ManualDuration = true;
+					PatientId = reader["patient_id"] as int? ?? 0;
+					AppointmentCategoryId = reader["appointment_category_id"] as int? ?? 0;
+					UserId = reader["user_id"] as int? ?? 0;
+					Date = (DateTime)reader["date"];
+					Time = TimeSpan.FromMinutes((int)reader["start"]);
+					Duration = (int)reader["duration"];
+					Notes = reader["notes"] as string;
+				}
+			}
+		}
+
 		public void AddPatient(int patientId)
 		{
 			using (MySqlConnection connection = Database.Connection)
@@ -136,6 +164,23 @@ namespace Dalritor
 			if (error != null)
 			{
 				MessageBox.Show(error, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			}
+			else if (appointmentId > 0)
+			{
+				using (MySqlConnection connection = Database.Connection)
+				using (MySqlCommand command = connection.CreateCommand())
+				{
+					command.CommandText = "UPDATE `appointments` SET `appointment_category_id` = ?appointmentCategoryId, `patient_id` = ?patientId, `user_id` = ?userId, `date` = ?date, `start` = ?start, `duration` = ?duration, `notes` = ?notes WHERE `id` = ?appointmentId";
+					command.Parameters.Add("?appointmentCategoryId", MySqlDbType.Int32).Value = AppointmentCategoryId;
+					command.Parameters.Add("?patientId", MySqlDbType.Int32).Value = PatientId;
+					command.Parameters.Add("?userId", MySqlDbType.Int32).Value = UserId;
+					command.Parameters.Add("?date", MySqlDbType.Date).Value = Date;
+					command.Parameters.Add("?start", MySqlDbType.Int32).Value = (int)Time.TotalMinutes;
+					command.Parameters.Add("?duration", MySqlDbType.Int32).Value = Duration;
+					command.Parameters.Add("?notes", MySqlDbType.Text).Value = Notes;
+					command.Parameters.Add("?appointmentId", MySqlDbType.Int32).Value = appointmentId;
+					command.ExecuteNonQuery();
+				}
 			}
 			return error == null;
 		}

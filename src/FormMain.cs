@@ -102,7 +102,7 @@ namespace Dalritor
                 buttons.Add(new MainModuleButton(Strings.management, Resources.chart_bar, b => ShowModule("management", () => new ManagementForm())));
             buttons.Add(new MainModuleButton("Tasks", Resources.text_list_bullets, b => ShowModule("tasks", () => new FormTaskList())));
             buttons.Add(new MainModuleButton("Switch user", Resources.user, b => SwitchUser(), ModuleButtonAlignment.Right));
-            buttons.Add(new MainModuleButton(Strings.settings, Resources.Tools, b => ShowSettings(), ModuleButtonAlignment.Right));
+            buttons.Add(new MainModuleButton(Strings.settings, null, b => ShowSettings(), ModuleButtonAlignment.Right));
 
             foreach (ModuleButton button in buttons)
                 moduleStrip.Items.Add(button.CreateToolStripButton());
