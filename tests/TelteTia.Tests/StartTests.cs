@@ -29,7 +29,7 @@ namespace TelteTia.Tests
 
         private string Probe(params string[] args)
         {
-            string exe = typeof(Dalritor.Program).Assembly.Location;
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TelteTia.exe");
             var start = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args))
             {
                 UseShellExecute = false,
