@@ -45,7 +45,8 @@ namespace Dalritor
             var plansLabel = new Label
             {
                 Location = new Point(20, 112),
-                Size = new Size(480, 90)
+                Size = new Size(480, 90),
+                UseMnemonic = false
             };
             foreach (Edition.Plan plan in Edition.Plans)
                 plansLabel.Text += plan.Name + "  " + plan.Price + "  -  " + plan.Blurb + Environment.NewLine;
