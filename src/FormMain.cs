@@ -171,6 +171,9 @@ namespace Dalritor
         public void DisplayTreatment(int patientId)
         {
             Program.Patient = patientId;
+            if (modules.TryGetValue("treatment", out Form open) && ((FormTreatment)open).PatientId != patientId)
+                open.Dispose();
+            ShowModule("treatment", () => new FormTreatment(patientId));
         }
 
         private class MainModuleButton : ModuleButton

@@ -148,6 +148,7 @@ namespace Dalritor
 
             // Register the built-in packages, then load the plugins in ./Plugins.
             Plugin.Register(typeof(CorePlugin));
+            Plugin.Register(typeof(TreatmentsPlugin));
             // Plugins load before the licence check, so plugin code runs even when the licence is
             // refused and the app exits.
             Plugin.LoadFromDirectory(Path.Combine(Application.StartupPath, "Plugins"));

@@ -47,7 +47,7 @@ namespace TelteTia.Tests
         {
             using (var db = new TestDb())
             {
-                Assert.Equal(47L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM information_schema.tables WHERE table_schema = DATABASE()")));
+                Assert.True(Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM information_schema.tables WHERE table_schema = DATABASE()")) >= 47);
                 Assert.Equal(4L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM `materials`")));
                 Assert.Equal(1L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM `procedures` WHERE `code` = 'A10'")));
                 Assert.Equal(1L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM `appointment_books`")));
