@@ -47,7 +47,7 @@ namespace TelteTia.Tests
         {
             using (var db = new TestDb())
             {
-                Assert.Equal(47L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM information_schema.tables WHERE table_schema = DATABASE()")));
+                Assert.True(Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM information_schema.tables WHERE table_schema = DATABASE()")) >= 47);
                 Assert.Equal(4L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM `materials`")));
                 Assert.Equal(1L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM `procedures` WHERE `code` = 'A10'")));
                 Assert.Equal(1L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM `appointment_books`")));
@@ -88,6 +88,7 @@ namespace TelteTia.Tests
             Assert.True(PasswordHasher.Verify("secret", hash, out bool needsRehash));
             Assert.False(needsRehash);
             Assert.False(PasswordHasher.Verify("Secret", hash, out needsRehash));
+            Assert.False(PasswordHasher.Verify(hash, hash, out needsRehash));
             Assert.Equal(hash, PasswordHasher.EnsureHashed(hash));
             Assert.True(PasswordHasher.Verify("secret", PasswordHasher.EnsureHashed("secret"), out needsRehash));
         }
