@@ -58,8 +58,6 @@ namespace Dalritor
 
 			treatmentsPanel.SetBounds(640, 40, 330, 330);
 			treatmentsPanel.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-			treatmentsPanel.FlowDirection = FlowDirection.TopDown;
-			treatmentsPanel.WrapContents = true;
 
 			var dpsiButton = new Button { Text = "DPSI" };
 			dpsiButton.SetBounds(640, 8, 100, 28);
