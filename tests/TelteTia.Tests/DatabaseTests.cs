@@ -47,7 +47,9 @@ namespace TelteTia.Tests
         {
             using (var db = new TestDb())
             {
-                Assert.Equal(47L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM information_schema.tables WHERE table_schema = DATABASE()")));
+                string script = new System.IO.StreamReader(typeof(DatabaseBootstrap).Assembly.GetManifestResourceStream("Dalritor.practice-schema.sql")).ReadToEnd();
+                Assert.Equal(script.Split(new[] { "CREATE TABLE" }, StringSplitOptions.None).Length - 1,
+                    Convert.ToInt32(db.Scalar("SELECT COUNT(*) FROM information_schema.tables WHERE table_schema = DATABASE()")));
                 Assert.Equal(4L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM `materials`")));
                 Assert.Equal(1L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM `procedures` WHERE `code` = 'A10'")));
                 Assert.Equal(1L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM `appointment_books`")));
