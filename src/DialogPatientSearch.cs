@@ -93,6 +93,10 @@ namespace Dalritor
       this.em_patient_id.Visible = false;
       this.photoPictureBox.Image = null;
       this.photoPictureBox.BackColor = ThemeManager.PaperHigh;
+      // The grid is bound to the (empty) table before it is shown: Mono's DataGridView does not
+      // bind its columns to a data source that first arrives after the grid has a handle.
+      this.CreatePatientsTable();
+      this.patientsBindingSource.DataSource = (object) this.patientsTable;
     }
 
     /// <summary>
