@@ -27,7 +27,6 @@ namespace Dalritor
             Font = new Font("Segoe UI", 9F);
             ClientSize = new Size(1280, 800);
             StartPosition = FormStartPosition.CenterScreen;
-            KeyPreview = true;
 
             modulePanel = new Panel { Dock = DockStyle.Fill };
             moduleStrip = new ToolStrip
@@ -67,15 +66,16 @@ namespace Dalritor
         /// <summary>
         /// F11 switches full screen on and off, and the choice is kept for the next start.
         /// </summary>
-        protected override void OnKeyDown(KeyEventArgs e)
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            base.OnKeyDown(e);
-            if (e.KeyCode == Keys.F11)
+            if (keyData == Keys.F11)
             {
                 bool on = FormBorderStyle != FormBorderStyle.None;
                 SetFullScreen(on);
                 FullScreen.Persist(on);
+                return true;
             }
+            return base.ProcessCmdKey(ref msg, keyData);
         }
 
         private void SetFullScreen(bool on)
