@@ -88,7 +88,7 @@ namespace Dalritor
         /// <summary>
         /// Shows the buttons of the modules the signed-in user may open.
         /// </summary>
-        private void ShowModuleButtons()
+        internal void ShowModuleButtons()
         {
             moduleStrip.Items.Clear();
             var buttons = new List<ModuleButton>
