@@ -17,8 +17,8 @@ namespace Dalritor
     public class DialogDocument : FormBase
     {
         private readonly List<DocumentDataObject> dataObjects = new List<DocumentDataObject>();
-        private readonly ComboBox templateComboBox = new ComboBox() { DropDownStyle = ComboBoxStyle.DropDownList, Bounds = new Rectangle(120, 20, 468, 23) };
-        private readonly TextBox descriptionTextBox = new TextBox() { Bounds = new Rectangle(120, 54, 468, 23) };
+        private readonly ComboBox templateComboBox = new ComboBox() { DropDownStyle = ComboBoxStyle.DropDownList, Bounds = new Rectangle(140, 20, 448, 23) };
+        private readonly TextBox descriptionTextBox = new TextBox() { Bounds = new Rectangle(140, 54, 448, 23) };
         private readonly TextBox documentTextBox = new TextBox() { Multiline = true, ScrollBars = ScrollBars.Vertical, Font = new Font("Consolas", 10F), Bounds = new Rectangle(12, 88, 576, 360) };
 
         public string Description { get { return descriptionTextBox.Text.Trim(); } }

@@ -795,7 +795,7 @@ namespace Dalritor
             formSize.Width += 20;
             bitmap = new Bitmap(formSize.Width, formSize.Height, grPar);
             grPar = Graphics.FromImage(bitmap);
-            Point p = this.PointToScreen(parodontalControl.Location);
+            Point p = parodontalControl.PointToScreen(Point.Empty);
             // The chart is copied from the screen, so it must be visible and not covered by other
             // windows when printing.
             grPar.CopyFromScreen(p.X, p.Y, 0, 0, formSize);

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace Dalritor
 {
     /// <summary>
-    /// Writes a prescription from the practice's template and prints it; the caller logs it as
+    /// Writes a prescription and prints it; the caller logs it as
     /// communication with Description (its first line) and Content.
     /// </summary>
     public class DialogPrescription : FormBase
@@ -23,7 +23,6 @@ namespace Dalritor
             MaximizeBox = MinimizeBox = ShowInTaskbar = ShowIcon = false;
             StartPosition = FormStartPosition.CenterParent;
             ClientSize = new Size(560, 394);
-            contentTextBox.Text = Strings.prescription_template;
             SlButton acceptButton = new SlButton() { Text = Strings.print, Style = SlButtonStyle.Primary, Bounds = new Rectangle(342, 350, 100, 32) };
             SlButton cancelButton = new SlButton() { Text = "Cancel", DialogResult = DialogResult.Cancel, Bounds = new Rectangle(448, 350, 100, 32) };
             acceptButton.Click += acceptButton_Click;

@@ -27,7 +27,7 @@ namespace Dalritor
 
         public PatientControlMedicalPlan()
         {
-            SetTitle(Strings.treatment_plan);
+            SetTitle("Medical plan");
             int top = 8;
             for (int i = 0; i < textBoxes.Length; i++)
             {
