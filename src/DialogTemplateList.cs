@@ -19,6 +19,7 @@ namespace Dalritor
 
         protected DialogTemplateList(string title, string displayMember)
         {
+            ClientSize = new Size(500, 332);
             Text = title;
             templatesListBox.DisplayMember = displayMember;
             templatesListBox.Location = new Point(12, 20);
@@ -35,7 +36,6 @@ namespace Dalritor
             acceptButton.Anchor = cancelButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             cancelButton.DialogResult = DialogResult.Cancel;
             CancelButton = cancelButton;
-            ClientSize = new Size(500, 332);
             MinimumSize = new Size(420, 300);
             ShowIcon = false;
             ShowInTaskbar = false;

@@ -17,6 +17,7 @@ namespace Dalritor.Bridges {
 		public string Settings { get; private set; }
 
 		public DialogBridge() {
+			ClientSize = new Size(360, 274);
 			Text = Strings.settings_external_applications;
 			bridgesListBox.DisplayMember = "Name";
 			bridgesListBox.Location = new Point(12, 20);
@@ -39,7 +40,6 @@ namespace Dalritor.Bridges {
 			}
 			Controls.Add(bridgesListBox);
 			CancelButton = cancelButton;
-			ClientSize = new Size(360, 274);
 			ShowIcon = false;
 			ShowInTaskbar = false;
 			StartPosition = FormStartPosition.CenterParent;
