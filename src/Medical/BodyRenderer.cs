@@ -66,14 +66,14 @@ namespace Dalritor.Medical
                 // skeleton layer is off.
                 if (!skeleton) {
                     ClinicalCanvas.PaintLandmarks(g, M, figure, view);
-                    if (view == BodyView.Anterior) ClinicalCanvas.PaintFace(g, M, figure);
+                    if (view == BodyView.Front) ClinicalCanvas.PaintFace(g, M, figure);
 
-                    var hairPts = view == BodyView.Anterior ? BodyMap.HairFront(figure) : BodyMap.HairBack(figure);
+                    var hairPts = view == BodyView.Front ? BodyMap.HairFront(figure) : BodyMap.HairBack(figure);
                     ClinicalCanvas.PaintHair(g, M, hairPts, figure);
                     var band = BodyMap.ChestBand(figure);
                     // A null band means this figure has no chest garment, and the band is only
                     // drawn on the anterior view.
-                    if (band != null && view == BodyView.Anterior) using (var p = ClosedPath(pr, band, 0.4f)) ClinicalCanvas.PaintGarment(g, p);
+                    if (band != null && view == BodyView.Front) using (var p = ClosedPath(pr, band, 0.4f)) ClinicalCanvas.PaintGarment(g, p);
                     using (var p = ClosedPath(pr, BodyMap.Briefs(figure), 0.4f)) ClinicalCanvas.PaintGarment(g, p);
                 }
             }
@@ -108,7 +108,7 @@ namespace Dalritor.Medical
                 var tip = new PointF(Math.Min(bounds.Right - 170, anchor.X + 44), Math.Max(bounds.Top + 14, anchor.Y - 38));
                 ClinicalCanvas.PaintAnnotation(g, hover.Name, anchor, tip, font);
             }
-            string mode = view == BodyView.Anterior ? "anterior" : "posterior";
+            string mode = view == BodyView.Front ? "anterior" : "posterior";
             string layer = skeleton ? " · skeleton" : organs ? " · viscera" : " · surface";
             using (var cap = ClinicalCanvas.LabelFont(11f))
             using (var capBrush = new SolidBrush(ClinicalCanvas.InkSoft))
