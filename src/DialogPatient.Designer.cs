@@ -256,6 +256,14 @@ namespace Dalritor
             this.medicalTabControl.ImageList = this.stateImageList;
             this.medicalTabControl.Name = "medicalTabControl";
             this.medicalTabPage.Controls.Add(this.medicalTabControl);
+            // the body chart and the dictated verslag, opened from the patient's medical part
+            var medicalChartButton = new Button { Text = "Body chart…", AutoSize = true };
+            medicalChartButton.Click += (s, e) => { using (var chart = new Medical.FormMedicalChart(this.PatientId)) chart.ShowDialog(this); };
+            var verslagButton = new Button { Text = "Verslag…", AutoSize = true };
+            verslagButton.Click += (s, e) => { using (var verslag = new Modules.Lexa.Verslag.VerslagForm()) verslag.ShowDialog(this); };
+            var medicalActions = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 38 };
+            medicalActions.Controls.AddRange(new Control[] { medicalChartButton, verslagButton });
+            this.medicalTabPage.Controls.Add(medicalActions);
             // 
             // parodontalTabPage
             // 

@@ -59,6 +59,8 @@ namespace Dalritor.Medical
         private void BuildUi()
         {
             Text            = "TelteTia";
+            ClientSize      = new Size(1180, 760);
+            StartPosition   = FormStartPosition.CenterParent;
             BackColor       = ThemeManager.Paper;
             Font            = ThemeManager.BaseFont;
 
