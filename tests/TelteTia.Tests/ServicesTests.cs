@@ -114,11 +114,12 @@ namespace TelteTia.Tests
                     db.Scalar("INSERT INTO `patient_procedures` (`patient_id`, `user_id`, `status`, `date_added`) VALUES (?p0, 1, ?p1, CURDATE())", id, procedureStatus);
                     return id;
                 }
-                int byBsn = Patient("123456782", "1980-03-05", "", "", "", 0);
-                int byPolicy = Patient("", "1975-11-20", "Z555666777", "", "", 0);
-                int byAddress = Patient("200000007", "1950-07-14", "", "8011 ZZ", "30", 0);
-                int unknown = Patient("200000020", "2000-01-01", "", "", "", 0);
-                int performed = Patient("111222333", "1975-11-20", "", "", "", 1);
+                // The filter takes patients with declarable (performed) treatments.
+                int byBsn = Patient("123456782", "1980-03-05", "", "", "", 1);
+                int byPolicy = Patient("", "1975-11-20", "Z555666777", "", "", 1);
+                int byAddress = Patient("200000007", "1950-07-14", "", "8011 ZZ", "30", 1);
+                int unknown = Patient("200000020", "2000-01-01", "", "", "", 1);
+                int planned = Patient("111222333", "1975-11-20", "", "", "", 0);
 
                 var patients = await CovHelper.GetPatients(CovBulkSearchMethod.Procedures, null, CancellationToken.None);
                 Assert.Equal(new[] { byBsn, byPolicy, byAddress, unknown }, patients.Select(x => x.Id).OrderBy(x => x));
@@ -138,7 +139,7 @@ namespace TelteTia.Tests
                 Assert.Equal("111222333/9902/Z555666777/0/1", Row(byPolicy));
                 Assert.Equal("200000019/9902/Z123123123/1/1", Row(byAddress));
                 Assert.Equal("200000020/0//0/0", Row(unknown));
-                Assert.Equal("111222333/0//0/0", Row(performed));
+                Assert.Equal("111222333/0//0/0", Row(planned));
             }
         }
 

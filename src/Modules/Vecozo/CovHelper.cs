@@ -211,9 +211,9 @@ namespace Dalritor.Modules.Vecozo
                         command.CommandText = "SELECT * FROM `patients` WHERE `active` = 1";
                         break;
                     case CovBulkSearchMethod.Procedures:
-                        // Status 0 (PatientProcedureStatus.Open) selects open treatments; GROUP BY
-                        // returns each patient once even with several such treatments.
-                        command.CommandText = "SELECT p.* FROM `patient_procedures` pp JOIN patients p ON p.`id` = pp.`patient_id` WHERE pp.`status` = 0 GROUP BY pp.`patient_id`";
+                        // Status 1 selects open treatments; GROUP BY returns each patient once
+                        // even with several such treatments.
+                        command.CommandText = "SELECT p.* FROM `patient_procedures` pp JOIN patients p ON p.`id` = pp.`patient_id` WHERE pp.`status` = 1 GROUP BY pp.`patient_id`";
                         break;
                     case CovBulkSearchMethod.AppointmentDate:
                         // GROUP BY returns each patient once when they have several appointments
