@@ -657,9 +657,9 @@ namespace Dalritor
                 return;
             }
 
-            // A saved patient is verified (corrections land in the window and are saved with it); a
-            // new patient takes over the person looked up by BSN.
-            if (patientId > 0)
+            // A patient with a BSN is verified (corrections land in the window and are saved with
+            // it); without one, the person looked up by BSN is taken into the window.
+            if (SSN.Length > 0)
             {
                 Dalritor.Modules.Svbz.SvbzUI.Verify(this);
                 return;
