@@ -74,23 +74,23 @@ namespace Dalritor
             return box;
         }
 
-        /// <summary>
-        /// Writes the own details; the password only when a new one was typed (twice).
-        /// </summary>
         private void SaveButton_Click(object sender, EventArgs e)
         {
-            string error = null;
-            Control at = null;
-            if (FullName.Length == 0) { error = Strings.user_name_not_specified; at = nameTextBox; }
-            else if (UserName.Length == 0) { error = Strings.user_username_not_specified; at = userNameTextBox; }
-            else if (DialogUser.UserNameTaken(UserName, UserId)) { error = Strings.user_username_taken; at = userNameTextBox; }
-            else if (passwordTextBox.Text != confirmTextBox.Text) { error = Strings.user_no_password_confirmation; at = confirmTextBox; }
-            if (error != null)
-            {
-                MessageBox.Show(error, Strings.user, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                at.Focus();
-                return;
-            }
+            string error = SaveProfile();
+            MessageBox.Show(error ?? "Your profile has been saved.", Strings.user, MessageBoxButtons.OK,
+                error == null ? MessageBoxIcon.Information : MessageBoxIcon.Warning);
+        }
+
+        /// <summary>
+        /// Writes the own details; the password only when a new one was typed (twice). Returns
+        /// why nothing was written, or null.
+        /// </summary>
+        internal string SaveProfile()
+        {
+            if (FullName.Length == 0) return Strings.user_name_not_specified;
+            if (UserName.Length == 0) return Strings.user_username_not_specified;
+            if (DialogUser.UserNameTaken(UserName, UserId)) return Strings.user_username_taken;
+            if (passwordTextBox.Text != confirmTextBox.Text) return Strings.user_no_password_confirmation;
 
             using (MySqlConnection connection = Database.Connection)
             using (MySqlCommand command = connection.CreateCommand())
@@ -112,7 +112,7 @@ namespace Dalritor
                 command.ExecuteNonQuery();
             }
             passwordTextBox.Text = confirmTextBox.Text = "";
-            MessageBox.Show("Your profile has been saved.", Strings.user, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            return null;
         }
     }
 }
