@@ -59,8 +59,8 @@ namespace Dalritor.Medical
         private void BuildUi()
         {
             Text            = "TelteTia";
-            ClientSize      = new Size(1180, 760);
-            StartPosition   = FormStartPosition.CenterParent;
+            ClientSize      = new Size(1300, 780);
+            StartPosition   = FormStartPosition.CenterScreen;
             BackColor       = ThemeManager.Paper;
             Font            = ThemeManager.BaseFont;
 

@@ -4,7 +4,7 @@
 //   ->      {"role":"assistant","content":"<report>"}
 // It does plainly what the system message asks: it takes the headings listed there ("Name: what belongs
 // under it", one per line), splits the user's notes into sentences and puts each sentence under the heading
-// whose description shares a word with it (else under the heading of the sentence before it; the first
+// whose name or description shares most words with it (else under the heading of the sentence before it; the first
 // heading to begin with). Headings left empty are left out. The language named is not translated into.
 using System;
 using System.Collections.Generic;
@@ -64,7 +64,7 @@ namespace LexaStandIn
 			foreach (string line in system.Split('\n'))
 			{
 				Match m = Regex.Match(line.Trim(), @"^([\w /&-]{2,30}):\s*(.+)$");
-				if (m.Success) headings.Add(new KeyValuePair<string, HashSet<string>>(m.Groups[1].Value, new HashSet<string>(Words(m.Groups[2].Value))));
+				if (m.Success) headings.Add(new KeyValuePair<string, HashSet<string>>(m.Groups[1].Value, new HashSet<string>(Words(m.Groups[1].Value + " " + m.Groups[2].Value))));
 			}
 			if (headings.Count == 0) return notes.Trim();
 
