@@ -27,7 +27,6 @@ namespace Dalritor
             Font = new Font("Segoe UI", 9F);
             ClientSize = new Size(1280, 800);
             StartPosition = FormStartPosition.CenterScreen;
-            KeyPreview = true;
 
             modulePanel = new Panel { Dock = DockStyle.Fill };
             moduleStrip = new ToolStrip
@@ -67,15 +66,16 @@ namespace Dalritor
         /// <summary>
         /// F11 switches full screen on and off, and the choice is kept for the next start.
         /// </summary>
-        protected override void OnKeyDown(KeyEventArgs e)
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            base.OnKeyDown(e);
-            if (e.KeyCode == Keys.F11)
+            if (keyData == Keys.F11)
             {
                 bool on = FormBorderStyle != FormBorderStyle.None;
                 SetFullScreen(on);
                 FullScreen.Persist(on);
+                return true;
             }
+            return base.ProcessCmdKey(ref msg, keyData);
         }
 
         private void SetFullScreen(bool on)
@@ -88,7 +88,7 @@ namespace Dalritor
         /// <summary>
         /// Shows the buttons of the modules the signed-in user may open.
         /// </summary>
-        private void ShowModuleButtons()
+        internal void ShowModuleButtons()
         {
             moduleStrip.Items.Clear();
             var buttons = new List<ModuleButton>
@@ -102,7 +102,7 @@ namespace Dalritor
                 buttons.Add(new MainModuleButton(Strings.management, Resources.chart_bar, b => ShowModule("management", () => new ManagementForm())));
             buttons.Add(new MainModuleButton("Tasks", Resources.text_list_bullets, b => ShowModule("tasks", () => new FormTaskList())));
             buttons.Add(new MainModuleButton("Switch user", Resources.user, b => SwitchUser(), ModuleButtonAlignment.Right));
-            buttons.Add(new MainModuleButton(Strings.settings, Resources.Tools, b => ShowSettings(), ModuleButtonAlignment.Right));
+            buttons.Add(new MainModuleButton(Strings.settings, null, b => ShowSettings(), ModuleButtonAlignment.Right));
 
             foreach (ModuleButton button in buttons)
                 moduleStrip.Items.Add(button.CreateToolStripButton());
@@ -171,6 +171,9 @@ namespace Dalritor
         public void DisplayTreatment(int patientId)
         {
             Program.Patient = patientId;
+            if (modules.TryGetValue("treatment", out Form open) && ((FormTreatment)open).PatientId != patientId)
+                open.Dispose();
+            ShowModule("treatment", () => new FormTreatment(patientId));
         }
 
         private class MainModuleButton : ModuleButton
