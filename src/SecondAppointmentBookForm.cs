@@ -311,8 +311,10 @@ namespace Dalritor
             //
             calendar.Renderer = new CustomCalendarRenderer(calendar);
             //
+            // The actions stay registered after this form is closed (disposed); a closed agenda ignores them.
             Plugin.RegisterAction("patient_activated", (args) =>
             {
+                if (IsDisposed) return;
                 // Only a single int argument is handled; anything else is ignored.
                 if (args.Length == 1)
                 {
@@ -327,6 +329,7 @@ namespace Dalritor
             });
             Plugin.RegisterAction("appointment_books_changed", (a) =>
             {
+                if (IsDisposed) return;
                 LoadAppointmentBooks();
                 AttachBookPicker();
             });
