@@ -213,14 +213,18 @@ WHERE `a`.`id` = ?appointmentId";
             }
         }
 
+        protected override bool ShowWithoutActivation => true;
+
         public void Show(int x, int y)
         {
             // Showing without activation keeps keyboard focus in the calendar while the card is
             // visible.
-            ShowWindow(Handle, SW_SHOWNOACTIVATE);
+            // The user32 calls ShowWindow/SetWindowPos are missing under Mono; the managed calls do the
+            // same: shown without activation (ShowWithoutActivation), topmost, placed and sized.
+            if (!Visible) Show();
             // Size is taken from the last drawn background, so the window matches the bitmap; it
-            // sits 10 pixels right of the given point and stays topmost without being activated.
-            SetWindowPos(Handle.ToInt32(), HWND_TOPMOST, x + 10, y, size.Width, size.Height, SWP_NOACTIVATE);
+            // sits 10 pixels right of the given point.
+            Bounds = new Rectangle(x + 10, y, size.Width, size.Height);
         }
     }
 }
