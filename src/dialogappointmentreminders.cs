@@ -331,6 +331,10 @@ namespace Dalritor
 			});
 			if (patientsTable != null) {
 				patientsBindingSource.DataSource = patientsTable;
+				// Rebinding the grid maps its columns to the new table's fields (Mono keeps them
+				// unmapped when the source only gets its table after the grid is shown).
+				patientsDataGridView.DataSource = null;
+				patientsDataGridView.DataSource = patientsBindingSource;
 				acceptButton.Enabled = patientsTable.Rows.Count > 0;
 
 				if (patientsTable.Rows.Count == 0) {
