@@ -150,7 +150,7 @@ namespace Dalritor
                 this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
                 return;
             }
-            this.Hide();
+            // Stays shown under the message: hiding a modal dialog ends its ShowDialog under Mono.
             MessageBox.Show(Strings.emails_sent_succesfully, Strings.email, MessageBoxButtons.OK, MessageBoxIcon.Information);
             // Only a run with no cancel request returns OK, and only then does the compose dialog
             // close.

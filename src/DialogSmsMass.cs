@@ -111,9 +111,8 @@ namespace Dalritor
 
         async void acceptButton_Click(object sender, EventArgs e)
         {
-            // Hidden before the query starts. Every exit path must either Show() again or set
-            // DialogResult.
-            this.Hide();
+            // Not hidden while the recipients load: under Mono, hiding a modal dialog ends its
+            // ShowDialog, which left the caller's window disabled.
 
             List<int> patientIds;
             try
@@ -122,7 +121,6 @@ namespace Dalritor
             }
             catch (Exception ex)
             {
-                this.Show();
                 Error("The recipient list could not be loaded: " + ex.Message);
                 return;
             }

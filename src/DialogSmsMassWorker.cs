@@ -162,7 +162,7 @@ namespace Dalritor
                 return;
             }
 
-            this.Hide();
+            // Stays shown under the message: hiding a modal dialog ends its ShowDialog under Mono.
 
             // Shown whenever the loop ends without an exception, including after cancellation and
             // when some patients were skipped or failed silently.
