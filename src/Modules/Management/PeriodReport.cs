@@ -32,7 +32,7 @@ namespace Dalritor.Modules.Management
             BackColor = Color.White;
             Font = new Font("Segoe UI", 9.75f);
 
-            filterPanel = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 44, Padding = new Padding(4, 8, 4, 0) };
+            filterPanel = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, Padding = new Padding(4, 8, 4, 4) };
             fromPicker = new DateTimePicker { Format = DateTimePickerFormat.Short, Width = 120, Value = new DateTime(DateTime.Today.Year, 1, 1) };
             toPicker = new DateTimePicker { Format = DateTimePickerFormat.Short, Width = 120, Value = DateTime.Today };
             AddFilter("From", fromPicker);
