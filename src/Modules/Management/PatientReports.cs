@@ -2,6 +2,8 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.IO;
 using MySql.Data.MySqlClient;
 
 using Dalritor.Data;
@@ -15,8 +17,37 @@ namespace Dalritor.Modules.Management
     {
         public PatientReports()
         {
-            AddButtons();
+            AddButtons(("&Print", Print));
             SetHeaders("Month", "Month", "NoOfPatients", "No Of Patients");
+        }
+
+        private DataTable shown;
+
+        /// <summary>
+        /// Prints the months shown, with the period and the total.
+        /// </summary>
+        private Task Print()
+        {
+            var document = new Document();
+            Section section = document.AddSection();
+            section.AddParagraph(Strings.management_patient_report + "  " + FromDate.ToString("d") + " - " + ToDate.ToString("d")).Format.Font.Bold = true;
+            var table = section.AddTable();
+            table.AddColumn("4cm");
+            table.AddColumn("4cm");
+            var row = table.AddRow();
+            row.Cells[0].AddParagraph("Month");
+            row.Cells[1].AddParagraph("No Of Patients");
+            row.Format.Font.Bold = true;
+            foreach (DataRow month in shown?.Rows.Cast<DataRow>() ?? Enumerable.Empty<DataRow>())
+            {
+                row = table.AddRow();
+                row.Cells[0].AddParagraph(month["Month"].ToString());
+                row.Cells[1].AddParagraph(month["NoOfPatients"].ToString());
+            }
+            section.AddParagraph(totalsLabel.Text).Format.SpaceBefore = "0.4cm";
+            using (var dialog = new DialogPrintDocument(DdlWriter.WriteToString(document)))
+                dialog.ShowDialog();
+            return Task.CompletedTask;
         }
 
         protected override async Task RefreshReport()
@@ -38,6 +69,7 @@ namespace Dalritor.Modules.Management
                 }
             });
             dataGridView.DataSource = table;
+            shown = table;
             totalsLabel.Text = Strings.patinet_report_text + ": " + table.Rows.Cast<DataRow>().Sum(r => Convert.ToInt32(r["NoOfPatients"]));
         }
     }
