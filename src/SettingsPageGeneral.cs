@@ -145,6 +145,7 @@ namespace Dalritor
             var row = new FlowLayoutPanel
             {
                 AutoSize     = true,
+                AutoSizeMode = AutoSizeMode.GrowAndShrink,
                 WrapContents = false,
                 BackColor    = ThemeManager.PaperHigh,
                 Margin       = new Padding(0),
