@@ -79,13 +79,17 @@ namespace Dalritor
                 settingsPage.Initialize();
                 settingsNavigation.Add(settingsPage.Title, settingsPage, settingsPage.Icon);
             }
-            // The pages keep their changes until the module closes, as in the settings dialog's OK.
-            FormClosing += (sender, e) =>
+            // The pages keep their changes, as the settings dialog's OK keeps them: they are saved when
+            // another page takes the shown one's place and when the module goes away.
+            Action save = () =>
             {
                 foreach (SettingsPage settingsPage in settingPages)
                     settingsPage.Save();
                 Preferences.Save();
             };
+            foreach (SettingsPage settingsPage in settingPages)
+                settingsPage.ParentChanged += (sender, e) => { if (settingsPage.Parent == null) save(); };
+            Disposed += (sender, e) => save();
         }
 
         private void ShowMaintenanceNavigation()
