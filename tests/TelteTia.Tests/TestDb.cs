@@ -47,6 +47,8 @@ namespace TelteTia.Tests
 
         public void Dispose()
         {
+            // Each test database has its own connection pool; closing them keeps the server's connection count low.
+            MySqlConnection.ClearAllPools();
             using (var connection = new MySqlConnection(DatabaseBootstrap.BuildConnectionString("127.0.0.1", 3306, ServerUser, ServerPassword, "")))
             using (var command = connection.CreateCommand())
             {
