@@ -50,7 +50,7 @@ namespace TelteTia.Tests
         }
 
         [Fact]
-        public void IncomeReportSumsTheProcedures()
+        public async System.Threading.Tasks.Task IncomeReportSumsTheProcedures()
         {
             using (var db = new TestDb())
             {
@@ -58,7 +58,7 @@ namespace TelteTia.Tests
                 FinancialTests.AddProcedure(db, patient, 1, 40m, 5m, 2);
                 FinancialTests.AddProcedure(db, patient, 1, 12.5m, 0m, 1);
 
-                string text = PdfText(PrintHelper.BuildIncomeReportDocument("", null, null, null).Result);
+                string text = PdfText(await PrintHelper.BuildIncomeReportDocument("", null, null, null));
 
                 Assert.Contains("Jansen", text);
                 Assert.Contains(102.5m.ToString("N2"), text);
