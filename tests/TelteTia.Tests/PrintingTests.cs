@@ -32,6 +32,8 @@ namespace TelteTia.Tests
             using (var db = new TestDb())
             {
                 Program.User = new User(1, "Dr. Test", "", true, true, true, TestDb.AdminUsername);
+                // Patient.GetByID caches by id for the whole process, so this patient takes an id other tests do not use.
+                db.Scalar("ALTER TABLE patients AUTO_INCREMENT = 7001");
                 int patient = FinancialTests.AddPatient(db);
                 int invoiceId = InvoiceHelper.CreateInvoice(patient, new[] { FinancialTests.AddProcedure(db, patient, 1, 40m, 5m, 2) });
                 InvoiceHelper.ProcessPayment(patient, invoiceId, 30m, "part");
