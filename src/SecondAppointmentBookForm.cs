@@ -358,7 +358,7 @@ namespace Dalritor
                 AgendaLayout.ReplaceWithPill(button, false);
             }
             AgendaLayout.BuildContextPanel(this, calendar,
-                HiddenButton(newAppointmentButton_Click), HiddenButton(newPatientButton_Click), HiddenButton(printButton_Click), HiddenButton(cancelledAppointmentsButton_Click),
+                HiddenButton(panelNewAppointmentButton_Click), HiddenButton(newPatientButton_Click), HiddenButton(printButton_Click), HiddenButton(cancelledAppointmentsButton_Click),
                 null, null, patientsListBox, patientNameLabel, dateOfBirthLabel, emailLabel, phoneNumberLabel, mobileNumberLabel, null, genderPictureBox, out avatar);
             emailLabel.LinkClicked += emailLabel_LinkClicked;
             mobileNumberLabel.LinkClicked += phoneMobileLabel_LinkClicked;
@@ -1314,6 +1314,25 @@ namespace Dalritor
             {
                 dialog.ShowDialog(this);
             }
+        }
+
+        /// <summary>
+        /// The side panel's New appointment: the selected cells, as the New menu item takes them;
+        /// with none selected, the current hour of today.
+        /// </summary>
+        private void panelNewAppointmentButton_Click(object sender, EventArgs e)
+        {
+            if (calendar.SelectedElementStart is CalendarTimeScaleUnit start && calendar.SelectedElementEnd is CalendarTimeScaleUnit end)
+            {
+                selectedDate = start.Date < end.Date ? start.Date : end.Date;
+                selectedDuration = (start.Date < end.Date ? end : start).Date.Add(end.Duration) - selectedDate;
+            }
+            else
+            {
+                selectedDate = DateTime.Today.AddHours(DateTime.Now.Hour);
+                selectedDuration = TimeSpan.FromMinutes((int)calendar.TimeScale);
+            }
+            newAppointmentButton_Click(sender, e);
         }
 
         private void newAppointmentButton_Click(object sender, EventArgs e)
