@@ -37,9 +37,11 @@ namespace TelteTia.Tests
         /// <summary>Runs a report's refresh, pumping the UI messages its awaits come back through.</summary>
         static void Refresh(PeriodReport report)
         {
-            var task = (Task)Call(report, "RefreshReport");
-            while (!task.IsCompleted) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
-            task.GetAwaiter().GetResult();
+            // The report is not shown, so its awaits may go on on the thread pool instead of a message loop.
+            var context = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            try { ((Task)Call(report, "RefreshReport")).GetAwaiter().GetResult(); }
+            finally { System.Threading.SynchronizationContext.SetSynchronizationContext(context); }
         }
 
         static int AdminId(TestDb db) => Convert.ToInt32(db.Scalar("SELECT `id` FROM `users` WHERE `username` = ?p0", TestDb.AdminUsername));

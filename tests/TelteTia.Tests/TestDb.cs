@@ -25,11 +25,21 @@ namespace TelteTia.Tests
         public string Name { get; } = "teltetia_test_" + Guid.NewGuid().ToString("N").Substring(0, 12);
         public string ConnectionString { get; }
 
+        static TestDb()
+        {
+            // Forms made by a test are never shown, so nothing pumps their message loop: async work
+            // resumes on the thread pool instead of being posted to a form's thread.
+            System.Windows.Forms.WindowsFormsSynchronizationContext.AutoInstall = false;
+        }
+
         public TestDb()
         {
             ConnectionString = DatabaseBootstrap.CreateLocalPractice("127.0.0.1", 3306, ServerUser, ServerPassword,
                 Name, "Test Admin", AdminUsername, AdminPassword);
             Database.ConnectionString = ConnectionString;
+            // The program caches patients by id for the whole process; ids start again in each test database.
+            typeof(Dalritor.Data.Dental.Patient).GetField("cache", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                .SetValue(null, new DBCache<Dalritor.Data.Dental.Patient>());
         }
 
         /// <summary>Runs one statement on the test database and returns the first value.</summary>
