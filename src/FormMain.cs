@@ -93,9 +93,12 @@ namespace Dalritor
             moduleStrip.Items.Clear();
             var buttons = new List<ModuleButton>
             {
-                new MainModuleButton(Strings.appointment_book, null, b => ShowAgenda()),
-                new MainModuleButton(Strings.patients, Resources.group, b => ShowPatients())
+                new MainModuleButton("Agenda", null, b => ShowAgenda())
             };
+            // With several agendas on, a second agenda opens on the next appointment book.
+            if (Preferences.GetBool("clinic.multiple.agenda", false))
+                buttons.Add(new MainModuleButton("Agenda 2", null, b => ShowModule("agenda2", () => new SecondAppointmentBookForm { PreferredBookIndex = 1 })));
+            buttons.Add(new MainModuleButton(Strings.patients, Resources.group, b => ShowPatients()));
             if (Security.HasPermission("modules.financial"))
                 buttons.Add(new MainModuleButton(Strings.financial, Resources.table_money, b => ShowModule("financial", () => new FinancialForm())));
             if (Security.HasPermission("modules.management"))
@@ -110,7 +113,7 @@ namespace Dalritor
 
         private void ShowAgenda()
         {
-            ShowModule("agenda", () => new SecondAppointmentBookForm());
+            ShowModule("agenda", () => new SecondAppointmentBookForm { PreferredBookIndex = 0 });
         }
 
         private void ShowPatients()
