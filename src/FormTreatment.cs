@@ -65,12 +65,16 @@ namespace Dalritor
 			var detiButton = new Button { Text = "DETI" };
 			detiButton.SetBounds(750, 8, 100, 28);
 			detiButton.Click += detiButton_Click;
+			var invoiceButton = new Button { Text = Strings.invoice };
+			invoiceButton.SetBounds(860, 8, 110, 28);
+			invoiceButton.Click += invoiceButton_Click;
 
 			proceduresListView.SetBounds(10, 380, 960, 290);
 			proceduresListView.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			proceduresListView.View = View.Details;
 			proceduresListView.FullRowSelect = true;
 			proceduresListView.MultiSelect = false;
+			proceduresListView.CheckBoxes = true;
 			proceduresListView.Columns.Add("Date", 90);
 			proceduresListView.Columns.Add("Code", 70);
 			proceduresListView.Columns.Add("Element", 60);
@@ -81,7 +85,7 @@ namespace Dalritor
 			proceduresListView.Columns.Add("Status", 80);
 			proceduresListView.DoubleClick += proceduresListView_DoubleClick;
 
-			Controls.AddRange(new Control[] { selectionLabel, primaryCheckBox, historicalCheckBox, dpsiButton, detiButton, chart, treatmentsPanel, proceduresListView });
+			Controls.AddRange(new Control[] { selectionLabel, primaryCheckBox, historicalCheckBox, dpsiButton, detiButton, invoiceButton, chart, treatmentsPanel, proceduresListView });
 
 			LoadTreatments();
 			LoadProcedures();
@@ -161,6 +165,19 @@ namespace Dalritor
 					}
 				}
 			}
+		}
+
+		/// <summary>
+		/// Bills the marked procedures on a new invoice; InvoiceHelper takes only the performed ones
+		/// that are on no invoice or claim yet.
+		/// </summary>
+		private void invoiceButton_Click(object sender, EventArgs e)
+		{
+			var marked = new List<int>();
+			foreach (ListViewItem item in proceduresListView.CheckedItems)
+				marked.Add((int)item.Tag);
+			if (InvoiceHelper.BillProcedures(this, patientId, marked.ToArray()) > 0)
+				LoadProcedures();
 		}
 
 		/// <summary>
