@@ -65,10 +65,11 @@ namespace TelteTia.Tests
             return exe;
         }
 
-        string Received()
+        string Received(string part = "args: ")
         {
+            // The stand-in appends its lines one by one, so wait until the awaited part is there.
             string file = Path.Combine(dir, "received.txt");
-            StandIn.Wait(() => File.Exists(file));
+            StandIn.Wait(() => File.Exists(file) && File.ReadAllText(file).Contains(part));
             return File.ReadAllText(file);
         }
 
@@ -94,7 +95,7 @@ namespace TelteTia.Tests
 
             new DBSWinBridge().Open(settings, patient);
 
-            Assert.Contains("patimport.txt: Dijk;Anna;5.3.1980;" + patient.ID + ";", Received());
+            Assert.Contains("patimport.txt: Dijk;Anna;5.3.1980;" + patient.ID + ";", Received("patimport.txt: "));
         }
 
         [Fact]
