@@ -52,7 +52,7 @@ namespace Dalritor
 				return value;
 			});
 
-			// Returns the list unchanged so the filter chain keeps any bridges added by other
+			// Adds the program's three bridges to the list, keeping any bridges added by other
 			// plugins.
 			RegisterFilter<List<IBridge>>("get_bridges", (value, args) =>
 			{
@@ -68,7 +68,7 @@ namespace Dalritor
 				// grants.
 				value.Add(new Permission("modules.financial", Strings.financial, ""));
 				value.Add(new Permission("modules.management", Strings.management, ""));
-				value.Add(new Permission("appointments.delete", Strings.appointment_confirm_delete, ""));
+				value.Add(new Permission("appointments.delete", Strings.permission_appointments_delete, ""));
 
 				return value;
 			});

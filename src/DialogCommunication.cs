@@ -48,8 +48,8 @@ namespace Dalritor
             MaximizeBox = true;
 
             MinimumSize = new System.Drawing.Size(600, 500);
-            Dalritor.Theme.DialogChrome.Pillify(printButton,  primary: true,  icon: "print");
-            Dalritor.Theme.DialogChrome.Pillify(cancelButton, primary: false, icon: null);
+            Dalritor.Theme.DialogChrome.Pillify(printButton,  primary: true,  iconKey: "print");
+            Dalritor.Theme.DialogChrome.Pillify(cancelButton, primary: false, iconKey: null);
         }
 
         private void printButton_Click(object sender, EventArgs e)

@@ -543,7 +543,7 @@ namespace Dalritor
                 if (dialogSms.ShowDialog(this) == DialogResult.OK &&
                     !String.IsNullOrWhiteSpace(dialogSms.Message))
                 {
-                    Communication.Sms.Send(dialogSms.Number, dialogSms.Message);
+                    Sms.Send(dialogSms.Number, dialogSms.Message);
                     // The message text is logged as both description and content; the description
                     // is cut to 255 characters before saving.
                     CreateCommunicationForPatient(patientId, "sms", dialogSms.Message, dialogSms.Message);

@@ -59,7 +59,7 @@ namespace Dalritor
                     dialog.ShowDialog(this);
             });
             // Bulk insurance check (Vecozo COV), behind the same licence feature as the patient's COV button.
-            patientsNavigation.Add("COV controle", () =>
+            patientsNavigation.Add(Strings.cov_check, () =>
             {
                 if (!Theme.Controls.PluginGate.Ensure(this, "vecozo", "Vecozo COV"))
                     return;

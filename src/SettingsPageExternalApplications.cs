@@ -37,9 +37,9 @@ namespace Dalritor
     public SettingsPageExternalApplications()
     {
       InitializeComponent();
-      Dalritor.Theme.DialogChrome.Pillify(addButton, primary: true, icon: "plus");
-      Dalritor.Theme.DialogChrome.Pillify(editButton, primary: false, icon: "edit");
-      Dalritor.Theme.DialogChrome.Pillify(deleteButton, primary: false);
+      Dalritor.Theme.DialogChrome.Pillify(addButton, isPrimary: true, glyph: "plus");
+      Dalritor.Theme.DialogChrome.Pillify(editButton, isPrimary: false, glyph: "edit");
+      Dalritor.Theme.DialogChrome.Pillify(deleteButton, isPrimary: false);
       // These overrides run after InitializeComponent, so they replace the designer's Fixed3D
       // border and default background.
       programsDataGridView.BackgroundColor = ThemeManager.PaperHigh;

@@ -752,6 +752,12 @@ namespace Dalritor {
             }
         }
         
+        internal static string cov_check {
+            get {
+                return T("cov_check");
+            }
+        }
+        
         internal static string creating_backup {
             get {
                 return T("creating_backup");
@@ -1566,6 +1572,12 @@ namespace Dalritor {
         internal static string patinet_report_text {
             get {
                 return T("patinet_report_text");
+            }
+        }
+        
+        internal static string permission_appointments_delete {
+            get {
+                return T("permission_appointments_delete");
             }
         }
         

@@ -195,7 +195,7 @@ namespace Dalritor.MZ301
 			{
 				mCOD859 = value;
 				// Extra zorg has no setter of its own and follows this value. It is Nee only for
-				// NietVan and Ja for every other value, so the two codes cannot disagree.
+				// Geen and Ja for every other value, so the two codes cannot disagree.
 				if (mCOD859 == COD859_VEKT.Geen)
 					mCOD854 = COD854_VEKT.Nee;
 				else

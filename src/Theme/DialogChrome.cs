@@ -9,14 +9,14 @@ namespace Dalritor.Theme
     /// </summary>
     public static class DialogChrome
     {
-        public static void Pillify(Button button, bool primary = false, string icon = null)
+        public static void Pillify(Button button, bool primary = false, string iconKey = null)
         {
             if (button == null) return;
             if (primary) ThemeManager.PrimaryButton(button);
             else ThemeManager.SecondaryButton(button);
-            if (icon != null)
+            if (iconKey != null)
             {
-                button.Image = Modern2A.GlyphImage(Modern2A.GlyphFor(icon), primary ? Color.White : ThemeManager.Petrol, 16);
+                button.Image = Modern2A.GlyphImage(Modern2A.GlyphFor(iconKey), primary ? Color.White : ThemeManager.Petrol, 16);
                 button.ImageAlign = ContentAlignment.MiddleLeft;
                 button.TextImageRelation = TextImageRelation.ImageBeforeText;
             }
@@ -27,6 +27,12 @@ namespace Dalritor.Theme
         {
             if (button == null) return;
             button.Style = primary ? SlButtonStyle.Primary : SlButtonStyle.Default;
+        }
+
+        /// <summary>The same, for callers that name the parameters isPrimary and glyph.</summary>
+        public static void Pillify(Control button, bool isPrimary = false, string glyph = null)
+        {
+            if (button is SlButton slButton) Pillify(slButton, isPrimary, glyph);
         }
     }
 }

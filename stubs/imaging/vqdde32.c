@@ -1,6 +1,6 @@
 /* Stand-in for VQDDE32.DLL, the VisiQuick interface library (VisiQuickBridge): records each call
  * it receives, one line per call, in VQDDE32.log in the current directory. Built as a shared
- * library named VQDDE32.DLL; TelteTia.exe.config maps the DllImport to it under Mono. */
+ * library named VQDDE32.DLL; put beside TelteTia.exe, where Mono finds the DllImport by that name. */
 #include <stdio.h>
 
 static int record(const char *call, const char *value)

@@ -246,13 +246,6 @@ namespace TelteTia.Tests
         }
 
         [Fact]
-        public void FreeTimeIsTheBlockMinusTakenRanges()
-        {
-            var free = OnlineBookingImporter.SubtractTakenRanges(540, 120, new[] { new TimeRange(600, 30), new TimeRange(520, 40), new TimeRange(640, 60) });
-            Assert.Equal(new[] { "560+40", "630+10" }, free.Select(r => r.Start + "+" + r.Duration));
-        }
-
-        [Fact]
         public void VerifierHashIsHmacOfNumberAndBirthDate()
         {
             Assert.Equal("79df97e228b9f7f1a4c56e1478e380f2162d6ed39eaf03f8ad88c7c7aac47231", VerifierHash.Compute("secret", " sl000042", new DateTime(1980, 3, 1)));

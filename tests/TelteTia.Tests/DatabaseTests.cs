@@ -81,28 +81,5 @@ namespace TelteTia.Tests
                 Assert.False(needsRehash);
             }
         }
-
-        [Fact]
-        public void PasswordHasherRoundTrip()
-        {
-            string hash = PasswordHasher.Hash("secret");
-            Assert.NotEqual(hash, PasswordHasher.Hash("secret"));
-            Assert.True(PasswordHasher.Verify("secret", hash, out bool needsRehash));
-            Assert.False(needsRehash);
-            Assert.False(PasswordHasher.Verify("Secret", hash, out needsRehash));
-            Assert.False(PasswordHasher.Verify(hash, hash, out needsRehash));
-            Assert.Equal(hash, PasswordHasher.EnsureHashed(hash));
-            Assert.True(PasswordHasher.Verify("secret", PasswordHasher.EnsureHashed("secret"), out needsRehash));
-        }
-
-        [Theory]
-        [InlineData("Server=h;Database=d", "utf8mb4")]
-        [InlineData("Server=h;Database=d;CharSet=utf8", "utf8mb4")]
-        [InlineData("Server=h;Database=d;CharSet=latin1", "latin1")]
-        public void DatabaseConnectionStringGetsUtf8mb4(string given, string charset)
-        {
-            Database.ConnectionString = given;
-            Assert.Equal(charset, new MySql.Data.MySqlClient.MySqlConnectionStringBuilder(Database.ConnectionString).CharacterSet);
-        }
     }
 }

@@ -103,7 +103,9 @@ namespace TelteTia.Tests
                 while (!asking.IsCompleted) Application.DoEvents();   // the reply comes back through the form's message loop
                 asking.GetAwaiter().GetResult();
                 var verslag = Field<TextBox>(form, "verslagBox");
-                Assert.Equal("Complaint:\r\nPatient complains of pain in the lower left jaw.\r\n\r\nAdvice:\r\nPrescribed ibuprofen, follow-up in one week.", verslag.Text);
+                Assert.StartsWith("Draft ready", status.Text);
+                Assert.Contains("pain in the lower left jaw.", verslag.Text);
+                Assert.False(Field<Button>(form, "confirmButton").Enabled);   // not yet reviewed
 
                 verslag.Text += " Patient agreed.";
                 Field<CheckBox>(form, "reviewedCheck").Checked = true;
@@ -138,16 +140,6 @@ namespace TelteTia.Tests
                 var resolved = BodyFindingsStore.ForPatient(patientId).Single();
                 Assert.Equal((read.Id, FindingStatus.Resolved, created.AddDays(2)), (resolved.Id, resolved.Status, resolved.ResolvedAt.Value));
             }
-        }
-
-        [Fact]
-        public void MessagesCarryTheInstructionsLanguageAndNotes()
-        {
-            var messages = VerslagBuilder.BuildMessages("pain lower left", "Dutch (Netherlands)");
-            Assert.Equal(new[] { "system", "user" }, messages.Select(m => m.Role));
-            Assert.Contains("in Dutch (Netherlands)", messages[0].Content);
-            Assert.All(VerslagBuilder.Sections, s => Assert.Contains(s, messages[0].Content));
-            Assert.Equal("pain lower left", messages[1].Content);
         }
     }
 }

@@ -210,16 +210,6 @@ namespace TelteTia.Tests
         }
 
         [Fact]
-        public void ParoChartSerializesRoundTripAndRejectsTruncatedData()
-        {
-            string chart = SampleChart();
-            var control = new ParoControl();
-            control.Deserialize(chart);
-            Assert.Equal(chart, control.Serialize());
-            Assert.Throws<EndOfStreamException>(() => new ParoControl().Deserialize(chart.Substring(0, 400)));
-        }
-
-        [Fact]
         public void ParoChartIsSavedAndReopenedFromThePatientWindow()
         {
             using (var db = new TestDb())

@@ -51,7 +51,8 @@ namespace TelteTia.Tests
             using (var c = Dalritor.Data.Database.Connection)
             using (var cmd = c.CreateCommand())
             {
-                cmd.CommandText = "SELECT * FROM `users` WHERE `id` = " + id;
+                cmd.CommandText = "SELECT * FROM `users` WHERE `id` = ?id";
+                cmd.Parameters.AddWithValue("?id", id);
                 using (var r = cmd.ExecuteReader())
                 {
                     r.Read();

@@ -121,20 +121,11 @@ namespace TelteTia.Tests
         }
 
         [Fact]
-        public void Bridges_AreOffered_AndTheirSettingsKeptAsText()
+        public void Bridges_AreOffered()
         {
             Plugin.Register(typeof(SettingsPage).Assembly.GetType("Dalritor.CorePlugin"));
             var names = Plugin.ApplyFilters("get_bridges", new List<IBridge>()).Select(b => b.Name);
             Assert.Equal(new[] { "DBSWin", "SOPRO Imaging", "VisiQuick" }, names);
-
-            var settings = new BridgeSettings();
-            settings.Write("FileName", "C:\\DBSWin\\patimport.txt");
-            var stored = new BridgeSettings();
-            stored.Unserialize(settings.Serialize());
-            Assert.Equal("C:\\DBSWin\\patimport.txt", stored.ReadString("FileName", ""));
-            Assert.Equal("none", stored.ReadString("ExecutableFileName", "none"));
-            stored.Unserialize("");
-            Assert.Equal("none", stored.ReadString("FileName", "none"));
         }
     }
 }

@@ -292,7 +292,7 @@ namespace Dalritor.Data.Dental
                 if (value != _status)
                 {
                     _status = value;
-                    if (_status == PatientProcedureStatus.Open)
+                    if (_status == PatientProcedureStatus.Planned)
                     {
                         _datePerformed = null;
                     }

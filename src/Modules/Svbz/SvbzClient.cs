@@ -1,11 +1,13 @@
 using Dalritor.OpvragenPersoonsgegevens;
 using Dalritor.OpvragenVerifieren;
 using System;
+using System.IO;
 using System.Linq;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Threading.Tasks;
 using System.Security.Cryptography.X509Certificates;
+using Newtonsoft.Json;
 using Dalritor.Modules.Svbz.Dtos;
 
 namespace Dalritor.Modules.Svbz
@@ -358,6 +360,30 @@ namespace Dalritor.Modules.Svbz
                 };
 
                 var result = await client.OpvragenVerifierenAsync(apiRequest);
+
+                // debug
+                {
+                    var filename = "UZI_" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".txt";
+
+                    var path = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+                    path = Path.Combine(path, "Dalritor");
+                    if (!Directory.Exists(path))
+                    {
+                        Directory.CreateDirectory(path);
+                    }
+
+                    path = Path.Combine(path, filename);
+
+                    using (var file = File.OpenWrite(path))
+                    using (var writer = new StreamWriter(file))
+                    {
+                        await writer.WriteLineAsync("[REQUEST]");
+                        await writer.WriteLineAsync(JsonConvert.SerializeObject(apiRequest));
+                        await writer.WriteLineAsync();
+                        await writer.WriteLineAsync("[RESPONSE]");
+                        await writer.WriteLineAsync(JsonConvert.SerializeObject(result));
+                    }
+                }
 
                 return Wrap(result);
             }

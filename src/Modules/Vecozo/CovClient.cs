@@ -326,9 +326,6 @@ namespace Dalritor.Modules.Vecozo {
                         // Remove entry from list of patients to search
                         patients.Remove(entry.Item1);
                     }
-                } else {
-                    // The same chunk would be sent again and again, so the search stops here.
-                    throw new CovException("Onverwacht zoekresultaat. Probeer het later opnieuw.");
                 }
             }
             return results;
