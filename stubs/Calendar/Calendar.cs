@@ -93,7 +93,7 @@ namespace System.Windows.Forms.Calendar
 		public TimeScales TimeScale
 		{
 			get { return timeScale; }
-			set { timeScale = value; renderer.PerformLayout(); Invalidate(); }
+			set { timeScale = value; renderer.PerformLayout(); TimeUnitsOffset = timeUnitsOffset; }
 		}
 
 		/// <summary>Scroll position as a negative count of time units hidden above the view.</summary>
@@ -207,6 +207,7 @@ namespace System.Windows.Forms.Calendar
 				if (item != selectedItem)
 				{
 					selectedItem = item;
+					SelectedElementStart = SelectedElementEnd = item;
 					Invalidate();
 					ItemSelected?.Invoke(this, new CalendarItemEventArgs(item));
 				}
