@@ -17,10 +17,11 @@ namespace Dalritor
 			"Example Vendor B.V. <support@vendor.example>",
 			"Provides core functionality")
 		{
-			// A patient's reminders marked for a popup show when the patient is opened.
+			// A patient's reminders marked for a popup show when the patient is opened: once its modal
+			// loop runs, since Mono disables the windows already open when that loop starts.
 			RegisterAction("dialog_patient_open", args =>
 			{
-				if (args.Length == 1 && args[0] is DialogPatient dialog) DialogPatientReminderPopup.ShowForPatient(dialog, dialog.PatientId);
+				if (args.Length == 1 && args[0] is DialogPatient dialog) dialog.BeginInvoke((MethodInvoker)(() => DialogPatientReminderPopup.ShowForPatient(dialog, dialog.PatientId)));
 			});
 			// Settings pages are added in this order, which the settings view receives unchanged.
 			RegisterFilter<List<SettingsPage>>("get_setting_pages", (value, args) =>
