@@ -298,9 +298,10 @@ namespace Dalritor
                     using (var command = connection.CreateCommand())
                     {
                         command.Transaction = transaction;
-                        command.CommandText = "UPDATE `patient_procedures` SET `invoice_id` = ?invoiceId WHERE " + billable;
+                        command.CommandText = "UPDATE `patient_procedures` SET `invoice_id` = ?invoiceId, `status` = ?billed WHERE " + billable;
                         AddIds(command, patientId, patientProcedureIds);
                         command.Parameters.Add("?invoiceId", MySqlDbType.Int32).Value = invoice.ID;
+                        command.Parameters.Add("?billed", MySqlDbType.Int32).Value = (int)Data.Dental.PatientProcedureStatus.Closed;
                         command.ExecuteNonQuery();
                     }
 

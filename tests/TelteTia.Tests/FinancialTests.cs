@@ -46,7 +46,7 @@ namespace TelteTia.Tests
                 var invoice = Dalritor.Data.Dental.Invoice.GetByID(invoiceId);
                 Assert.Equal(100m, invoice.Amount);
                 Assert.Equal(100m, invoice.AmountPending);
-                Assert.Equal(2L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM patient_procedures WHERE invoice_id = ?p0", invoiceId)));
+                Assert.Equal(2L, Convert.ToInt64(db.Scalar("SELECT COUNT(*) FROM patient_procedures WHERE invoice_id = ?p0 AND status = 2", invoiceId)));
                 Assert.Equal(DateTime.Today.AddDays(14), (DateTime)db.Scalar("SELECT due_date FROM invoices WHERE id = ?p0", invoiceId));
                 // Billed procedures are not billed twice.
                 Assert.Equal(0, InvoiceHelper.CreateInvoice(patient, new[] { a, b }));
