@@ -59,6 +59,7 @@ namespace Dalritor
 					command.Parameters.Add("?patientId", MySqlDbType.Int32).Value = this.PatientId;
 					command.ExecuteNonQuery();
 				}
+				Patient.cache.Remove(this.PatientId);
 				// These run only after the patients row update has succeeded; if ExecuteNonQuery
 				// throws, none of the medical, identity, emergency or property data is written.
 				SaveMedical();

@@ -108,7 +108,10 @@ namespace TelteTia.Tests
             using (var db = new TestDb())
             {
                 SignIn(db);
+                // Patients are cached by id for the whole process (the bridges read them from there), so this one has an id of its own.
+                db.Scalar("ALTER TABLE `patients` AUTO_INCREMENT = 7100");
                 int id = NewPatient("Anna", "Dijk", "", new DateTime(1980, 5, 4));
+                Assert.Equal("Anna", Patient.GetByID(id).FirstName);
                 using (var dialog = new Dialog())
                 {
                     dialog.PatientId = id;
@@ -123,6 +126,7 @@ namespace TelteTia.Tests
                     Assert.Equal(DialogResult.OK, dialog.DialogResult);
                 }
                 Assert.Equal("Berta Dijk", db.Scalar("SELECT `display_name` FROM `patients` WHERE `id` = ?p0", id));
+                Assert.Equal("Berta", Patient.GetByID(id).FirstName);
                 Assert.Equal("False", db.Scalar("SELECT `value` FROM `patient_properties` WHERE `patient_id` = ?p0 AND `key` = 'messenger.email.appointments'", id));
                 Assert.Equal("False", db.Scalar("SELECT `value` FROM `patient_properties` WHERE `patient_id` = ?p0 AND `key` = 'messenger.sms.reminders'", id));
                 using (var dialog = new Dialog())

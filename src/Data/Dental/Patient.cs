@@ -969,6 +969,6 @@ namespace Dalritor.Data.Dental
             }
         }
 
-        private static DBCache<Patient> cache = new DBCache<Patient>();
+        internal static DBCache<Patient> cache = new DBCache<Patient>();
     }
 }
