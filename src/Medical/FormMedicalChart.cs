@@ -362,7 +362,7 @@ namespace Dalritor.Medical
             var sp = specialityFilter != null ? MedicalSpecialities.Get(specialityFilter) : null;
             sectionLabel.Text = sp == null
                 ? "Clinical findings — all specialities"
-                : "Clinical findings — " + sp.Name;
+                : "Clinical findings — " + sp.Name.Replace("&", "&&");
 
             findingsList.BeginUpdate();
             findingsList.Items.Clear();

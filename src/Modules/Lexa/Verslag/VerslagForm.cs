@@ -88,7 +88,7 @@ namespace Dalritor.Modules.Lexa.Verslag
             reviewedCheck = new CheckBox { Text = "I have read and corrected this verslag", AutoSize = true,
                                            Padding = new Padding(0, 8, 0, 0) };
             reviewedCheck.CheckedChanged += delegate { UpdateConfirmEnabled(); };
-            confirmButton = new Button { Text = "Confirm & copy", AutoSize = true, Height = 30, Enabled = false,
+            confirmButton = new Button { Text = "Confirm && copy", AutoSize = true, Height = 30, Enabled = false,
                                          Tag = "theme:primary", Margin = new Padding(16, 3, 0, 3) };
             confirmButton.Click += delegate { Confirm(); };
             footer.Controls.Add(reviewedCheck);
