@@ -108,8 +108,6 @@ namespace TelteTia.Tests
             using (var db = new TestDb())
             {
                 SignIn(db);
-                // Patients are cached by id for the whole process (the bridges read them from there), so this one has an id of its own.
-                db.Scalar("ALTER TABLE `patients` AUTO_INCREMENT = 7100");
                 int id = NewPatient("Anna", "Dijk", "", new DateTime(1980, 5, 4));
                 Assert.Equal("Anna", Patient.GetByID(id).FirstName);
                 using (var dialog = new Dialog())
