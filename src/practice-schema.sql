@@ -136,6 +136,17 @@ CREATE TABLE `insurers` (
   PRIMARY KEY (`id`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
+INSERT INTO `insurers` (`uzovi`, `name`, `active`) VALUES
+(3311, 'Zilveren Kruis', 1),
+(9018, 'CZ', 1),
+(7095, 'VGZ', 1),
+(3332, 'Menzis', 1),
+(7085, 'DSW', 1),
+(3343, 'ONVZ', 1),
+(3360, 'Zorg en Zekerheid', 1),
+(7053, 'ENO (Salland)', 1),
+(3358, 'a.s.r.', 1);
+
 CREATE TABLE `invoices` (
   `id` INT NOT NULL AUTO_INCREMENT,
   `patient_id` INT NOT NULL,

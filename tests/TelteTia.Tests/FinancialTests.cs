@@ -13,14 +13,14 @@ namespace TelteTia.Tests
         /// <summary>Inserts a row and returns its id.</summary>
         internal static int Insert(TestDb db, string sql, params object[] args) => Convert.ToInt32(db.Scalar(sql + "; SELECT LAST_INSERT_ID()", args));
 
-        /// <summary>A Dutch patient with BSN, insurer and policy, so it may be claimed.</summary>
+        /// <summary>A Dutch patient with BSN, a shipped insurer and policy, so it may be claimed.</summary>
         internal static int AddPatient(TestDb db)
         {
             int country = Insert(db, "INSERT INTO countries (description, code) VALUES ('Nederland', 'NL')");
             int type = Insert(db, "INSERT INTO patient_types (description, `default`) VALUES ('Standard', 0)");
             return Insert(db, "INSERT INTO patients (patient_type_id, user_id, country_id, referrer_id, ssn, last_name, initials, display_name, gender, date_of_birth, " +
                 "postal_code, house_number, street, city, insurance_policy, uzovi) VALUES (?p0, 1, ?p1, 0, '123456782', 'Jansen', 'J', 'J. Jansen', 1, '1980-05-01', " +
-                "'1234 AB', '12', 'Dorpsstraat', 'Utrecht', 'POL123', 3311)", type, country);
+                "'1234 AB', '12', 'Dorpsstraat', 'Utrecht', 'POL123', (SELECT uzovi FROM insurers WHERE name = 'Zilveren Kruis'))", type, country);
         }
 
         /// <summary>A procedure of user 1: price, material, technical and quantity; total_price as the treatment view stores it.</summary>
@@ -99,6 +99,7 @@ namespace TelteTia.Tests
                 Assert.Equal((string)db.Scalar("SELECT mz301 FROM claim_mz301 WHERE claim_id = ?p0", claim.Id), string.Join("\r\n", lines) + "\r\n");
                 Assert.Equal(new[] { "01", "02", "03", "04", "04", "99" }, lines.Select(l => l.Substring(0, 2)));
                 Assert.Contains("Jansen", lines[1]);
+                Assert.Equal("3311", lines[1].Substring(23, 4));
 
                 var processor = new MZ301ClaimProcessor();
                 Assert.True(processor.GetActionsForClaim(claim.Id).First(a => a != null && a.Description == "Accepteren").Execute());

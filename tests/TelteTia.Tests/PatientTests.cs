@@ -119,6 +119,7 @@ namespace TelteTia.Tests
                     Field<CheckBox>(dialog, "smsAppointmentReminderCheckBox").Checked = false;
                     Field<CheckBox>(dialog, "emergencyCheckBox").Checked = true;
                     Field<TextBox>(dialog, "dentistNameTextBox").Text = "Dr. Smit";
+                    dialog.UZOVI = 3311;
                     Click(dialog, "acceptButton_Click");
                     Assert.Equal(DialogResult.OK, dialog.DialogResult);
                 }
@@ -134,7 +135,9 @@ namespace TelteTia.Tests
                     Assert.False(Field<CheckBox>(dialog, "emailAppointmentCheckBox").Checked);
                     Assert.True(Field<CheckBox>(dialog, "smsAppointmentCheckBox").Checked);
                     Assert.Equal("Dr. Smit", Field<TextBox>(dialog, "dentistNameTextBox").Text);
+                    Assert.Equal("Zilveren Kruis", Field<ComboBox>(dialog, "insurerComboBox").SelectedItem.ToString());
                 }
+                Assert.Equal(3311, db.Scalar("SELECT `uzovi` FROM `patients` WHERE `id` = ?p0", id));
             }
         }
 

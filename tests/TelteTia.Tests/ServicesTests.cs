@@ -85,13 +85,13 @@ namespace TelteTia.Tests
             var byBsn = await client.CheckByBsn(new DateTime(1980, 3, 5), 123456782);
             Assert.Equal("Vries", byBsn.LastName);
             Assert.Equal(1, byBsn.Gender);
-            Assert.Equal(9901, Primary(byBsn).Uzovi);
+            Assert.Equal(3311, Primary(byBsn).Uzovi);
             Assert.Equal("P100200300", Primary(byBsn).PolicyNumber);
             Assert.Contains(byBsn.Policies, x => x.Type == CovInsurancePolicyType.Dental);
 
             var byPolicy = await client.CheckByInsurancePolicy(new DateTime(1975, 11, 20), "Z555666777");
             Assert.Equal(111222333, byPolicy.Bsn);
-            Assert.Equal(9902, Primary(byPolicy).Uzovi);
+            Assert.Equal(9018, Primary(byPolicy).Uzovi);
 
             var byAddress = await client.CheckByAddress(new DateTime(1950, 7, 14), "8011 ZZ", 30, "");
             Assert.Equal(200000019, byAddress.Bsn);
@@ -135,9 +135,9 @@ namespace TelteTia.Tests
                 Assert.Equal(unknown, notFound.Single().PatientId);
 
                 string Row(int id) => (string)db.Scalar("SELECT CONCAT(`ssn`, '/', `uzovi`, '/', `insurance_policy`, '/', `deceased`, '/', `cov_check` IS NOT NULL) FROM `patients` WHERE `id` = ?p0", id);
-                Assert.Equal("123456782/9901/P100200300/0/1", Row(byBsn));
-                Assert.Equal("111222333/9902/Z555666777/0/1", Row(byPolicy));
-                Assert.Equal("200000019/9902/Z123123123/1/1", Row(byAddress));
+                Assert.Equal("123456782/3311/P100200300/0/1", Row(byBsn));
+                Assert.Equal("111222333/9018/Z555666777/0/1", Row(byPolicy));
+                Assert.Equal("200000019/9018/Z123123123/1/1", Row(byAddress));
                 Assert.Equal("200000020/0//0/0", Row(unknown));
                 Assert.Equal("111222333/0//0/0", Row(planned));
             }
