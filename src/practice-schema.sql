@@ -121,6 +121,9 @@ CREATE TABLE `document_templates` (
   PRIMARY KEY (`id`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
+INSERT INTO `document_templates` (`description`, `content`) VALUES
+('Letter to the patient', '[Patient.DisplayName]\r\n[Patient.Address]\r\n[Patient.PostalCode] [Patient.City]\r\n\r\nDate of birth: [Patient.BirthDate]\r\nBSN: [Patient.SSN]\r\n\r\nDear [Patient.DisplayName],\r\n\r\n\r\n\r\nKind regards,\r\n\r\n[Operator.Name]\r\n');
+
 CREATE TABLE `email_templates` (
   `id` INT NOT NULL AUTO_INCREMENT,
   `subject` VARCHAR(255) NOT NULL DEFAULT '',

@@ -142,6 +142,27 @@ namespace TelteTia.Tests
         }
 
         [Fact]
+        public void DocumentFromTheShippedTemplateIsFilledWithPatientAndOperator()
+        {
+            using (var db = new TestDb())
+            {
+                SignIn(db);
+                int id = NewPatient("Anna", "Dijk", "", new DateTime(1980, 5, 4));
+                using (var form = new DialogDocument(true))
+                {
+                    form.AddPatient(id);
+                    form.AddUser("Operator", Program.User.Id);
+                    Field<ComboBox>(form, "templateComboBox").SelectedIndex = 0;
+                    Assert.Equal("Letter to the patient", form.Description);
+                    Assert.StartsWith("Anna Dijk\r\n", form.Document);
+                    Assert.Contains(new DateTime(1980, 5, 4).ToShortDateString(), form.Document);
+                    Assert.EndsWith("Test Admin\r\n", form.Document);
+                    Assert.DoesNotContain("[", form.Document);
+                }
+            }
+        }
+
+        [Fact]
         public void DocumentsAndXraysAreAddedToTheirOwnListsAndRemoved()
         {
             using (var db = new TestDb())
