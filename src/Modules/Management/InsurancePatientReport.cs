@@ -42,6 +42,10 @@ namespace Dalritor.Modules.Management
             // CompanyName, NoOfPatients and Percentage columns for the grid to show them. Any
             // other columns stay hidden.
             dataBindingSource.DataSource = data;
+            // Mono's DataGridView maps its columns only when its own DataSource is set, so it is set
+            // again once the binding source holds the loaded table.
+            dataDataGridView.DataSource = null;
+            dataDataGridView.DataSource = dataBindingSource;
         }
 
         private async void refreshButton_Click(object sender, EventArgs e)
