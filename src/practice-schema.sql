@@ -121,6 +121,9 @@ CREATE TABLE `document_templates` (
   PRIMARY KEY (`id`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
+INSERT INTO `document_templates` (`description`, `content`) VALUES
+('Letter to the patient', '[Patient.DisplayName]\r\n[Patient.Address]\r\n[Patient.PostalCode] [Patient.City]\r\n\r\nDate of birth: [Patient.BirthDate]\r\nBSN: [Patient.SSN]\r\n\r\nDear [Patient.DisplayName],\r\n\r\n\r\n\r\nKind regards,\r\n\r\n[Operator.Name]\r\n');
+
 CREATE TABLE `email_templates` (
   `id` INT NOT NULL AUTO_INCREMENT,
   `subject` VARCHAR(255) NOT NULL DEFAULT '',
@@ -135,6 +138,17 @@ CREATE TABLE `insurers` (
   `active` TINYINT(1) NOT NULL DEFAULT 1,
   PRIMARY KEY (`id`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+INSERT INTO `insurers` (`uzovi`, `name`, `active`) VALUES
+(3311, 'Zilveren Kruis', 1),
+(9018, 'CZ', 1),
+(7095, 'VGZ', 1),
+(3332, 'Menzis', 1),
+(7085, 'DSW', 1),
+(3343, 'ONVZ', 1),
+(3360, 'Zorg en Zekerheid', 1),
+(7053, 'ENO (Salland)', 1),
+(3358, 'a.s.r.', 1);
 
 CREATE TABLE `invoices` (
   `id` INT NOT NULL AUTO_INCREMENT,

@@ -120,6 +120,7 @@ namespace TelteTia.Tests
                     Field<CheckBox>(dialog, "smsAppointmentReminderCheckBox").Checked = false;
                     Field<CheckBox>(dialog, "emergencyCheckBox").Checked = true;
                     Field<TextBox>(dialog, "dentistNameTextBox").Text = "Dr. Smit";
+                    dialog.UZOVI = 3311;
                     Click(dialog, "acceptButton_Click");
                     Assert.Equal(DialogResult.OK, dialog.DialogResult);
                 }
@@ -136,6 +137,29 @@ namespace TelteTia.Tests
                     Assert.False(Field<CheckBox>(dialog, "emailAppointmentCheckBox").Checked);
                     Assert.True(Field<CheckBox>(dialog, "smsAppointmentCheckBox").Checked);
                     Assert.Equal("Dr. Smit", Field<TextBox>(dialog, "dentistNameTextBox").Text);
+                    Assert.Equal("Zilveren Kruis", Field<ComboBox>(dialog, "insurerComboBox").SelectedItem.ToString());
+                }
+                Assert.Equal(3311, db.Scalar("SELECT `uzovi` FROM `patients` WHERE `id` = ?p0", id));
+            }
+        }
+
+        [Fact]
+        public void DocumentFromTheShippedTemplateIsFilledWithPatientAndOperator()
+        {
+            using (var db = new TestDb())
+            {
+                SignIn(db);
+                int id = NewPatient("Anna", "Dijk", "", new DateTime(1980, 5, 4));
+                using (var form = new DialogDocument(true))
+                {
+                    form.AddPatient(id);
+                    form.AddUser("Operator", Program.User.Id);
+                    Field<ComboBox>(form, "templateComboBox").SelectedIndex = 0;
+                    Assert.Equal("Letter to the patient", form.Description);
+                    Assert.StartsWith("Anna Dijk\r\n", form.Document);
+                    Assert.Contains(new DateTime(1980, 5, 4).ToShortDateString(), form.Document);
+                    Assert.EndsWith("Test Admin\r\n", form.Document);
+                    Assert.DoesNotContain("[", form.Document);
                 }
             }
         }
