@@ -9,7 +9,7 @@ namespace Dalritor.Properties
     {
         public static Settings Default { get; } = (Settings)Synchronized(new Settings());
 
-        [UserScopedSetting, DefaultSettingValue("")]
+        [UserScopedSetting, DefaultSettingValue("en")]
         public string Culture
         {
             get => (string)this["Culture"];

@@ -66,7 +66,6 @@ namespace TelteTia.Tests
         {
             using (var db = new TestDb())
             {
-                Dalritor.Properties.Settings.Default.Culture = "en";
                 var general = new SettingsPageGeneral();
                 var bank = new SettingsPageBank();
                 var contact = new SettingsPageContact();
