@@ -9,6 +9,14 @@ namespace Dalritor.Properties
     {
         public static Settings Default { get; } = (Settings)Synchronized(new Settings());
 
+        public override void Save()
+        {
+            // Mono writes a setting that was never assigned as an empty value, which then loads
+            // as "" instead of the default; assigning the culture writes it as it is.
+            Culture = Culture;
+            base.Save();
+        }
+
         [UserScopedSetting, DefaultSettingValue("en")]
         public string Culture
         {

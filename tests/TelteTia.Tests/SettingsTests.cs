@@ -66,6 +66,11 @@ namespace TelteTia.Tests
         {
             using (var db = new TestDb())
             {
+                // Saved and loaded again, as a login and a restart do, the culture keeps its default.
+                Dalritor.Properties.Settings.Default.LastLoginUser = "admin";
+                Dalritor.Properties.Settings.Default.Save();
+                Dalritor.Properties.Settings.Default.Reload();
+                Assert.Equal("en", Dalritor.Properties.Settings.Default.Culture);
                 var general = new SettingsPageGeneral();
                 var bank = new SettingsPageBank();
                 var contact = new SettingsPageContact();
