@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Drawing.Text;
 using System.Windows.Forms;
 using System.Windows.Forms.Calendar;
 
@@ -104,9 +105,12 @@ namespace Dalritor
 			using (var g = Graphics.FromImage(bmp))
 			{
 				g.Clear(Color.Transparent);
+				g.TextRenderingHint = TextRenderingHint.AntiAliasGridFit;
 				using (var font = new Font("Segoe UI", 9.0f, FontStyle.Bold))
+				using (var brush = new SolidBrush(color))
+				using (var format = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center })
 				{
-					TextRenderer.DrawText(g, glyph, font, new Rectangle(0, 0, 16, 16), color, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding);
+					g.DrawString(glyph, font, brush, new RectangleF(0, 0, 16, 16), format);
 				}
 			}
 			return bmp;
