@@ -69,9 +69,9 @@ namespace Dalritor.Bridges {
         }
       }
       catch (Exception ex) {
-        // A failed write is only reported; the program is still started below, possibly reading an
-        // older or partial file.
+        // A failed write is reported and the program is not started.
         MessageBox.Show(ex.Message, this.Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
+        return;
       }
 
       // Start DBSWin
