@@ -24,13 +24,13 @@ namespace Dalritor.Bridges {
         return "\"\"";
       }
       else {
-        return "\""+date.ToString("dd/MM/yyyy")+"\"";
+        return "\""+date.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture)+"\"";
       }
     }
 
     private static string Tidy( string value ) {
       // Embedded quotes are escaped as \" so they cannot end the quoted argument early.
-      return "\""+value.Replace("\"", "\\\"").Trim()+"\"";
+      return "\""+(value ?? "").Replace("\"", "\\\"").Trim()+"\"";
     }
   }
 

@@ -82,7 +82,7 @@ namespace TelteTia.Tests
 
             new SoproBridge().Open(settings, patient);
 
-            Assert.Equal("args: " + patient.ID + "|O\"Dijk|Anna|" + new DateTime(1980, 3, 5).ToString("dd/MM/yyyy") + Environment.NewLine, Received());
+            Assert.Equal("args: " + patient.ID + "|O\"Dijk|Anna|" + "05/03/1980" + Environment.NewLine, Received());
         }
 
         [Fact]
