@@ -8,11 +8,11 @@ namespace Dalritor.Data.Dental
     {
         int _id;
         /// <summary>
-        /// Unlike DocumentTemplate, these fields start as null. A new template saved without
-        /// setting Subject and Body binds null values.
+        /// These fields start as empty strings. A new template saved without
+        /// setting Subject and Body binds empty values.
         /// </summary>
-        string _subject;
-        string _body;
+        string _subject = "";
+        string _body = "";
 
         public int ID { get { return _id; } }
         /// <summary>
