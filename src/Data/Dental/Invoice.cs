@@ -36,6 +36,7 @@ namespace Dalritor.Data.Dental
                 // directly.
                 amount = value;
                 amountPending = amount - amountPaid;
+                paid = (amountPaid >= amount);
             } 
             get { 
                 return amount; 
