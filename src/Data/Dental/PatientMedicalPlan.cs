@@ -28,8 +28,8 @@ namespace Dalritor.Data.Dental
 
         public int PatientID { get => patientId; set => patientId = value; }
         /// <summary>
-        /// Text setters turn null into an empty string, but a fresh instance from the parameterless
-        /// constructor still holds null in every text field until it is assigned.
+        /// Text setters turn null into an empty string, and a fresh instance from the parameterless
+        /// constructor starts with an empty string in every text field.
         /// </summary>
         public string Plan { get => plan; set => plan = value ?? ""; }
         public string AlcoholUse { get => alcoholUse; set => alcoholUse = value ?? ""; }
@@ -71,6 +71,7 @@ namespace Dalritor.Data.Dental
 
         public PatientMedicalPlan()
         {
+            plan = alcoholUse = smoking = fluorUse = cariesRisk = oralHygiene = periodontalRisk = lifestyle = geneticalFactors = abrasionRisk = parafunction = shortTermGoal = longTermGoal = details = "";
         }
 
         public void Save()
