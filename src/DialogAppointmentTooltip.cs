@@ -159,9 +159,13 @@ namespace Dalritor
                 }
                 catch (Exception)
                 {
+                    this.background = null;
+                    BackgroundImage = null;
+                    Invalidate();
+                    return;
                 }
-                // The id is recorded even when loading threw, so a failed id is not retried until
-                // Clear resets it or another id is loaded in between.
+                // The id is recorded only when loading did not throw, so a failed id is queried
+                // again on the next call.
                 AppointmentId = appointmentId;
             }
         }
@@ -193,8 +197,14 @@ WHERE `a`.`id` = ?appointmentId";
 
                     using (MySqlDataReader reader = command.ExecuteReader())
                     {
-                        // No matching row leaves the previous background in place.
-                        if (reader.Read())
+                        // No matching row clears the previous background.
+                        if (!reader.Read())
+                        {
+                            this.background = null;
+                            BackgroundImage = null;
+                            Invalidate();
+                        }
+                        else
                         {
                             DrawBackground(
                                 (string)reader["display_name"],
