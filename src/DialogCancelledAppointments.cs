@@ -365,7 +365,7 @@ namespace Dalritor
                 {
                     // This column has no DataPropertyName, so it is painted entirely here. Gender
                     // 1 and 2 get a symbol and any other value leaves the cell blank.
-                    int gender = (int)dataRowView["patient_gender"];
+                    int gender = dataRowView["patient_gender"] is int storedGender ? storedGender : 0;
 
                     // Passing true paints the selection highlight as well, so selected rows stay
                     // marked in this column.
