@@ -57,7 +57,7 @@ namespace Dalritor {
 		private void WebClient_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e) {
 			this.synchronizationContext.Post(delegate(object arg) {
 				// Setting DialogResult closes the modal dialog once the download completes.
-				this.DialogResult = DialogResult.OK;
+				this.DialogResult = (e.Error == null && !e.Cancelled) ? DialogResult.OK : DialogResult.Abort;
 			}, null);
 		}
 
