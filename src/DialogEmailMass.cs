@@ -98,7 +98,7 @@ namespace Dalritor
                             // means the patient has none ahead. A patient seen yesterday and
                             // booked for next week is excluded; one with only past visits is
                             // included. GROUP BY returns each patient once.
-                            command.CommandText = "SELECT p.`id` FROM `patients` p LEFT JOIN `appointments` appt ON appt.`patient_id` = p.`id` AND (appt.`date` > NOW()) WHERE appt.`date` IS NULL GROUP BY p.`id`";
+                            command.CommandText = "SELECT p.`id` FROM `patients` p LEFT JOIN `appointments` appt ON appt.`patient_id` = p.`id` AND (DATE_ADD(appt.`date`, INTERVAL appt.`start` MINUTE) > NOW()) WHERE appt.`date` IS NULL GROUP BY p.`id`";
                         }
                         using (MySqlDataReader dataReader = command.ExecuteReader())
                         {
@@ -120,6 +120,7 @@ namespace Dalritor
         private async void acceptButton_Click(object sender, System.EventArgs e)
         {
             List<int> patientIds;
+            this.acceptButton.Enabled = false;
             try
             {
                 patientIds = await this.GetPatients();
@@ -128,6 +129,10 @@ namespace Dalritor
             {
                 this.Error("The recipient list could not be loaded: " + ex.Message);
                 return;
+            }
+            finally
+            {
+                this.acceptButton.Enabled = true;
             }
             // With no recipients the dialog closes as accepted and the worker is never opened.
             if (patientIds.Count == 0)

@@ -230,10 +230,13 @@ namespace TelteTia.Tests
             int seenBefore = Practice.AddPatient(db, "Seen", "B");
             Practice.AddAppointment(db, seenBefore, DateTime.Today.AddDays(-7));
             int inactive = Practice.AddPatient(db, "Inactive", "C", active: false);
+            // An appointment at 23:59 today is still ahead.
+            int laterToday = Practice.AddPatient(db, "Later", "D");
+            db.Scalar("INSERT INTO `appointments` (`appointment_book_id`, `patient_id`, `user_id`, `date`, `start`, `duration`) VALUES (1, ?p0, 1, CURDATE(), 1439, 1)", laterToday);
 
             using (var dialog = new DialogEmailMass())
             {
-                Assert.Equal(new[] { booked, seenBefore }, ((List<int>)Practice.Call(dialog, "GetPatients")).OrderBy(i => i));
+                Assert.Equal(new[] { booked, seenBefore, laterToday }, ((List<int>)Practice.Call(dialog, "GetPatients")).OrderBy(i => i));
 
                 var noFuture = (System.Windows.Forms.RadioButton)typeof(DialogEmailMass).GetField("noFutureAppointmentsRadioButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
                 noFuture.Checked = true;
