@@ -41,6 +41,7 @@ namespace Dalritor
                 if (this.cancellationTokenSource != null)
                 {
                     this.cancellationTokenSource.Cancel();
+                    this.DialogResult = System.Windows.Forms.DialogResult.None;
                 }
             };
         }
@@ -89,7 +90,7 @@ namespace Dalritor
                                 TemplateRenderer renderer = new TemplateRenderer();
                                 renderer.AddPatient(patientId);
                                 string renderedBody = renderer.Render(this.Template);
-                                if (MailService.Send(recipientEmail, (string)dataReader["email_cc"], "", this.Subject, renderedBody, null, null))
+                                if (MailService.Send(recipientEmail, dataReader["email_cc"] as string ?? "", "", this.Subject, renderedBody, null, null))
                                 {
                                     CreateCommunicationForPatient(patientId, "email", this.Subject, renderedBody);
                                 }
