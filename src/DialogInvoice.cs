@@ -85,17 +85,18 @@ namespace Dalritor
             // The invoice id must be set before the loaders below, which all filter on it.
             this.invoiceId = invoiceId;
 
-            // The loaders run in this order. If one throws, the rest are skipped and the dialog
-            // still opens with whatever was filled in.
+            // The loaders run in this order. If one throws, the rest are skipped, the error is
+            // shown, payments are disabled and the dialog opens with whatever was filled in.
             try
             {
                 this.LoadInvoice();
                 this.LoadPatientProcedures();
                 this.LoadTransactions();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                this.paymentButton.Enabled = false;
+                MessageBox.Show(ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
