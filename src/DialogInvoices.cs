@@ -127,8 +127,8 @@ namespace Dalritor
 
         private void LoadInvoices(int patientId)
         {
-            // The field is set before the query runs, so if loading fails the dialog keeps an
-            // empty table and assigning the same id again does not retry. The field starts at 0,
+            // The field is set before the query runs and is reset to 0 if the invoice query fails,
+            // so assigning the same id again retries. The field starts at 0,
             // so assigning 0 to a new dialog loads nothing.
             if (this.patientId == patientId)
             {
@@ -188,11 +188,13 @@ namespace Dalritor
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                this.patientId = 0;
+                MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
-            // This runs even when the query failed, because the catch above swallows the error.
+            // This runs even when the query failed, because the catch above handles the error.
             // The grid then binds to an empty table and shows the empty-state text.
             invoicesDataTable.EndLoadData();
 
