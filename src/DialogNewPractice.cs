@@ -229,6 +229,7 @@ namespace Dalritor
             // Blocks a second create while the first one runs. The finally block re-enables it
             // whether creation succeeded or failed.
             createButton.Enabled = false;
+            cancelButton.Enabled = false;
             UseWaitCursor = true;
             try
             {
@@ -263,6 +264,7 @@ namespace Dalritor
             finally
             {
                 createButton.Enabled = true;
+                cancelButton.Enabled = true;
                 UseWaitCursor = false;
             }
         }
