@@ -28,15 +28,8 @@ namespace Dalritor
     			// edits on screen are kept.
     			if (value != patientId)
     			{
-    				try
-    				{
-    					// A failure while loading is swallowed, so the dialog stays open with
-    					// whatever the fields held before.
-    					LoadPatient(value);
-    				}
-    				catch (Exception)
-    				{
-    				}
+    				// A failure while loading is passed on to the caller.
+    				LoadPatient(value);
     			}
     		}
     	}
