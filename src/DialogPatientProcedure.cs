@@ -475,6 +475,8 @@ namespace Dalritor {
 					Error(Strings.no_provider_selected, userComboBox);
 					return;
 				}
+				// A rejected value keeps the focus in its box; Save must not write it.
+				if (!acceptButton.Focus() && ContainsFocus) return;
 				Save();
 			}
 			DialogResult = System.Windows.Forms.DialogResult.OK;
