@@ -253,7 +253,7 @@ namespace Dalritor
           // latest such time before now, and MIN over the joined future appointments gives the
           // next one. Because MIN is used without GROUP BY, the query returns a single row for the
           // patient.
-          command.CommandText = "SELECT display_name, (SELECT `date` FROM `appointments` WHERE `patient_id` = ?patientId AND (`date` + INTERVAL `start` MINUTE) < NOW() ORDER BY (`date` + INTERVAL `start` MINUTE) DESC LIMIT 1) AS `prev_date`, MIN(DATE_ADD(appt.`date`, INTERVAL appt.`start` MINUTE)) AS `next_date`, ac.`description` AS `category`, u.`name` AS `user` FROM `patients` p LEFT JOIN `appointments` appt ON appt.`patient_id` = p.`id` AND (appt.`date` > NOW()) LEFT JOIN `appointment_categories` ac ON ac.`id` = appt.`appointment_category_id` LEFT JOIN `users` u ON u.`id` = appt.`user_id` WHERE p.`id` = ?patientId";
+          command.CommandText = "SELECT display_name, (SELECT `date` FROM `appointments` WHERE `patient_id` = ?patientId AND (`date` + INTERVAL `start` MINUTE) < NOW() ORDER BY (`date` + INTERVAL `start` MINUTE) DESC LIMIT 1) AS `prev_date`, MIN(DATE_ADD(appt.`date`, INTERVAL appt.`start` MINUTE)) AS `next_date`, ac.`description` AS `category`, u.`name` AS `user` FROM `patients` p LEFT JOIN `appointments` appt ON appt.`patient_id` = p.`id` AND (DATE_ADD(appt.`date`, INTERVAL appt.`start` MINUTE) > NOW()) LEFT JOIN `appointment_categories` ac ON ac.`id` = appt.`appointment_category_id` LEFT JOIN `users` u ON u.`id` = appt.`user_id` WHERE p.`id` = ?patientId";
           command.Parameters.Add("?patientId", MySqlDbType.Int32).Value = (object) patientId;
           using (MySqlDataReader reader = command.ExecuteReader())
           {
