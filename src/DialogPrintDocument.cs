@@ -107,7 +107,11 @@ namespace Dalritor
 			// "007" becomes "7". Empty text, or a number too large for int, cancels validation and
 			// keeps focus in the box.
 			if (int.TryParse(pageTextBox.Text.Trim(), out int pageNo))
+			{
 				pageTextBox.Text = pageNo.ToString();
+				if (documentPreview.Renderer != null && pageNo >= 1 && pageNo <= documentPreview.Renderer.FormattedDocument.PageCount)
+					documentPreview.Page = pageNo;
+			}
 			else
 				e.Cancel = true;
 		}
