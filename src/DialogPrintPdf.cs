@@ -150,10 +150,11 @@ namespace Dalritor
 				// page setup.
 				printDocument.DefaultPageSettings.Landscape = Landscape;
 				printDocument.PrintPage += new PrintPageEventHandler((object s, PrintPageEventArgs ev) => {
-					// The callback draws in points (1/72 inch). PageBounds stays in hundredths of
-					// an inch, so a landscape Letter page arrives as 1100 × 850.
+					// The callback draws in points (1/72 inch). PageBounds is in hundredths of
+					// an inch, so it is scaled to points before it is passed on.
 					ev.Graphics.PageUnit = GraphicsUnit.Point;
-					callback?.Invoke(ev.Graphics, ev.PageBounds);
+					Rectangle b = ev.PageBounds;
+					callback?.Invoke(ev.Graphics, new Rectangle(b.X * 72 / 100, b.Y * 72 / 100, b.Width * 72 / 100, b.Height * 72 / 100));
 					ev.HasMorePages = false;
 				});
 				printDocument.Print();
