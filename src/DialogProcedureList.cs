@@ -525,7 +525,7 @@ dialogProcedure.Classification);
 					if (id > 0)
 					{
 						// Values are positional and follow the column order set in LoadProcedures.
-						proceduresTable.Rows.Add(new object[] { id, procedureCategoryId, code, description, price, false });
+						proceduresTable.Rows.Add(new object[] { id, procedureCategoryId, code, description, price, false, classification });
 					}
 				}
 			}

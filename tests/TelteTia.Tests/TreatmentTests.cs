@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -106,8 +107,10 @@ namespace TelteTia.Tests
 			using (var dialog = new DialogProcedureList())
 			{
 				int categoryId = Convert.ToInt32(db.Scalar("SELECT MIN(`id`) FROM `procedure_categories`"));
-				Call(dialog, "CreateProcedure", categoryId, "Z01", "Test procedure", 12.5m, 36, "");
+				Call(dialog, "CreateProcedure", categoryId, "Z01", "Test procedure", 12.5m, 36, "K");
 				Assert.Equal(36, db.Scalar("SELECT `element_flags` FROM `procedures` WHERE `code` = 'Z01'"));
+				// The grid row that the editor opens from keeps the classification.
+				Assert.Equal("K", Field<DataTable>(dialog, "proceduresTable").Rows.Cast<DataRow>().Last()["classification"]);
 			}
 		}
 
