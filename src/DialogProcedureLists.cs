@@ -343,8 +343,9 @@ namespace Dalritor
 						{
 							File.WriteAllText(saveFileDialog.FileName, UTF8Encoding.UTF8.GetString(output.ToArray()));
 						}
-						catch
+						catch (Exception ex)
 						{
+							MessageBox.Show(this, ex.Message, Resources.lang_procedure_list, MessageBoxButtons.OK, MessageBoxIcon.Error);
 						}
 					}
 				}
@@ -545,8 +546,9 @@ namespace Dalritor
 					}
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				MessageBox.Show(this, ex.Message, Resources.lang_procedure_list, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 
 			Thread.CurrentThread.CurrentCulture = previousCultureInfo;
