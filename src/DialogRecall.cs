@@ -219,6 +219,7 @@ public class DialogRecall : FormBase
 		acceptButton.Click += acceptButton_Click;
 		resources.ApplyResources(cancelButton, "cancelButton");
 		cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+		cancelButton.CausesValidation = false;
 		cancelButton.Image = null;
 		cancelButton.Name = "cancelButton";
 		cancelButton.Style = SlButtonStyle.Default;
