@@ -92,7 +92,7 @@ namespace Dalritor
                             // The date test sits in the ON clause, so a patient without a future
                             // appointment keeps one row with NULL appointment columns. Moving it
                             // to WHERE would drop those rows. GROUP BY yields each id once.
-                            command.CommandText = "SELECT p.`id` FROM `patients` p LEFT JOIN `appointments` appt ON appt.`patient_id` = p.`id` AND (appt.`date` > NOW()) WHERE appt.`date` IS NULL GROUP BY p.`id`";
+                            command.CommandText = "SELECT p.`id` FROM `patients` p LEFT JOIN `appointments` appt ON appt.`patient_id` = p.`id` AND (DATE_ADD(appt.`date`, INTERVAL appt.`start` MINUTE) > NOW()) WHERE appt.`date` IS NULL GROUP BY p.`id`";
                         }
 
 
@@ -115,6 +115,7 @@ namespace Dalritor
             // ShowDialog, which left the caller's window disabled.
 
             List<int> patientIds;
+            this.acceptButton.Enabled = false;
             try
             {
                 patientIds = await this.GetPatients();
@@ -123,6 +124,10 @@ namespace Dalritor
             {
                 Error("The recipient list could not be loaded: " + ex.Message);
                 return;
+            }
+            finally
+            {
+                this.acceptButton.Enabled = true;
             }
 
             // With no recipients, the dialog closes as OK and the worker never opens.
