@@ -39,8 +39,17 @@ namespace Dalritor
 
             // A null list becomes empty, so the Shown guard reports that there is nothing to send.
             this.patientIds = patientIds ?? new List<int>();
+
+            this.FormClosing += (s, e) => { if (cancellationTokenSource != null) cancellationTokenSource.Cancel(); };
             // Stops the loop between patients, as in the e-mail worker.
-            this.cancelButton.Click += (sender, e) => this.cancellationTokenSource?.Cancel();
+            this.cancelButton.Click += (sender, e) =>
+            {
+                if (this.cancellationTokenSource != null)
+                {
+                    this.cancellationTokenSource.Cancel();
+                    this.DialogResult = System.Windows.Forms.DialogResult.None;
+                }
+            };
         }
 
         private void CreateCommunicationForPatient(int patientId, string type, string description, string content)
@@ -164,9 +173,10 @@ namespace Dalritor
 
             // Stays shown under the message: hiding a modal dialog ends its ShowDialog under Mono.
 
-            // Shown whenever the loop ends without an exception, including after cancellation and
+            // Shown whenever the loop ends without an exception and without cancellation, including
             // when some patients were skipped or failed silently.
-            MessageBox.Show(Strings.sms_sent_succesfully, Strings.sms, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            if (!cancellationTokenSource.IsCancellationRequested)
+                MessageBox.Show(Strings.sms_sent_succesfully, Strings.sms, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
             this.DialogResult = cancellationTokenSource.IsCancellationRequested ? System.Windows.Forms.DialogResult.Cancel : System.Windows.Forms.DialogResult.OK;
         }
