@@ -307,6 +307,15 @@ namespace Dalritor
 				Error(Resources.ortho_no_brace_category_selected, braceCategoryComboBox);
 				return;
 			}
+			// An empty technical cost box counts as zero.
+			decimal num = 0m;
+			bool createF401 = F401CheckBox.Checked && (F401TechnicalCostTextBox.Text.Trim() == "" || decimal.TryParse(F401TechnicalCostTextBox.Text, out num));
+			// With a zero cost, Cancel leaves without setting DialogResult, so the dialog
+			// stays open. No items are saved.
+			if (createF401 && num == 0m && MessageBox.Show(Resources.ortho_confirm_no_technical_cost, Resources.ortho, MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Cancel)
+			{
+				return;
+			}
 			// Category index 0 gives A, 1 gives B and 2 gives C.
 			string categorySuffix = "A";
 			if (categoryComboBox.SelectedIndex == 1)
@@ -383,15 +392,8 @@ namespace Dalritor
 			{
 				CreatePatientProcedure("F160" + arg, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
 			}
-			decimal num;
-			if (F401CheckBox.Checked && decimal.TryParse(F401TechnicalCostTextBox.Text, out num))
+			if (createF401)
 			{
-				// With a zero cost, Cancel leaves without setting DialogResult, so the dialog
-				// stays open. The items below this point are not saved.
-				if (num == 0m && MessageBox.Show(Resources.ortho_confirm_no_technical_cost, Resources.ortho, MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Cancel)
-				{
-					return;
-				}
                 // The digit after F4 is the brace category index. For example, index 3 with
                 // category B gives "F431B".
                 string code = "F4" + braceCategoryComboBox.SelectedIndex.ToString() + "1" + arg;
