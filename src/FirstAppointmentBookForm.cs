@@ -715,7 +715,7 @@ namespace Dalritor
                     object obj = command.ExecuteScalar();
                     // ExecuteScalar gives null when the patient has no row, and then no dialog
                     // appears.
-                    if (obj == null)
+                    if (obj == null || obj == DBNull.Value)
                     {
                         return;
                     }
@@ -1621,7 +1621,7 @@ namespace Dalritor
                         // in March with interval 6 and a recall in June gives September, while a
                         // recall already in December is kept. last_visit_date likewise only moves
                         // forward. With no row for this patient and category, nothing changes.
-                        command4.CommandText = "UPDATE `patient_recalls` SET `recall_date` = IF(DATE_ADD(?date, INTERVAL `recall_interval` MONTH) > `recall_date`, DATE_ADD(?date, INTERVAL `recall_interval` MONTH), `recall_date`), `last_visit_date` = IF(?date > `last_visit_date`, ?date, `last_visit_date`), `last_visit_user_id` = IF(?date > `last_visit_date`, ?userId, `last_visit_user_id`) WHERE `patient_id` = ?patientId AND `appointment_category_id` = ?appointmentCategoryId";
+                        command4.CommandText = "UPDATE `patient_recalls` SET `recall_date` = IF(DATE_ADD(?date, INTERVAL `recall_interval` MONTH) > `recall_date`, DATE_ADD(?date, INTERVAL `recall_interval` MONTH), `recall_date`), `last_visit_user_id` = IF(?date > `last_visit_date`, ?userId, `last_visit_user_id`), `last_visit_date` = IF(?date > `last_visit_date`, ?date, `last_visit_date`) WHERE `patient_id` = ?patientId AND `appointment_category_id` = ?appointmentCategoryId";
                         // Sent as a DATE, so the appointment's time of day is dropped before the
                         // month arithmetic.
                         command4.Parameters.Add("?date", MySqlDbType.Date).Value = appointment.DateStart;
@@ -1873,7 +1873,7 @@ namespace Dalritor
                 dialogAppointmentNew.ManualDuration = true;
                 // A book tied to a user preselects that user. Books without one leave the dialog's
                 // default.
-                if (appointmentBook.UserId.HasValue)
+                if (appointmentBook != null && appointmentBook.UserId.HasValue)
                 {
                     dialogAppointmentNew.UserId = appointmentBook.UserId.Value;
                 }
