@@ -82,6 +82,7 @@ namespace Dalritor
             string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "TelteTia", "databases.json");
             try
             {
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
                 File.WriteAllText(path, JsonConvert.SerializeObject(databases));
             }
             catch (Exception ex)
