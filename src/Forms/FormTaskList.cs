@@ -193,7 +193,8 @@ namespace Dalritor.Forms
             catch
             {
             }
-            assignedComboBox.SelectedIndex = 0;
+            if (assignedComboBox.SelectedIndex == -1)
+                assignedComboBox.SelectedIndex = 0;
 
             SearchButton_Click(this, EventArgs.Empty);
         }
@@ -265,8 +266,9 @@ namespace Dalritor.Forms
                     CreateRowForTask(task);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                Error(ex.Message);
             }
         }
 
