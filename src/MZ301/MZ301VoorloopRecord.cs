@@ -54,10 +54,10 @@ namespace Dalritor.MZ301
             get { return mCOD805; }
             set
             {
-                // Unlike the other codes, this one is filled with '0' on the right: "AB" becomes
-                // "AB0000". Longer input keeps its first six characters. A null value throws
+                // Like the other codes, this one is right-aligned with leading zeros: "12" becomes
+                // "000012". Longer input keeps its first six characters. A null value throws
                 // NullReferenceException here, as in every string setter.
-                mCOD805 = value.PadRight(6, '0');
+                mCOD805 = value.PadLeft(6, '0');
                 if (mCOD805.Length > 6) mCOD805 = mCOD805.Substring(0, 6);
             }
         }
