@@ -695,7 +695,7 @@ namespace Dalritor.MZ301
         public static string GetPercentage(double percentage, int lengte)
         {
             percentage = Math.Abs(percentage);
-            return ((int)(percentage * 100)).ToString().PadLeft(lengte, '0');
+            return ((int)Math.Round(percentage * 100, 6)).ToString().PadLeft(lengte, '0');
         }
     }
 }
