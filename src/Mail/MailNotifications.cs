@@ -54,11 +54,9 @@ namespace Dalritor.Mail
                     using (MySqlDataReader rdr = cmd.ExecuteReader())
                     {
                         if (!rdr.Read()) return;
-                        // The direct string casts throw InvalidCastException on NULL columns. That
-                        // exception is caught by the handler in AppointmentCreatedOrChanged and
-                        // ends the send.
-                        email = (string)rdr["email"];
-                        emailCc = (string)rdr["email_cc"];
+                        // NULL columns are read as no address; a missing CC address becomes empty.
+                        email = rdr["email"] as string;
+                        emailCc = (rdr["email_cc"] as string) ?? "";
                     }
                 }
             }
