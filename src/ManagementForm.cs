@@ -130,16 +130,16 @@ namespace Dalritor
                     {
                         LoggedUser userProfile = new LoggedUser();
                         userProfile.UserId = Program.User.Id;
-                        // A NULL in any of these columns makes its cast throw, which drops the
-                        // profile entry; the caller ignores that exception.
+                        // A NULL in an optional text column is read as null; in any other column
+                        // its cast throws, which drops the profile entry; the caller ignores that exception.
                         userProfile.FullName = (string)reader["name"];
                         userProfile.UserName = (string)reader["username"];
                         userProfile.UserGroupId = (int)reader["user_group_id"];
-                        userProfile.Code = (string)reader["code"];
-                        userProfile.Specialization = (string)reader["specialization"];
-                        userProfile.Phone = (string)reader["phone"];
-                        userProfile.Email = (string)reader["email"];
-                        userProfile.Address = (string)reader["address"];
+                        userProfile.Code = reader["code"] as string;
+                        userProfile.Specialization = reader["specialization"] as string;
+                        userProfile.Phone = reader["phone"] as string;
+                        userProfile.Email = reader["email"] as string;
+                        userProfile.Address = reader["address"] as string;
                         userProfile.Provider = (bool)reader["provider"];
                         userProfile.Administrator = (bool)reader["administrator"];
                         userProfile.Active = (bool)reader["active"];
