@@ -343,9 +343,16 @@ namespace Dalritor.Medical
                 // The failure is marshalled back to the UI thread because the message box needs
                 // the form as its owner. After a failure, `findings` keeps whatever it held
                 // before.
-                BeginInvoke(new Action(() =>
-                    MessageBox.Show(this, "Could not load the medical chart: " + ex.Message,
-                                    "TelteTia", MessageBoxButtons.OK, MessageBoxIcon.Error)));
+                try
+                {
+                    BeginInvoke(new Action(() =>
+                        MessageBox.Show(this, "Could not load the medical chart: " + ex.Message,
+                                        "TelteTia", MessageBoxButtons.OK, MessageBoxIcon.Error)));
+                }
+                catch (InvalidOperationException)
+                {
+                    // The form was closed before the load finished; there is nothing left to show.
+                }
             }
         }
 
@@ -480,12 +487,16 @@ namespace Dalritor.Medical
             var f = Selected;
             if (f == null || f.Status == FindingStatus.Resolved) return;
             // The status is changed on the in-memory object before the store update. If Update
-            // throws, the object stays marked resolved in memory, but the list is not redrawn.
+            // throws, the previous status and resolution time are put back.
+            var previousStatus     = f.Status;
+            var previousResolvedAt = f.ResolvedAt;
             f.Status     = FindingStatus.Resolved;
             f.ResolvedAt = DateTime.Now;
             try { BodyFindingsStore.Update(f); }
             catch (Exception ex)
             {
+                f.Status     = previousStatus;
+                f.ResolvedAt = previousResolvedAt;
                 MessageBox.Show(this, "Could not update the finding: " + ex.Message,
                                 "TelteTia", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
