@@ -171,6 +171,10 @@ namespace Dalritor.Modules.Lexa.Verslag
                 reviewedCheck.Checked = false;   // a fresh draft must be re-reviewed
                 statusLabel.Text = "Draft ready — review and correct it, then tick the box to confirm.";
             }
+            catch (Exception ex)
+            {
+                statusLabel.Text = "Lexa could not structure the verslag: " + ex.Message;
+            }
             finally
             {
                 structureButton.Enabled = true;
