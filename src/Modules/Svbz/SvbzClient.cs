@@ -155,6 +155,11 @@ namespace Dalritor.Modules.Svbz
                 var month = text.Substring(4, 2);
                 var day = text.Substring(6, 2);
 
+                if (int.Parse(month) == 0 || int.Parse(day) == 0)
+                {
+                    return null;
+                }
+
                 return new DateTime(int.Parse(year), int.Parse(month), int.Parse(day));
             }
 
@@ -260,6 +265,14 @@ namespace Dalritor.Modules.Svbz
                 var month = text.Substring(4, 2);
                 var day = text.Substring(6, 2);
 
+                if (int.Parse(month) == 0 || int.Parse(day) == 0)
+                {
+                    return new SvbzVerifiedField<DateTime?>
+                    {
+                        IsDifferent = value.Afwijkend,
+                    };
+                }
+
                 return new SvbzVerifiedField<DateTime?>
                 {
                     IsDifferent = value.Afwijkend,
@@ -361,6 +374,7 @@ namespace Dalritor.Modules.Svbz
 
                 var result = await client.OpvragenVerifierenAsync(apiRequest);
 
+#if DEBUG
                 // debug
                 {
                     var filename = "UZI_" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".txt";
@@ -383,6 +397,14 @@ namespace Dalritor.Modules.Svbz
                         await writer.WriteLineAsync("[RESPONSE]");
                         await writer.WriteLineAsync(JsonConvert.SerializeObject(result));
                     }
+                }
+#endif
+
+                ThrowOnError(result.Melding);
+
+                if (result.Resultaat != "G")
+                {
+                    throw new SvbzException("Er is iets fout gegaan tijdens het verzoek. Controleer de gegevens en probeer het opnieuw.");
                 }
 
                 return Wrap(result);
