@@ -326,6 +326,8 @@ namespace Dalritor.Modules.Vecozo {
                         // Remove entry from list of patients to search
                         patients.Remove(entry.Item1);
                     }
+                } else {
+                    throw new CovException("Onverwacht zoekresultaat. Probeer het later opnieuw.");
                 }
             }
             return results;
