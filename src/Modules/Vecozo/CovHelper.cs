@@ -252,9 +252,9 @@ namespace Dalritor.Modules.Vecozo
                 HouseNumberExt = (string)record["house_number_extra"]
             };
 
-            // The ssn column is text; a value that is not a whole number, including the not-found
-            // marker's absence of digits or an empty string, leaves Bsn unset.
-            var hasBsn = int.TryParse((string)record["ssn"], out var bsn);
+            // The ssn column is text; a value that is not a whole number, the not-found marker
+            // or an empty string leaves Bsn unset.
+            var hasBsn = int.TryParse((string)record["ssn"], out var bsn) && (string)record["ssn"] != BsnNotFound;
             if (hasBsn)
             {
                 patient.Bsn = bsn;
