@@ -17,6 +17,7 @@ namespace Dalritor.OnlineBooking
         private readonly CheckedListBox booksCheckedListBox;
         private readonly Label statusLabel;
         private readonly List<int> bookIds = new List<int>();
+        private bool booksLoaded;
 
         public SettingsPageOnlineBooking()
         {
@@ -70,6 +71,7 @@ namespace Dalritor.OnlineBooking
         {
             booksCheckedListBox.Items.Clear();
             bookIds.Clear();
+            booksLoaded = false;
             try
             {
                 using (MySqlConnection conn = Database.Connection)
@@ -86,6 +88,7 @@ namespace Dalritor.OnlineBooking
                             booksCheckedListBox.Items.Add((string)reader["name"], selected.Count == 0 || selected.Contains(id));
                         }
                 }
+                booksLoaded = true;
             }
             catch { }
         }
@@ -104,7 +107,8 @@ namespace Dalritor.OnlineBooking
                     chosen.Add(bookIds[i].ToString());
             // An empty string is stored when every agenda is checked, which the sync reads as "all
             // agendas", so agendas added later are included automatically.
-            Preferences.Set("onlinebooking.books", chosen.Count == bookIds.Count ? "" : string.Join(",", chosen));
+            if (booksLoaded)
+                Preferences.Set("onlinebooking.books", chosen.Count == bookIds.Count ? "" : string.Join(",", chosen));
             // apply without a program restart
             try { OnlineBookingSync.StartIfConfigured(); } catch { }
         }
