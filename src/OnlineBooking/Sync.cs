@@ -25,6 +25,7 @@ namespace Dalritor.OnlineBooking
         private int running = 0;
         private bool schemaEnsured = false;
         private string verifierFingerprint = "";
+        private readonly Dictionary<string, int> createdPatients = new Dictionary<string, int>();
         private static volatile string statusText = "";
 
         public static string StatusText { get { return statusText; } }
@@ -227,8 +228,12 @@ namespace Dalritor.OnlineBooking
                             // once the seeds exist.
                             continue;
                         }
-                        SqlOp insert = OnlineBookingImporter.BuildNewPatientInsert(b.NewPatient, seedNoShow, userId, seedCountry, seedReferrer);
-                        patientId = (int)db.Insert(insert.Sql, insert.Parameters);
+                        if (!createdPatients.TryGetValue(b.Ref, out patientId))
+                        {
+                            SqlOp insert = OnlineBookingImporter.BuildNewPatientInsert(b.NewPatient, seedNoShow, userId, seedCountry, seedReferrer);
+                            patientId = (int)db.Insert(insert.Sql, insert.Parameters);
+                            createdPatients[b.Ref] = patientId;
+                        }
                     }
                     else
                     {
@@ -261,7 +266,11 @@ namespace Dalritor.OnlineBooking
                 }
             }
             if (acked.Count > 0)
+            {
                 client.Ack(acked);
+                foreach (string r in acked)
+                    createdPatients.Remove(r);
+            }
             return created;
         }
 
