@@ -339,6 +339,15 @@ namespace Dalritor.Plugins.MZ301 {
 								}
 							}
 
+							//take the granted amounts of the accepted lines off the claim total
+							using(var cmd = claimConn.CreateCommand()) {
+								cmd.Transaction = transaction;
+								cmd.CommandText = "UPDATE `claims` SET `total_granted` = (`total_granted` - (SELECT IFNULL(SUM(`amount_granted`), 0) FROM `claim_lines` WHERE `id` IN ("+ids+") AND `status` = ?lineStatus)) WHERE `id` = ?claimId";
+								cmd.Parameters.Add("?lineStatus", MySql.Data.MySqlClient.MySqlDbType.Int32).Value = STATUS_ACCEPTED;
+								cmd.Parameters.Add("?claimId", MySql.Data.MySqlClient.MySqlDbType.Int32).Value = claimId;
+								cmd.ExecuteNonQuery();
+							}
+
 							//Then update the claim lines too
 							using(var cmd = claimConn.CreateCommand()) {
 								cmd.Transaction = transaction;
