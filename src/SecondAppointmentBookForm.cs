@@ -810,7 +810,7 @@ namespace Dalritor
 
                     object result = command.ExecuteScalar();
                     // When no patient row exists, no dialog opens.
-                    if (result == null)
+                    if (result == null || result == DBNull.Value)
                     {
                         return;
                     }
@@ -1900,7 +1900,7 @@ namespace Dalritor
                     // later visit day. Only recalls of the same category are touched.
                     using (MySqlCommand command = connection.CreateCommand())
                     {
-                        command.CommandText = "UPDATE `patient_recalls` SET `recall_date` = IF(DATE_ADD(?date, INTERVAL `recall_interval` MONTH) > `recall_date`, DATE_ADD(?date, INTERVAL `recall_interval` MONTH), `recall_date`), `last_visit_date` = IF(?date > `last_visit_date`, ?date, `last_visit_date`), `last_visit_user_id` = IF(?date > `last_visit_date`, ?userId, `last_visit_user_id`) WHERE `patient_id` = ?patientId AND `appointment_category_id` = ?appointmentCategoryId";
+                        command.CommandText = "UPDATE `patient_recalls` SET `recall_date` = IF(DATE_ADD(?date, INTERVAL `recall_interval` MONTH) > `recall_date`, DATE_ADD(?date, INTERVAL `recall_interval` MONTH), `recall_date`), `last_visit_user_id` = IF(?date > `last_visit_date`, ?userId, `last_visit_user_id`), `last_visit_date` = IF(?date > `last_visit_date`, ?date, `last_visit_date`) WHERE `patient_id` = ?patientId AND `appointment_category_id` = ?appointmentCategoryId";
                         command.Parameters.Add("?date", MySqlDbType.Date).Value = appointment.DateStart;
                         command.Parameters.Add("?userId", MySqlDbType.Int32).Value = appointment.UserId;
                         command.Parameters.Add("?patientId", MySqlDbType.Int32).Value = appointment.PatientId;
@@ -2140,7 +2140,7 @@ namespace Dalritor
                 dialog.Time = new TimeSpan(date.Hour, date.Minute, 0);
                 dialog.Duration = (int)duration.TotalMinutes;
                 dialog.ManualDuration = true;
-                if (appointmentBook.UserId.HasValue)
+                if (appointmentBook != null && appointmentBook.UserId.HasValue)
                 {
                     dialog.UserId = appointmentBook.UserId.Value;
                 }

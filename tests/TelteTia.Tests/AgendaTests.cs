@@ -100,6 +100,7 @@ namespace TelteTia.Tests
                     Call(form, "SetAppointmentStatus", Enum.Parse(form.GetType().GetNestedType("AppointmentStatus"), "Ready"));
                     Assert.Equal(1, Convert.ToInt32(db.Scalar("SELECT `status` FROM `appointments` WHERE `id` = ?p0", id)));
                     Assert.Equal(DateTime.Today.AddDays(1).AddMonths(6), (DateTime)db.Scalar("SELECT `recall_date` FROM `patient_recalls` WHERE `patient_id` = ?p0", patient));
+                    Assert.Equal(db.Scalar("SELECT `user_id` FROM `appointments` WHERE `id` = ?p0", id), db.Scalar("SELECT `last_visit_user_id` FROM `patient_recalls` WHERE `patient_id` = ?p0", patient));
                 }
             }
         }
