@@ -37,12 +37,15 @@ namespace Dalritor.UI
 				};
 			}
 
-			e.Graphics.DrawString(
-				DateTime.Now.ToLongTimeString(),
-				Font,
-				new SolidBrush(ForeColor),
-				(RectangleF)ClientRectangle,
-				stringFormat);
+			using (var brush = new SolidBrush(ForeColor))
+			{
+				e.Graphics.DrawString(
+					DateTime.Now.ToLongTimeString(),
+					Font,
+					brush,
+					(RectangleF)ClientRectangle,
+					stringFormat);
+			}
 		}
 	}
 }
