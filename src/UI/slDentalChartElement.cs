@@ -602,16 +602,16 @@ namespace Dalritor.UI
         }
 
         /// <summary>
-        /// The ellipse geometry uses bounds.Width and bounds.Height only, with no bounds.Left or
-        /// bounds.Top. Canal markers are placed relative to the graphics origin, not to the tooth.
+        /// The ellipse geometry is centred on the tooth, using bounds.Left and bounds.Top as the
+        /// origin. Canal markers are placed relative to the tooth.
         /// They are drawn for molars only.
         /// </summary>
         private void DrawEndo(Graphics g)
         {
             int dx = bounds.Width / 4;
             int dy = bounds.Height / 6;
-            int centerx = bounds.Width / 2;
-            int centery = bounds.Height / 2;
+            int centerx = bounds.Left + bounds.Width / 2;
+            int centery = bounds.Top + bounds.Height / 2;
             // Each canal ellipse is half of dx by half of dy. Example: dx=20, dy=20 gives a 10x10
             // ellipse.
             int edx = (dx * 2) / 4;
