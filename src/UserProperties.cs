@@ -75,9 +75,9 @@ namespace Dalritor
                 command.Parameters.Add("?key", MySqlDbType.VarChar).Value = key;
 
                 object result = command.ExecuteScalar();
-                // A stored SQL NULL comes back as DBNull, not null, so the cast below would throw
-                // for it.
-                if (result != null)
+                // A stored SQL NULL comes back as DBNull, not null, so it is treated like a
+                // missing row.
+                if (result != null && result != DBNull.Value)
                     return (string)result;
 
                 return value;
