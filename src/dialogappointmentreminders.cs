@@ -319,10 +319,7 @@ namespace Dalritor
 		}
 
 		private async void searchButton_Click(object sender, EventArgs e) {
-			ReminderPeriod period = periodComboBox.SelectedItem as ReminderPeriod;
-			if (period == null) {
-				return;
-			}
+			ReminderPeriod period = new ReminderPeriod(string.Empty, startDateTimePicker.Value, endDateTimePicker.Value);
 			// Both steps run off the UI thread. patientsTable is bound only after the await, back
 			// on the UI thread.
 			await Task.Run(() => {
