@@ -141,7 +141,7 @@ namespace Dalritor
             }
         }
 
-        async void DialogEmailMassWorker_Shown(object sender, EventArgs e)
+        async void DialogSmsMassWorker_Shown(object sender, EventArgs e)
         {
             // Nothing to do without recipients or without a message.
             if (this.patientIds == null || this.patientIds.Count == 0 ||
@@ -228,7 +228,7 @@ namespace Dalritor
             this.MinimizeBox = false;
             this.Name = "DialogSmsMassWorker";
             this.ShowInTaskbar = false;
-            this.Shown += new System.EventHandler(this.DialogEmailMassWorker_Shown);
+            this.Shown += new System.EventHandler(this.DialogSmsMassWorker_Shown);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -600,7 +600,7 @@ namespace Dalritor
 		/// <summary>
 		/// This runs on every close, including Cancel, so the current choices are always stored.
 		/// </summary>
-		private void FormAppointmentReminders_FormClosing(object sender, FormClosingEventArgs e) {
+		private void DialogAppointmentReminders_FormClosing(object sender, FormClosingEventArgs e) {
 			Preferences.Set("reminders.email", emailCheckBox.Checked);
 			Preferences.Set("reminders.email.template", emailTemplateId);
 			Preferences.Set("reminders.sms", smsCheckBox.Checked);
@@ -959,7 +959,7 @@ namespace Dalritor
 			this.MinimizeBox = false;
 			this.Name = "DialogAppointmentReminders";
 			this.ShowIcon = false;
-			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormAppointmentReminders_FormClosing);
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.DialogAppointmentReminders_FormClosing);
 			this.searchCriteriaGroupBox.ResumeLayout(false);
 			this.searchCriteriaGroupBox.PerformLayout();
 			this.methodGroupBox.ResumeLayout(false);
