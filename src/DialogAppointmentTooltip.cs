@@ -112,20 +112,20 @@ namespace Dalritor
                                 {
                                     graphics.DrawString("●", this.font, accentBrush, (PointF)new Point(0x110, 0x15));
                                 }
-                                graphics.DrawString(Strings.date_of_birth, this.font, inkMutedBrush, (RectangleF)new RectangleF(10f, 25f, 100f, 20f));
-                                graphics.DrawString(dateOfBirth.ToShortDateString(), this.font, inkBrush, (RectangleF)new RectangleF(110f, 25f, 190f, 20f));
-                                graphics.DrawString(Strings.provider, this.font, inkMutedBrush, (RectangleF)new RectangleF(10f, 45f, 100f, 20f));
-                                graphics.DrawString(user, this.font, inkBrush, (RectangleF)new RectangleF(110f, 45f, 190f, 20f));
+                                graphics.DrawString(Strings.date_of_birth, this.font, inkMutedBrush, new RectangleF(10f, 25f, 100f, 20f));
+                                graphics.DrawString(dateOfBirth.ToShortDateString(), this.font, inkBrush, new RectangleF(110f, 25f, 190f, 20f));
+                                graphics.DrawString(Strings.provider, this.font, inkMutedBrush, new RectangleF(10f, 45f, 100f, 20f));
+                                graphics.DrawString(user, this.font, inkBrush, new RectangleF(110f, 45f, 190f, 20f));
                                 // Status 2 strikes out only the date and time value, not its
                                 // label.
                                 Font font = ((status == 2) ? this.fontCancelled : this.font);
-                                graphics.DrawString(Strings.date, this.font, inkMutedBrush, (RectangleF)new RectangleF(10f, 65f, 100f, 20f));
-                                graphics.DrawString(appointmentDate.ToShortDateString() + " at " + appointmentDate.ToShortTimeString(), font, inkBrush, (RectangleF)new RectangleF(110f, 65f, 190f, 20f));
-                                graphics.DrawString(Strings.duration, this.font, inkMutedBrush, (RectangleF)new RectangleF(10f, 85f, 100f, 20f));
+                                graphics.DrawString(Strings.date, this.font, inkMutedBrush, new RectangleF(10f, 65f, 100f, 20f));
+                                graphics.DrawString(appointmentDate.ToShortDateString() + " at " + appointmentDate.ToShortTimeString(), font, inkBrush, new RectangleF(110f, 65f, 190f, 20f));
+                                graphics.DrawString(Strings.duration, this.font, inkMutedBrush, new RectangleF(10f, 85f, 100f, 20f));
                                 // A missing duration shows as 15.
-                                graphics.DrawString((duration != null) ? duration.Value.ToString() : "15", this.font, inkBrush, (RectangleF)new RectangleF(110f, 85f, 190f, 20f));
-                                graphics.DrawString(Strings.category, this.font, inkMutedBrush, (RectangleF)new RectangleF(10f, 105f, 100f, 20f));
-                                graphics.DrawString(category, this.font, inkBrush, (RectangleF)new RectangleF(110f, 105f, 190f, 20f));
+                                graphics.DrawString((duration != null) ? duration.Value.ToString() : "15", this.font, inkBrush, new RectangleF(110f, 85f, 190f, 20f));
+                                graphics.DrawString(Strings.category, this.font, inkMutedBrush, new RectangleF(10f, 105f, 100f, 20f));
+                                graphics.DrawString(category, this.font, inkBrush, new RectangleF(110f, 105f, 190f, 20f));
                                 // The category colour comes from the database as an HTML colour
                                 // string; it paints a 5 pixel strip on the left edge and the one
                                 // pixel outline.
@@ -137,7 +137,7 @@ namespace Dalritor
                                         graphics.DrawRectangle(accentPen, new Rectangle(0, 0, this.size.Width - 1, this.size.Height - 1));
                                     }
                                 }
-                                graphics.DrawString(notes, this.font, inkBrush, (RectangleF)new RectangleF(10f, 125f, 290f, (float)size_2.Height));
+                                graphics.DrawString(notes, this.font, inkBrush, new RectangleF(10f, 125f, 290f, (float)size_2.Height));
                             }
                         }
                     }

@@ -43,7 +43,7 @@ namespace Dalritor.UI
 					DateTime.Now.ToLongTimeString(),
 					Font,
 					brush,
-					(RectangleF)ClientRectangle,
+					ClientRectangle,
 					stringFormat);
 			}
 		}
