@@ -96,7 +96,7 @@ namespace Dalritor
       // The grid is bound to the (empty) table before it is shown: Mono's DataGridView does not
       // bind its columns to a data source that first arrives after the grid has a handle.
       this.CreatePatientsTable();
-      this.patientsBindingSource.DataSource = (object) this.patientsTable;
+      this.patientsBindingSource.DataSource = this.patientsTable;
     }
 
     /// <summary>
@@ -133,7 +133,7 @@ namespace Dalritor
           }
         }
       }));
-      this.patientCountLabel.Text = total != 0L ? (total != 1L ? string.Format(Strings.multiple_patients_registered, (object) total) : Strings.one_patient_registered) : Strings.no_patients_registered;
+      this.patientCountLabel.Text = total != 0L ? (total != 1L ? string.Format(Strings.multiple_patients_registered, total) : Strings.one_patient_registered) : Strings.no_patients_registered;
     }
 
     protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
@@ -143,7 +143,7 @@ namespace Dalritor
       if (this.ActiveControl == this.patientsDataGridView && keyData == Keys.Return)
       {
         if (this.patientsDataGridView.SelectedRows.Count > 0 && this.patientsDataGridView.SelectedRows[0].DataBoundItem is DataRowView)
-          this.acceptButton_Click((object) this, EventArgs.Empty);
+          this.acceptButton_Click(this, EventArgs.Empty);
         return true;
       }
       return base.ProcessCmdKey(ref msg, keyData);
@@ -191,7 +191,7 @@ namespace Dalritor
         try
         {
           command1.CommandText = "SELECT pat.*, u.`name` AS `user` FROM `patients` pat JOIN `users` u ON u.`id` = pat.`user_id` WHERE pat.`id` = ?patientId";
-          command1.Parameters.Add("?patientId", MySqlDbType.Int32).Value = (object) patientId;
+          command1.Parameters.Add("?patientId", MySqlDbType.Int32).Value = patientId;
           using (DbDataReader reader = await command1.ExecuteReaderAsync())
           {
             if (reader.Read())
@@ -226,7 +226,7 @@ namespace Dalritor
         try
         {
           command2.CommandText = "SELECT data FROM patient_photos WHERE patient_id = ?patientId";
-          command2.Parameters.Add("?patientId", MySqlDbType.Int32).Value = (object) patientId;
+          command2.Parameters.Add("?patientId", MySqlDbType.Int32).Value = patientId;
           object photo = await command2.ExecuteScalarAsync();
           if (photo != null)
           {
@@ -254,7 +254,7 @@ namespace Dalritor
           // next one. Because MIN is used without GROUP BY, the query returns a single row for the
           // patient.
           command.CommandText = "SELECT display_name, (SELECT `date` FROM `appointments` WHERE `patient_id` = ?patientId AND (`date` + INTERVAL `start` MINUTE) < NOW() ORDER BY (`date` + INTERVAL `start` MINUTE) DESC LIMIT 1) AS `prev_date`, MIN(DATE_ADD(appt.`date`, INTERVAL appt.`start` MINUTE)) AS `next_date`, ac.`description` AS `category`, u.`name` AS `user` FROM `patients` p LEFT JOIN `appointments` appt ON appt.`patient_id` = p.`id` AND (DATE_ADD(appt.`date`, INTERVAL appt.`start` MINUTE) > NOW()) LEFT JOIN `appointment_categories` ac ON ac.`id` = appt.`appointment_category_id` LEFT JOIN `users` u ON u.`id` = appt.`user_id` WHERE p.`id` = ?patientId";
-          command.Parameters.Add("?patientId", MySqlDbType.Int32).Value = (object) patientId;
+          command.Parameters.Add("?patientId", MySqlDbType.Int32).Value = patientId;
           using (MySqlDataReader reader = command.ExecuteReader())
           {
             if (reader.Read())
@@ -335,23 +335,23 @@ namespace Dalritor
             // The same text is tried as a name and as a phone number. It matches the display name
             // anywhere inside it, but a phone, work or mobile number only from its first digit.
             values.Add("((pat.`display_name` LIKE ?name) OR (pat.`phone_number` LIKE ?phoneNumber OR pat.`work_number` LIKE ?phoneNumber OR pat.`mobile_number` LIKE ?phoneNumber))");
-            command.Parameters.Add("?name", MySqlDbType.VarChar).Value = (object) ("%" + name + "%");
-            command.Parameters.Add("?phoneNumber", MySqlDbType.VarChar).Value = (object) (name + "%");
+            command.Parameters.Add("?name", MySqlDbType.VarChar).Value = "%" + name + "%";
+            command.Parameters.Add("?phoneNumber", MySqlDbType.VarChar).Value = (name + "%");
           }
           if (!string.IsNullOrWhiteSpace(ssn))
           {
             values.Add("pat.`ssn` LIKE ?ssn");
-            command.Parameters.Add("?ssn", MySqlDbType.VarChar).Value = (object) ("%" + ssn + "%");
+            command.Parameters.Add("?ssn", MySqlDbType.VarChar).Value = "%" + ssn + "%";
           }
           if (dateOfBirth.HasValue)
           {
             values.Add("pat.`date_of_birth` = ?dateOfBirth");
-            command.Parameters.Add("?dateOfBirth", MySqlDbType.Date).Value = (object) dateOfBirth.Value;
+            command.Parameters.Add("?dateOfBirth", MySqlDbType.Date).Value = dateOfBirth.Value;
           }
           if (!string.IsNullOrWhiteSpace(address))
           {
             values.Add("(pat.`address_line1` LIKE ?address OR pat.`city` LIKE ?address OR pat.`postal_code` LIKE ?address)");
-            command.Parameters.Add("?address", MySqlDbType.VarChar).Value = (object) ("%" + address + "%");
+            command.Parameters.Add("?address", MySqlDbType.VarChar).Value = "%" + address + "%";
           }
           if (active)
             values.Add("pat.`active` = 1");
@@ -364,7 +364,7 @@ namespace Dalritor
       }
       this.patientsTable.EndLoadData();
       // The grid is bound only after the load, so it sees the full result at once.
-      this.patientsBindingSource.DataSource = (object) this.patientsTable;
+      this.patientsBindingSource.DataSource = this.patientsTable;
       this.UseWaitCursor = false;
     }
 
@@ -421,7 +421,7 @@ namespace Dalritor
       // Zero-pads the id to six digits for display only, so 42 shows as "000042" and the
       // underlying value stays an int. An em_patient_id of -1 means Search's LEFT JOIN found no
       // patient_emergency row, and only rows that have one get a red id.
-      e.Value = (object) ((int) dataRowView["id"]).ToString().PadLeft(6, '0');
+      e.Value = ((int) dataRowView["id"]).ToString().PadLeft(6, '0');
       if ((int) dataRowView["em_patient_id"] == -1)
         return;
       e.CellStyle.ForeColor = Color.Red;
@@ -479,7 +479,7 @@ namespace Dalritor
         }
         string str = text;
         if (str.Length > 0)
-          TextRenderer.DrawText((IDeviceContext) e.Graphics, str, this.patientsDataGridView.Font, e.CellBounds, ThemeManager.InkSoft, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+          TextRenderer.DrawText(e.Graphics, str, this.patientsDataGridView.Font, e.CellBounds, ThemeManager.InkSoft, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
         // Handled stops the grid from also painting the raw gender number. There is no return
         // here, but the SSN check below exits because the column index differs.
         e.Handled = true;
@@ -500,7 +500,7 @@ namespace Dalritor
         e.Graphics.SmoothingMode = smoothingMode;
       }
       Color color = (e.State & DataGridViewElementStates.Selected) == DataGridViewElementStates.Selected ? SystemColors.HighlightText : ThemeManager.Ink;
-      TextRenderer.DrawText((IDeviceContext) e.Graphics, (string) dataRowView["ssn"], this.patientsDataGridView.Font, Rectangle.FromLTRB(e.CellBounds.Left + 20, e.CellBounds.Top, e.CellBounds.Right, e.CellBounds.Bottom), color, TextFormatFlags.VerticalCenter);
+      TextRenderer.DrawText(e.Graphics, (string) dataRowView["ssn"], this.patientsDataGridView.Font, Rectangle.FromLTRB(e.CellBounds.Left + 20, e.CellBounds.Top, e.CellBounds.Right, e.CellBounds.Bottom), color, TextFormatFlags.VerticalCenter);
       e.Handled = true;
     }
 
@@ -527,17 +527,17 @@ namespace Dalritor
     {
       // The description is cut to 255 characters. A 300-character message keeps its first 255,
       // while content keeps the full text.
-      description = description.Length > (int) byte.MaxValue ? description.Substring(0, (int) byte.MaxValue) : description;
+      description = description.Length > byte.MaxValue ? description.Substring(0, byte.MaxValue) : description;
       using (MySqlConnection connection = Database.Connection)
       {
         using (MySqlCommand command = connection.CreateCommand())
         {
           command.CommandText = "INSERT INTO communication (user_id, patient_id, type, description, content, meta, date_added) VALUES (?userId, ?patientId, ?type, ?description, ?content, '', NOW())";
-          command.Parameters.Add("?userId", MySqlDbType.Int32).Value = (object) Program.User.Id;
-          command.Parameters.Add("?patientId", MySqlDbType.Int32).Value = (object) patientId;
-          command.Parameters.Add("?type", MySqlDbType.VarChar).Value = (object) type;
-          command.Parameters.Add("?description", MySqlDbType.VarChar).Value = (object) description;
-          command.Parameters.Add("?content", MySqlDbType.Text).Value = (object) content;
+          command.Parameters.Add("?userId", MySqlDbType.Int32).Value = Program.User.Id;
+          command.Parameters.Add("?patientId", MySqlDbType.Int32).Value = patientId;
+          command.Parameters.Add("?type", MySqlDbType.VarChar).Value = type;
+          command.Parameters.Add("?description", MySqlDbType.VarChar).Value = description;
+          command.Parameters.Add("?content", MySqlDbType.Text).Value = content;
           command.ExecuteNonQuery();
         }
       }
@@ -550,7 +550,7 @@ namespace Dalritor
         using (MySqlCommand command = connection.CreateCommand())
         {
           command.CommandText = "SELECT `mobile_number` FROM `patients` WHERE `id` = ?patientId";
-          command.Parameters.Add("?patientId", MySqlDbType.Int32).Value = (object) patientId;
+          command.Parameters.Add("?patientId", MySqlDbType.Int32).Value = patientId;
           object obj = command.ExecuteScalar();
           // A null result means no patient has this id, so no dialog is shown.
           if (obj == null)
@@ -560,7 +560,7 @@ namespace Dalritor
             dialogSms.Number = (string) obj;
             // The text is sent and logged only when the dialog is confirmed and the message is not
             // blank. The entry is recorded after Send returns.
-            if (dialogSms.ShowDialog((IWin32Window) this) == DialogResult.OK && !string.IsNullOrWhiteSpace(dialogSms.Message))
+            if (dialogSms.ShowDialog(this) == DialogResult.OK && !string.IsNullOrWhiteSpace(dialogSms.Message))
             {
               Communication.Sms.Send(dialogSms.Number, dialogSms.Message);
               this.CreateCommunicationForPatient(patientId, "sms", dialogSms.Message, dialogSms.Message);
@@ -575,7 +575,7 @@ namespace Dalritor
       using (FormEmail formEmail = new FormEmail())
       {
         formEmail.PatientId = patientId;
-        formEmail.ShowDialog((IWin32Window) this);
+        formEmail.ShowDialog(this);
       }
     }
 
@@ -591,7 +591,7 @@ namespace Dalritor
         using (MySqlCommand command = connection.CreateCommand())
         {
           command.CommandText = "SELECT p.`active`, u.`name` AS `user`, p.`last_name`, p.`first_name`, p.`gender`, p.`address_line1`, p.`postal_code`, p.`city`, p.`phone_number`, p.`mobile_number`, p.`ssn`, p.`date_of_birth`, p.`cov_check` FROM `patients` p JOIN `users` u ON u.`id` = p.`user_id` WHERE p.`id` = ?patientId";
-          command.Parameters.Add("?patientId", MySqlDbType.Int32).Value = (object) id;
+          command.Parameters.Add("?patientId", MySqlDbType.Int32).Value = id;
           using (MySqlDataReader reader = command.ExecuteReader())
           {
             if (reader.Read())
@@ -600,17 +600,17 @@ namespace Dalritor
               if (string.IsNullOrWhiteSpace(str))
                 str = (string) reader["mobile_number"];
               dataRowView.BeginEdit();
-              dataRowView["active"] = (object) (bool) reader["active"];
-              dataRowView["user"] = (object) (string) reader["user"];
-              dataRowView["last_name"] = (object) (string) reader["last_name"];
-              dataRowView["name"] = (object) (string) reader["first_name"];
-              dataRowView["gender"] = (object) (int) reader["gender"];
-              dataRowView["address_line1"] = (object) (string) reader["address_line1"];
-              dataRowView["postal_code"] = (object) (string) reader["postal_code"];
-              dataRowView["city"] = (object) (string) reader["city"];
-              dataRowView["phone"] = (object) str;
-              dataRowView["ssn"] = (object) (string) reader["ssn"];
-              dataRowView["date_of_birth"] = (object) (DateTime) reader["date_of_birth"];
+              dataRowView["active"] = (bool) reader["active"];
+              dataRowView["user"] = (string) reader["user"];
+              dataRowView["last_name"] = (string) reader["last_name"];
+              dataRowView["name"] = (string) reader["first_name"];
+              dataRowView["gender"] = (int) reader["gender"];
+              dataRowView["address_line1"] = (string) reader["address_line1"];
+              dataRowView["postal_code"] = (string) reader["postal_code"];
+              dataRowView["city"] = (string) reader["city"];
+              dataRowView["phone"] = str;
+              dataRowView["ssn"] = (string) reader["ssn"];
+              dataRowView["date_of_birth"] = (DateTime) reader["date_of_birth"];
               dataRowView["cov_check"] = reader["cov_check"];
               dataRowView.EndEdit();
             }
@@ -629,7 +629,7 @@ namespace Dalritor
       using (DialogPatient dialogPatient = new DialogPatient())
       {
         dialogPatient.PatientId = (int) dataRowView["id"];
-        dialogPatient.ShowDialog((IWin32Window) this);
+        dialogPatient.ShowDialog(this);
         // The row is reloaded whatever the dialog returned, because edits may already have been
         // saved. InvalidateRow then repaints the custom-drawn gender and SSN cells.
         this.ReloadPatientDataRow(dataRowView);
@@ -659,7 +659,7 @@ namespace Dalritor
         using (MySqlCommand command = connection.CreateCommand())
         {
           command.CommandText = "SELECT p.`active`, u.`name` AS `user`, p.`last_name`, p.`first_name`, p.`gender`, p.`address_line1`, p.`postal_code`, p.`city`, p.`phone_number`, p.`mobile_number`, p.`ssn`, p.`date_of_birth`, p.`cov_check` FROM `patients` p JOIN `users` u ON u.`id` = p.`user_id` WHERE p.`id` = ?patientId";
-          command.Parameters.Add("?patientId", MySqlDbType.Int32).Value = (object) patientId;
+          command.Parameters.Add("?patientId", MySqlDbType.Int32).Value = patientId;
           using (MySqlDataReader reader = command.ExecuteReader())
           {
             if (reader.Read())
@@ -669,7 +669,7 @@ namespace Dalritor
                 str = (string) reader["mobile_number"];
               // A new patient gets em_patient_id -1, so the id is not shown in red. The row is
               // appended at the end whatever the current search filters are.
-              this.patientsTable.Rows.Add((object) patientId, (bool) reader["active"], (object) (string) reader["user"], (object) (string) reader["last_name"], (object) (string) reader["first_name"], (object) (int) reader["gender"], (object) (string) reader["address_line1"], (object) (string) reader["postal_code"], (object) (string) reader["city"], (object) str, (object) (string) reader["ssn"], (object) (DateTime) reader["date_of_birth"], reader["cov_check"], (object) -1);
+              this.patientsTable.Rows.Add(patientId, (bool) reader["active"], (string) reader["user"], (string) reader["last_name"], (string) reader["first_name"], (int) reader["gender"], (string) reader["address_line1"], (string) reader["postal_code"], (string) reader["city"], str, (string) reader["ssn"], (DateTime) reader["date_of_birth"], reader["cov_check"], -1);
             }
           }
         }
@@ -678,14 +678,14 @@ namespace Dalritor
       // any search.
       if (this.patientsBindingSource.DataSource == this.patientsTable)
         return;
-      this.patientsBindingSource.DataSource = (object) this.patientsTable;
+      this.patientsBindingSource.DataSource = this.patientsTable;
     }
 
     private void newPatientButton_Click(object sender, EventArgs e)
     {
       using (DialogPatientNew dialogPatientNew = new DialogPatientNew())
       {
-        if (dialogPatientNew.ShowDialog((IWin32Window) this) != DialogResult.OK)
+        if (dialogPatientNew.ShowDialog(this) != DialogResult.OK)
           return;
         this.AddPatientToTable(dialogPatientNew.PatientId);
       }
@@ -793,16 +793,16 @@ namespace Dalritor
       this.iconsImageList.Images.SetKeyName(0, "user.png");
       this.iconsImageList.Images.SetKeyName(1, "gender_male.png");
       this.iconsImageList.Images.SetKeyName(2, "gender_female.png");
-      componentResourceManager.ApplyResources((object) this.nameTextBox, "nameTextBox");
+      componentResourceManager.ApplyResources(this.nameTextBox, "nameTextBox");
       this.nameTextBox.Name = "nameTextBox";
-      componentResourceManager.ApplyResources((object) this.patientContextMenuStrip, "patientContextMenuStrip");
+      componentResourceManager.ApplyResources(this.patientContextMenuStrip, "patientContextMenuStrip");
       this.patientContextMenuStrip.ImageScalingSize = new Size(20, 20);
       this.patientContextMenuStrip.Items.AddRange(new ToolStripItem[1]{ (ToolStripItem) this.patientDetailsToolStripMenuItem });
       this.patientContextMenuStrip.Name = "mnuPatient";
-      componentResourceManager.ApplyResources((object) this.patientDetailsToolStripMenuItem, "patientDetailsToolStripMenuItem");
+      componentResourceManager.ApplyResources(this.patientDetailsToolStripMenuItem, "patientDetailsToolStripMenuItem");
       this.patientDetailsToolStripMenuItem.Name = "patientDetailsToolStripMenuItem";
       this.patientDetailsToolStripMenuItem.Click += new EventHandler(this.patientDetailsToolStripMenuItem_Click);
-      componentResourceManager.ApplyResources((object) this.patientsDataGridView, "patientsDataGridView");
+      componentResourceManager.ApplyResources(this.patientsDataGridView, "patientsDataGridView");
       this.patientsDataGridView.AllowUserToAddRows = false;
       this.patientsDataGridView.AllowUserToResizeRows = false;
       gridViewCellStyle1.BackColor = Color.FromArgb(240, 240, 240);
@@ -812,7 +812,7 @@ namespace Dalritor
       this.patientsDataGridView.CellBorderStyle = DataGridViewCellBorderStyle.SingleVertical;
       this.patientsDataGridView.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
       this.patientsDataGridView.Columns.AddRange((DataGridViewColumn) this.idTextBoxColumn, (DataGridViewColumn) this.activeTextBoxColumn, (DataGridViewColumn) this.userTextBoxColumn, (DataGridViewColumn) this.lastNameTextBoxColumn, (DataGridViewColumn) this.nameTextBoxColumn, (DataGridViewColumn) this.genderTextBoxColumn, (DataGridViewColumn) this.addressTextBoxColumn, (DataGridViewColumn) this.postalCodeTextBoxColumn, (DataGridViewColumn) this.locationTextBoxColumn, (DataGridViewColumn) this.phoneTextBoxColumn, (DataGridViewColumn) this.ssnTextBoxColumn, (DataGridViewColumn) this.birthDateTextBoxColumn, (DataGridViewColumn) this.em_patient_id);
-      this.patientsDataGridView.DataSource = (object) this.patientsBindingSource;
+      this.patientsDataGridView.DataSource = this.patientsBindingSource;
       this.patientsDataGridView.EnableHeadersVisualStyles = false;
       this.patientsDataGridView.MultiSelect = false;
       this.patientsDataGridView.Name = "patientsDataGridView";
@@ -830,43 +830,43 @@ namespace Dalritor
       this.idTextBoxColumn.DataPropertyName = "id";
       gridViewCellStyle2.Font = new Font("Consolas", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
       this.idTextBoxColumn.DefaultCellStyle = gridViewCellStyle2;
-      componentResourceManager.ApplyResources((object) this.idTextBoxColumn, "idTextBoxColumn");
+      componentResourceManager.ApplyResources(this.idTextBoxColumn, "idTextBoxColumn");
       this.idTextBoxColumn.Name = "idTextBoxColumn";
       this.idTextBoxColumn.ReadOnly = true;
       this.idTextBoxColumn.Resizable = DataGridViewTriState.False;
       this.activeTextBoxColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
       this.activeTextBoxColumn.DataPropertyName = "active";
-      componentResourceManager.ApplyResources((object) this.activeTextBoxColumn, "activeTextBoxColumn");
+      componentResourceManager.ApplyResources(this.activeTextBoxColumn, "activeTextBoxColumn");
       this.activeTextBoxColumn.Name = "activeTextBoxColumn";
       this.activeTextBoxColumn.ReadOnly = true;
       this.activeTextBoxColumn.Resizable = DataGridViewTriState.False;
       this.userTextBoxColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
       this.userTextBoxColumn.DataPropertyName = "user";
-      componentResourceManager.ApplyResources((object) this.userTextBoxColumn, "userTextBoxColumn");
+      componentResourceManager.ApplyResources(this.userTextBoxColumn, "userTextBoxColumn");
       this.userTextBoxColumn.Name = "userTextBoxColumn";
       this.userTextBoxColumn.ReadOnly = true;
       this.lastNameTextBoxColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
       this.lastNameTextBoxColumn.DataPropertyName = "last_name";
-      componentResourceManager.ApplyResources((object) this.lastNameTextBoxColumn, "lastNameTextBoxColumn");
+      componentResourceManager.ApplyResources(this.lastNameTextBoxColumn, "lastNameTextBoxColumn");
       this.lastNameTextBoxColumn.Name = "lastNameTextBoxColumn";
       this.lastNameTextBoxColumn.ReadOnly = true;
       this.nameTextBoxColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
       this.nameTextBoxColumn.DataPropertyName = "name";
       this.nameTextBoxColumn.FillWeight = 140f;
-      componentResourceManager.ApplyResources((object) this.nameTextBoxColumn, "nameTextBoxColumn");
+      componentResourceManager.ApplyResources(this.nameTextBoxColumn, "nameTextBoxColumn");
       this.nameTextBoxColumn.Name = "nameTextBoxColumn";
       this.nameTextBoxColumn.ReadOnly = true;
       this.genderTextBoxColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
       this.genderTextBoxColumn.DataPropertyName = "gender";
       gridViewCellStyle3.Alignment = DataGridViewContentAlignment.MiddleCenter;
       this.genderTextBoxColumn.DefaultCellStyle = gridViewCellStyle3;
-      componentResourceManager.ApplyResources((object) this.genderTextBoxColumn, "genderTextBoxColumn");
+      componentResourceManager.ApplyResources(this.genderTextBoxColumn, "genderTextBoxColumn");
       this.genderTextBoxColumn.Name = "genderTextBoxColumn";
       this.genderTextBoxColumn.ReadOnly = true;
       this.genderTextBoxColumn.Resizable = DataGridViewTriState.False;
       this.addressTextBoxColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
       this.addressTextBoxColumn.DataPropertyName = "address_line1";
-      componentResourceManager.ApplyResources((object) this.addressTextBoxColumn, "addressTextBoxColumn");
+      componentResourceManager.ApplyResources(this.addressTextBoxColumn, "addressTextBoxColumn");
       this.addressTextBoxColumn.Name = "addressTextBoxColumn";
       this.addressTextBoxColumn.ReadOnly = true;
       this.postalCodeTextBoxColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
@@ -874,63 +874,63 @@ namespace Dalritor
       gridViewCellStyle4.Font = new Font("Consolas", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
       this.postalCodeTextBoxColumn.DefaultCellStyle = gridViewCellStyle4;
       this.postalCodeTextBoxColumn.FillWeight = 90f;
-      componentResourceManager.ApplyResources((object) this.postalCodeTextBoxColumn, "postalCodeTextBoxColumn");
+      componentResourceManager.ApplyResources(this.postalCodeTextBoxColumn, "postalCodeTextBoxColumn");
       this.postalCodeTextBoxColumn.Name = "postalCodeTextBoxColumn";
       this.postalCodeTextBoxColumn.ReadOnly = true;
       this.locationTextBoxColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
       this.locationTextBoxColumn.DataPropertyName = "city";
       this.locationTextBoxColumn.FillWeight = 140f;
-      componentResourceManager.ApplyResources((object) this.locationTextBoxColumn, "locationTextBoxColumn");
+      componentResourceManager.ApplyResources(this.locationTextBoxColumn, "locationTextBoxColumn");
       this.locationTextBoxColumn.Name = "locationTextBoxColumn";
       this.locationTextBoxColumn.ReadOnly = true;
       this.phoneTextBoxColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
       this.phoneTextBoxColumn.DataPropertyName = "phone";
-      componentResourceManager.ApplyResources((object) this.phoneTextBoxColumn, "phoneTextBoxColumn");
+      componentResourceManager.ApplyResources(this.phoneTextBoxColumn, "phoneTextBoxColumn");
       this.phoneTextBoxColumn.Name = "phoneTextBoxColumn";
       this.phoneTextBoxColumn.ReadOnly = true;
       this.ssnTextBoxColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
       this.ssnTextBoxColumn.DataPropertyName = "ssn";
       gridViewCellStyle5.Font = new Font("Consolas", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
       this.ssnTextBoxColumn.DefaultCellStyle = gridViewCellStyle5;
-      componentResourceManager.ApplyResources((object) this.ssnTextBoxColumn, "ssnTextBoxColumn");
+      componentResourceManager.ApplyResources(this.ssnTextBoxColumn, "ssnTextBoxColumn");
       this.ssnTextBoxColumn.Name = "ssnTextBoxColumn";
       this.ssnTextBoxColumn.ReadOnly = true;
       this.birthDateTextBoxColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
       this.birthDateTextBoxColumn.DataPropertyName = "date_of_birth";
       this.birthDateTextBoxColumn.FillWeight = 90f;
-      componentResourceManager.ApplyResources((object) this.birthDateTextBoxColumn, "birthDateTextBoxColumn");
+      componentResourceManager.ApplyResources(this.birthDateTextBoxColumn, "birthDateTextBoxColumn");
       this.birthDateTextBoxColumn.Name = "birthDateTextBoxColumn";
       this.birthDateTextBoxColumn.ReadOnly = true;
       this.em_patient_id.DataPropertyName = "em_patient_id";
-      componentResourceManager.ApplyResources((object) this.em_patient_id, "em_patient_id");
+      componentResourceManager.ApplyResources(this.em_patient_id, "em_patient_id");
       this.em_patient_id.Name = "em_patient_id";
       this.em_patient_id.ReadOnly = true;
-      componentResourceManager.ApplyResources((object) this.patientCountLabel, "patientCountLabel");
+      componentResourceManager.ApplyResources(this.patientCountLabel, "patientCountLabel");
       this.patientCountLabel.ForeColor = SystemColors.ControlDarkDark;
       this.patientCountLabel.Name = "patientCountLabel";
-      componentResourceManager.ApplyResources((object) this.activeCheckBox, "activeCheckBox");
+      componentResourceManager.ApplyResources(this.activeCheckBox, "activeCheckBox");
       this.activeCheckBox.Checked = true;
       this.activeCheckBox.CheckState = CheckState.Checked;
       this.activeCheckBox.Name = "activeCheckBox";
       this.activeCheckBox.UseVisualStyleBackColor = true;
-      componentResourceManager.ApplyResources((object) this.newPatientButton, "newPatientButton");
+      componentResourceManager.ApplyResources(this.newPatientButton, "newPatientButton");
       this.newPatientButton.DialogResult = DialogResult.None;
       this.newPatientButton.Image = (Image) null;
       this.newPatientButton.Name = "newPatientButton";
       this.newPatientButton.Style = SlButtonStyle.Default;
       this.newPatientButton.Click += new EventHandler(this.newPatientButton_Click);
-      componentResourceManager.ApplyResources((object) this.acceptButton, "acceptButton");
+      componentResourceManager.ApplyResources(this.acceptButton, "acceptButton");
       this.acceptButton.DialogResult = DialogResult.None;
       this.acceptButton.Image = (Image) null;
       this.acceptButton.Name = "acceptButton";
       this.acceptButton.Style = SlButtonStyle.Primary;
       this.acceptButton.Click += new EventHandler(this.acceptButton_Click);
-      componentResourceManager.ApplyResources((object) this.cancelButton, "cancelButton");
+      componentResourceManager.ApplyResources(this.cancelButton, "cancelButton");
       this.cancelButton.DialogResult = DialogResult.Cancel;
       this.cancelButton.Image = (Image) null;
       this.cancelButton.Name = "cancelButton";
       this.cancelButton.Style = SlButtonStyle.Default;
-      componentResourceManager.ApplyResources((object) this.searchCriteriaGroupBox, "searchCriteriaGroupBox");
+      componentResourceManager.ApplyResources(this.searchCriteriaGroupBox, "searchCriteriaGroupBox");
       this.searchCriteriaGroupBox.Controls.Add((Control) this.searchPictureBox);
       this.searchCriteriaGroupBox.Controls.Add((Control) this.birthDateTimePicker);
       this.searchCriteriaGroupBox.Controls.Add((Control) this.ssnLabel);
@@ -946,39 +946,39 @@ namespace Dalritor
       this.searchCriteriaGroupBox.Controls.Add((Control) this.patientCountLabel);
       this.searchCriteriaGroupBox.Name = "searchCriteriaGroupBox";
       this.searchCriteriaGroupBox.TabStop = false;
-      componentResourceManager.ApplyResources((object) this.searchPictureBox, "searchPictureBox");
+      componentResourceManager.ApplyResources(this.searchPictureBox, "searchPictureBox");
       this.searchPictureBox.Name = "searchPictureBox";
       this.searchPictureBox.TabStop = false;
-      componentResourceManager.ApplyResources((object) this.birthDateTimePicker, "birthDateTimePicker");
+      componentResourceManager.ApplyResources(this.birthDateTimePicker, "birthDateTimePicker");
       this.birthDateTimePicker.Checked = false;
       this.birthDateTimePicker.Format = DateTimePickerFormat.Short;
       this.birthDateTimePicker.Name = "birthDateTimePicker";
       this.birthDateTimePicker.ShowCheckBox = true;
-      componentResourceManager.ApplyResources((object) this.ssnLabel, "ssnLabel");
+      componentResourceManager.ApplyResources(this.ssnLabel, "ssnLabel");
       this.ssnLabel.Name = "ssnLabel";
-      componentResourceManager.ApplyResources((object) this.ssnTextBox, "ssnTextBox");
+      componentResourceManager.ApplyResources(this.ssnTextBox, "ssnTextBox");
       this.ssnTextBox.Name = "ssnTextBox";
-      componentResourceManager.ApplyResources((object) this.resetButton, "resetButton");
+      componentResourceManager.ApplyResources(this.resetButton, "resetButton");
       this.resetButton.DialogResult = DialogResult.None;
       this.resetButton.Image = (Image) null;
       this.resetButton.Name = "resetButton";
       this.resetButton.Style = SlButtonStyle.Default;
       this.resetButton.Click += new EventHandler(this.resetButton_Click);
-      componentResourceManager.ApplyResources((object) this.searchButton, "searchButton");
+      componentResourceManager.ApplyResources(this.searchButton, "searchButton");
       this.searchButton.DialogResult = DialogResult.None;
       this.searchButton.Image = (Image) null;
       this.searchButton.Name = "searchButton";
       this.searchButton.Style = SlButtonStyle.Primary;
       this.searchButton.Click += new EventHandler(this.searchButton_Click);
-      componentResourceManager.ApplyResources((object) this.addressLabel, "addressLabel");
+      componentResourceManager.ApplyResources(this.addressLabel, "addressLabel");
       this.addressLabel.Name = "addressLabel";
-      componentResourceManager.ApplyResources((object) this.addressTextBox, "addressTextBox");
+      componentResourceManager.ApplyResources(this.addressTextBox, "addressTextBox");
       this.addressTextBox.Name = "addressTextBox";
-      componentResourceManager.ApplyResources((object) this.birthDateLabel, "birthDateLabel");
+      componentResourceManager.ApplyResources(this.birthDateLabel, "birthDateLabel");
       this.birthDateLabel.Name = "birthDateLabel";
-      componentResourceManager.ApplyResources((object) this.nameLabel, "nameLabel");
+      componentResourceManager.ApplyResources(this.nameLabel, "nameLabel");
       this.nameLabel.Name = "nameLabel";
-      componentResourceManager.ApplyResources((object) this.patientInfoGroupBox, "patientInfoGroupBox");
+      componentResourceManager.ApplyResources(this.patientInfoGroupBox, "patientInfoGroupBox");
       this.patientInfoGroupBox.Controls.Add((Control) this.phoneLabel);
       this.patientInfoGroupBox.Controls.Add((Control) this.phoneMobileLabel);
       this.patientInfoGroupBox.Controls.Add((Control) this.phoneMobileCaptionLabel);
@@ -996,45 +996,45 @@ namespace Dalritor
       this.patientInfoGroupBox.Controls.Add((Control) this.photoPictureBox);
       this.patientInfoGroupBox.Name = "patientInfoGroupBox";
       this.patientInfoGroupBox.TabStop = false;
-      componentResourceManager.ApplyResources((object) this.phoneLabel, "phoneLabel");
+      componentResourceManager.ApplyResources(this.phoneLabel, "phoneLabel");
       this.phoneLabel.Name = "phoneLabel";
-      componentResourceManager.ApplyResources((object) this.phoneMobileLabel, "phoneMobileLabel");
+      componentResourceManager.ApplyResources(this.phoneMobileLabel, "phoneMobileLabel");
       this.phoneMobileLabel.Name = "phoneMobileLabel";
       this.phoneMobileLabel.TabStop = true;
       this.phoneMobileLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(this.patientMobileLabel_LinkClicked);
-      componentResourceManager.ApplyResources((object) this.phoneMobileCaptionLabel, "phoneMobileCaptionLabel");
+      componentResourceManager.ApplyResources(this.phoneMobileCaptionLabel, "phoneMobileCaptionLabel");
       this.phoneMobileCaptionLabel.Name = "phoneMobileCaptionLabel";
-      componentResourceManager.ApplyResources((object) this.phoneCaptionLabel, "phoneCaptionLabel");
+      componentResourceManager.ApplyResources(this.phoneCaptionLabel, "phoneCaptionLabel");
       this.phoneCaptionLabel.Name = "phoneCaptionLabel";
-      componentResourceManager.ApplyResources((object) this.emailLabel, "emailLabel");
+      componentResourceManager.ApplyResources(this.emailLabel, "emailLabel");
       this.emailLabel.Name = "emailLabel";
       this.emailLabel.TabStop = true;
       this.emailLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(this.patientEmailLabel_LinkClicked);
-      componentResourceManager.ApplyResources((object) this.emailCaptionLabel, "emailCaptionLabel");
+      componentResourceManager.ApplyResources(this.emailCaptionLabel, "emailCaptionLabel");
       this.emailCaptionLabel.Name = "emailCaptionLabel";
-      componentResourceManager.ApplyResources((object) this.nextAppointmentLabel, "nextAppointmentLabel");
+      componentResourceManager.ApplyResources(this.nextAppointmentLabel, "nextAppointmentLabel");
       this.nextAppointmentLabel.Name = "nextAppointmentLabel";
-      componentResourceManager.ApplyResources((object) this.lastAppointmentLabel, "lastAppointmentLabel");
+      componentResourceManager.ApplyResources(this.lastAppointmentLabel, "lastAppointmentLabel");
       this.lastAppointmentLabel.Name = "lastAppointmentLabel";
-      componentResourceManager.ApplyResources((object) this.userLabel, "userLabel");
+      componentResourceManager.ApplyResources(this.userLabel, "userLabel");
       this.userLabel.Name = "userLabel";
-      componentResourceManager.ApplyResources((object) this.patientNameLabel, "patientNameLabel");
+      componentResourceManager.ApplyResources(this.patientNameLabel, "patientNameLabel");
       this.patientNameLabel.Name = "patientNameLabel";
-      componentResourceManager.ApplyResources((object) this.userCaptionLabel, "userCaptionLabel");
+      componentResourceManager.ApplyResources(this.userCaptionLabel, "userCaptionLabel");
       this.userCaptionLabel.Name = "userCaptionLabel";
-      componentResourceManager.ApplyResources((object) this.nameCaptionLabel, "nameCaptionLabel");
+      componentResourceManager.ApplyResources(this.nameCaptionLabel, "nameCaptionLabel");
       this.nameCaptionLabel.Name = "nameCaptionLabel";
-      componentResourceManager.ApplyResources((object) this.nextAppointmentCaptionLabel, "nextAppointmentCaptionLabel");
+      componentResourceManager.ApplyResources(this.nextAppointmentCaptionLabel, "nextAppointmentCaptionLabel");
       this.nextAppointmentCaptionLabel.Name = "nextAppointmentCaptionLabel";
-      componentResourceManager.ApplyResources((object) this.lastAppointmentCaptionLabel, "lastAppointmentCaptionLabel");
+      componentResourceManager.ApplyResources(this.lastAppointmentCaptionLabel, "lastAppointmentCaptionLabel");
       this.lastAppointmentCaptionLabel.Name = "lastAppointmentCaptionLabel";
-      componentResourceManager.ApplyResources((object) this.photoPictureBox, "photoPictureBox");
+      componentResourceManager.ApplyResources(this.photoPictureBox, "photoPictureBox");
       this.photoPictureBox.BackColor = SystemColors.ControlDark;
       this.photoPictureBox.BorderStyle = BorderStyle.FixedSingle;
       this.photoPictureBox.Name = "photoPictureBox";
       this.photoPictureBox.TabStop = false;
       this.AcceptButton = (IButtonControl) this.searchButton;
-      componentResourceManager.ApplyResources((object) this, "$this");
+      componentResourceManager.ApplyResources(this, "$this");
       this.AutoScaleMode = AutoScaleMode.None;
       this.Controls.Add((Control) this.patientInfoGroupBox);
       this.Controls.Add((Control) this.searchCriteriaGroupBox);
