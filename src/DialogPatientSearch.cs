@@ -553,7 +553,7 @@ namespace Dalritor
           command.Parameters.Add("?patientId", MySqlDbType.Int32).Value = patientId;
           object obj = command.ExecuteScalar();
           // A null result means no patient has this id, so no dialog is shown.
-          if (obj == null)
+          if (obj == null || obj == DBNull.Value)
             return;
           using (DialogSms dialogSms = new DialogSms())
           {
