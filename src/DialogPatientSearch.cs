@@ -459,12 +459,10 @@ namespace Dalritor
         return;
       if (e.ColumnIndex == this.genderTextBoxColumn.Index)
       {
-        int num = (int) dataRowView["gender"];
+        int gender = (int) dataRowView["gender"];
         e.PaintBackground(e.ClipBounds, (e.State & DataGridViewElementStates.Selected) == DataGridViewElementStates.Selected);
-        int gender = num;
-        int id = gender;
         string text;
-        switch (id)
+        switch (gender)
         {
           // Gender 1 is shown as "M", 2 as "F", and any other value as a blank cell.
           case 1:
@@ -477,9 +475,8 @@ namespace Dalritor
             text = "";
             break;
         }
-        string str = text;
-        if (str.Length > 0)
-          TextRenderer.DrawText(e.Graphics, str, this.patientsDataGridView.Font, e.CellBounds, ThemeManager.InkSoft, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+        if (text.Length > 0)
+          TextRenderer.DrawText(e.Graphics, text, this.patientsDataGridView.Font, e.CellBounds, ThemeManager.InkSoft, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
         // Handled stops the grid from also painting the raw gender number. There is no return
         // here, but the SSN check below exits because the column index differs.
         e.Handled = true;
@@ -551,13 +548,13 @@ namespace Dalritor
         {
           command.CommandText = "SELECT `mobile_number` FROM `patients` WHERE `id` = ?patientId";
           command.Parameters.Add("?patientId", MySqlDbType.Int32).Value = patientId;
-          object obj = command.ExecuteScalar();
+          object mobileNumber = command.ExecuteScalar();
           // A null result means no patient has this id, so no dialog is shown.
-          if (obj == null || obj == DBNull.Value)
+          if (mobileNumber == null || mobileNumber == DBNull.Value)
             return;
           using (DialogSms dialogSms = new DialogSms())
           {
-            dialogSms.Number = (string) obj;
+            dialogSms.Number = (string) mobileNumber;
             // The text is sent and logged only when the dialog is confirmed and the message is not
             // blank. The entry is recorded after Send returns.
             if (dialogSms.ShowDialog(this) == DialogResult.OK && !string.IsNullOrWhiteSpace(dialogSms.Message))
@@ -596,9 +593,9 @@ namespace Dalritor
           {
             if (reader.Read())
             {
-              string str = (string) reader["phone_number"];
-              if (string.IsNullOrWhiteSpace(str))
-                str = (string) reader["mobile_number"];
+              string phone = (string) reader["phone_number"];
+              if (string.IsNullOrWhiteSpace(phone))
+                phone = (string) reader["mobile_number"];
               dataRowView.BeginEdit();
               dataRowView["active"] = (bool) reader["active"];
               dataRowView["user"] = (string) reader["user"];
@@ -608,7 +605,7 @@ namespace Dalritor
               dataRowView["address_line1"] = (string) reader["address_line1"];
               dataRowView["postal_code"] = (string) reader["postal_code"];
               dataRowView["city"] = (string) reader["city"];
-              dataRowView["phone"] = str;
+              dataRowView["phone"] = phone;
               dataRowView["ssn"] = (string) reader["ssn"];
               dataRowView["date_of_birth"] = (DateTime) reader["date_of_birth"];
               dataRowView["cov_check"] = reader["cov_check"];
@@ -664,12 +661,12 @@ namespace Dalritor
           {
             if (reader.Read())
             {
-              string str = (string) reader["phone_number"];
-              if (string.IsNullOrWhiteSpace(str))
-                str = (string) reader["mobile_number"];
+              string phone = (string) reader["phone_number"];
+              if (string.IsNullOrWhiteSpace(phone))
+                phone = (string) reader["mobile_number"];
               // A new patient gets em_patient_id -1, so the id is not shown in red. The row is
               // appended at the end whatever the current search filters are.
-              this.patientsTable.Rows.Add(patientId, (bool) reader["active"], (string) reader["user"], (string) reader["last_name"], (string) reader["first_name"], (int) reader["gender"], (string) reader["address_line1"], (string) reader["postal_code"], (string) reader["city"], str, (string) reader["ssn"], (DateTime) reader["date_of_birth"], reader["cov_check"], -1);
+              this.patientsTable.Rows.Add(patientId, (bool) reader["active"], (string) reader["user"], (string) reader["last_name"], (string) reader["first_name"], (int) reader["gender"], (string) reader["address_line1"], (string) reader["postal_code"], (string) reader["city"], phone, (string) reader["ssn"], (DateTime) reader["date_of_birth"], reader["cov_check"], -1);
             }
           }
         }
