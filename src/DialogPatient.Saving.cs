@@ -521,10 +521,8 @@ namespace Dalritor
 			}
 			else
 			{
-				SlButton obj = this.invoiceCreditButton;
 				// With no selected row both print and credit are disabled together.
-				bool flag = (this.invoicePrintButton.Enabled = false);
-				obj.Enabled = flag;
+				this.invoiceCreditButton.Enabled = this.invoicePrintButton.Enabled = false;
 			}
 		}
 
