@@ -326,26 +326,25 @@ namespace Dalritor
 			{
 				categorySuffix = "C";
 			}
-			string arg = categorySuffix;
 			if (F121.Checked)
 			{
-				CreatePatientProcedure("F121" + arg, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
+				CreatePatientProcedure("F121" + categorySuffix, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
 			}
 			if (F122.Checked)
 			{
-				CreatePatientProcedure("F122" + arg, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
+				CreatePatientProcedure("F122" + categorySuffix, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
 			}
 			if (F123.Checked)
 			{
-				CreatePatientProcedure("F123" + arg, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
+				CreatePatientProcedure("F123" + categorySuffix, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
 			}
 			if (F124.Checked)
 			{
-				CreatePatientProcedure("F124" + arg, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
+				CreatePatientProcedure("F124" + categorySuffix, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
 			}
 			if (F127.Checked)
 			{
-				CreatePatientProcedure("F127" + arg, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
+				CreatePatientProcedure("F127" + categorySuffix, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
 			}
 			if (C90.Checked)
 			{
@@ -354,77 +353,77 @@ namespace Dalritor
 			}
 			if (F125.Checked)
 			{
-				CreatePatientProcedure("F125" + arg, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
+				CreatePatientProcedure("F125" + categorySuffix, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
 			}
 			if (F126.Checked)
 			{
-				CreatePatientProcedure("F126" + arg, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
+				CreatePatientProcedure("F126" + categorySuffix, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
 			}
 			if (F151.Checked)
 			{
-				CreatePatientProcedure("F151" + arg, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
+				CreatePatientProcedure("F151" + categorySuffix, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
 			}
 			if (F152.Checked)
 			{
-				CreatePatientProcedure("F152" + arg, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
+				CreatePatientProcedure("F152" + categorySuffix, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
 			}
 			if (F155.Checked)
 			{
-				CreatePatientProcedure("F155" + arg, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
+				CreatePatientProcedure("F155" + categorySuffix, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
 			}
 			if (F156.Checked)
 			{
-				CreatePatientProcedure("F156" + arg, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
+				CreatePatientProcedure("F156" + categorySuffix, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
 			}
 			if (F157.Checked)
 			{
-				CreatePatientProcedure("F157" + arg, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
+				CreatePatientProcedure("F157" + categorySuffix, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
 			}
 			if (F158.Checked)
 			{
-				CreatePatientProcedure("F158" + arg, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
+				CreatePatientProcedure("F158" + categorySuffix, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
 			}
 			if (F159.Checked)
 			{
-				CreatePatientProcedure("F159" + arg, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
+				CreatePatientProcedure("F159" + categorySuffix, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
 			}
 			if (F160.Checked)
 			{
-				CreatePatientProcedure("F160" + arg, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
+				CreatePatientProcedure("F160" + categorySuffix, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
 			}
 			if (createF401)
 			{
                 // The digit after F4 is the brace category index. For example, index 3 with
                 // category B gives "F431B".
-                string code = "F4" + braceCategoryComboBox.SelectedIndex.ToString() + "1" + arg;
+                string code = "F4" + braceCategoryComboBox.SelectedIndex.ToString() + "1" + categorySuffix;
 				CreatePatientProcedure(code, null, 1, null, null, 0, "", "", "", "", 0m, num, 0, "", 0);
 			}
 			if (F511CheckBox.Checked)
             {
                 // For example, brace index 7 with category A gives "F517A".
-                string code = "F51" + braceCategoryComboBox.SelectedIndex.ToString() + arg;
+                string code = "F51" + braceCategoryComboBox.SelectedIndex.ToString() + categorySuffix;
                 CreatePatientProcedure(code, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
             }
 			if (F521CheckBox.Checked)
 			{
-				CreatePatientProcedure("F521" + arg, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
+				CreatePatientProcedure("F521" + categorySuffix, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
 			}
 			if (F531CheckBox.Checked)
             {
 				// Brace index 1–4 maps to F531, 5 to F532, and 6–9 to F533.
 				if (braceCategoryComboBox.SelectedIndex < 5)
 				{
-					string code = "F531" + arg;
+					string code = "F531" + categorySuffix;
 					CreatePatientProcedure(code, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
 				}
 				else if (braceCategoryComboBox.SelectedIndex < 6)
 				{
-					string code = "F532" + arg;
+					string code = "F532" + categorySuffix;
 					CreatePatientProcedure(code, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
 				}
 				else
                 {
-					string code = "F533" + arg;
+					string code = "F533" + categorySuffix;
 					CreatePatientProcedure(code, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
 				}
 			}
@@ -435,43 +434,43 @@ namespace Dalritor
 			}
 			if (chkF724.Checked)
 			{
-				CreatePatientProcedure("F724" + arg, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
+				CreatePatientProcedure("F724" + categorySuffix, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
 			}
 			if (chkF611.Checked)
 			{
-				CreatePatientProcedure("F611" + arg, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
+				CreatePatientProcedure("F611" + categorySuffix, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
 			}
 			// F612 is driven by an amount rather than a checkbox. Zero, a negative amount or
 			// unparsable text creates nothing.
 			if (decimal.TryParse(txtF612.Text, out num) && num > 0m)
 			{
-				int num2 = CreatePatientProcedure("F612" + arg, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
+				int patientProcedureId = CreatePatientProcedure("F612" + categorySuffix, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
 				// The returned id is used to set the price. A non-positive id is taken as not
 				// created, and no price is set.
-				if (num2 > 0)
+				if (patientProcedureId > 0)
 				{
-					SetPatientProcedurePrice(num2, num);
+					SetPatientProcedurePrice(patientProcedureId, num);
 				}
 			}
 			if (chkF716.Checked)
 			{
-				CreatePatientProcedure("F716" + arg, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
+				CreatePatientProcedure("F716" + categorySuffix, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
 			}
 			if (chkF723.Checked)
 			{
-				CreatePatientProcedure("F723" + arg, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
+				CreatePatientProcedure("F723" + categorySuffix, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
 			}
 			if (chkF811.Checked)
 			{
-				CreatePatientProcedure("F811" + arg, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
+				CreatePatientProcedure("F811" + categorySuffix, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
 			}
 			if (chkF812.Checked)
 			{
-				CreatePatientProcedure("F812" + arg, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
+				CreatePatientProcedure("F812" + categorySuffix, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
 			}
 			if (chkF813.Checked)
 			{
-				CreatePatientProcedure("F813" + arg, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
+				CreatePatientProcedure("F813" + categorySuffix, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
 			}
 			// acceptButton has DialogResult.None, so the dialog closes only here. Every early
 			// return above keeps it open.
