@@ -202,19 +202,19 @@ namespace Dalritor.UI
 				this.element.Draw(e.Graphics);
 				if (!this.element.IsHidden && !this.element.IsExtracted)
 				{
-					Rectangle bounds = new Rectangle(0, 0, 25, base.ClientSize.Height);
-					Rectangle bounds2 = new Rectangle(base.ClientSize.Width - 25, 0, 25, base.ClientSize.Height);
+					Rectangle leftBounds = new Rectangle(0, 0, 25, base.ClientSize.Height);
+					Rectangle rightBounds = new Rectangle(base.ClientSize.Width - 25, 0, 25, base.ClientSize.Height);
 					int number = this.element.Number;
-					// flag marks numbers 11 to 28 and 51 to 65, which get B at the top and P at
+					// upperJaw marks numbers 11 to 28 and 51 to 65, which get B at the top and P at
 					// the bottom. All other teeth get L at the top and B at the bottom.
-					bool flag = (number >= 11 && number <= 28) || (number >= 51 && number <= 65);
-					// flag2 marks numbers 11 to 18, 41 to 48, 51 to 55 and 81 to 85, which get D
+					bool upperJaw = (number >= 11 && number <= 28) || (number >= 51 && number <= 65);
+					// distalLeft marks numbers 11 to 18, 41 to 48, 51 to 55 and 81 to 85, which get D
 					// on the left and M on the right. All other teeth are mirrored.
-					bool flag2 = (number >= 11 && number <= 18) || (number >= 41 && number <= 48) || (number >= 51 && number <= 55) || (number >= 81 && number <= 85);
-					this.DrawString(e.Graphics, flag2 ? "D" : "M", bounds);
-					this.DrawString(e.Graphics, flag2 ? "M" : "D", bounds2);
-					this.DrawString(e.Graphics, flag ? "B" : "L", new Rectangle(0, 0, base.ClientSize.Width, 25));
-					this.DrawString(e.Graphics, flag ? "P" : "B", new Rectangle(0, base.ClientSize.Height - 25, base.ClientSize.Width, 25));
+					bool distalLeft = (number >= 11 && number <= 18) || (number >= 41 && number <= 48) || (number >= 51 && number <= 55) || (number >= 81 && number <= 85);
+					this.DrawString(e.Graphics, distalLeft ? "D" : "M", leftBounds);
+					this.DrawString(e.Graphics, distalLeft ? "M" : "D", rightBounds);
+					this.DrawString(e.Graphics, upperJaw ? "B" : "L", new Rectangle(0, 0, base.ClientSize.Width, 25));
+					this.DrawString(e.Graphics, upperJaw ? "P" : "B", new Rectangle(0, base.ClientSize.Height - 25, base.ClientSize.Width, 25));
 				}
 			}
 		}
