@@ -187,12 +187,12 @@ namespace Dalritor
       MySqlConnection connection = Database.Connection;
       try
       {
-        MySqlCommand command1 = connection.CreateCommand();
+        MySqlCommand patientCommand = connection.CreateCommand();
         try
         {
-          command1.CommandText = "SELECT pat.*, u.`name` AS `user` FROM `patients` pat JOIN `users` u ON u.`id` = pat.`user_id` WHERE pat.`id` = ?patientId";
-          command1.Parameters.Add("?patientId", MySqlDbType.Int32).Value = patientId;
-          using (DbDataReader reader = await command1.ExecuteReaderAsync())
+          patientCommand.CommandText = "SELECT pat.*, u.`name` AS `user` FROM `patients` pat JOIN `users` u ON u.`id` = pat.`user_id` WHERE pat.`id` = ?patientId";
+          patientCommand.Parameters.Add("?patientId", MySqlDbType.Int32).Value = patientId;
+          using (DbDataReader reader = await patientCommand.ExecuteReaderAsync())
           {
             if (reader.Read())
             {
@@ -220,14 +220,14 @@ namespace Dalritor
         }
         finally
         {
-          command1.Dispose();
+          patientCommand.Dispose();
         }
-        MySqlCommand command2 = connection.CreateCommand();
+        MySqlCommand photoCommand = connection.CreateCommand();
         try
         {
-          command2.CommandText = "SELECT data FROM patient_photos WHERE patient_id = ?patientId";
-          command2.Parameters.Add("?patientId", MySqlDbType.Int32).Value = patientId;
-          object photo = await command2.ExecuteScalarAsync();
+          photoCommand.CommandText = "SELECT data FROM patient_photos WHERE patient_id = ?patientId";
+          photoCommand.Parameters.Add("?patientId", MySqlDbType.Int32).Value = patientId;
+          object photo = await photoCommand.ExecuteScalarAsync();
           if (photo != null)
           {
             // If the stored bytes are not a readable image, the photo box stays empty and the
@@ -244,7 +244,7 @@ namespace Dalritor
         }
         finally
         {
-          command2.Dispose();
+          photoCommand.Dispose();
         }
         MySqlCommand command = connection.CreateCommand();
         try
