@@ -93,24 +93,24 @@ namespace Dalritor
                                 {
                                     graphics.FillRectangle(backgroundBrush, new Rectangle(0, 0, this.size.Width, this.size.Height));
                                 }
-                                graphics.DrawString(patient, this.fontPatient, inkBrush, (PointF)new Point(10, 5));
+                                graphics.DrawString(patient, this.fontPatient, inkBrush, new PointF(10, 5));
                                 // Only genders 1 and 2 draw a sign; any other value leaves the
                                 // corner empty.
                                 switch (gender)
                                 {
                                     case 1:
-                                        graphics.DrawString("♂", this.fontPatient, accentBrush, (PointF)new Point(0x110, 4));
+                                        graphics.DrawString("♂", this.fontPatient, accentBrush, new PointF(272, 4));
                                         break;
 
                                     case 2:
-                                        graphics.DrawString("♀", this.fontPatient, accentBrush, (PointF)new Point(0x110, 4));
+                                        graphics.DrawString("♀", this.fontPatient, accentBrush, new PointF(272, 4));
                                         break;
                                 }
                                 // Status 3 adds a dot under the gender sign at the same right-hand
                                 // column.
-                                if (status == 3)
+                                if (status == (int)AppointmentStatus.InWaitingRoom)
                                 {
-                                    graphics.DrawString("●", this.font, accentBrush, (PointF)new Point(0x110, 0x15));
+                                    graphics.DrawString("●", this.font, accentBrush, new PointF(272, 21));
                                 }
                                 graphics.DrawString(Strings.date_of_birth, this.font, inkMutedBrush, new RectangleF(10f, 25f, 100f, 20f));
                                 graphics.DrawString(dateOfBirth.ToShortDateString(), this.font, inkBrush, new RectangleF(110f, 25f, 190f, 20f));
@@ -118,7 +118,7 @@ namespace Dalritor
                                 graphics.DrawString(user, this.font, inkBrush, new RectangleF(110f, 45f, 190f, 20f));
                                 // Status 2 strikes out only the date and time value, not its
                                 // label.
-                                Font font = ((status == 2) ? this.fontCancelled : this.font);
+                                Font font = ((status == (int)AppointmentStatus.Cancelled) ? this.fontCancelled : this.font);
                                 graphics.DrawString(Strings.date, this.font, inkMutedBrush, new RectangleF(10f, 65f, 100f, 20f));
                                 graphics.DrawString(appointmentDate.ToShortDateString() + " at " + appointmentDate.ToShortTimeString(), font, inkBrush, new RectangleF(110f, 65f, 190f, 20f));
                                 graphics.DrawString(Strings.duration, this.font, inkMutedBrush, new RectangleF(10f, 85f, 100f, 20f));
