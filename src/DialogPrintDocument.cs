@@ -109,8 +109,8 @@ namespace Dalritor
 			if (int.TryParse(pageTextBox.Text.Trim(), out int pageNo))
 			{
 				pageTextBox.Text = pageNo.ToString();
-				if (documentPreview.Renderer != null && pageNo >= 1 && pageNo <= documentPreview.Renderer.FormattedDocument.PageCount)
-					documentPreview.Page = pageNo;
+				// The preview ignores a page outside the document.
+				documentPreview.Page = pageNo;
 			}
 			else
 				e.Cancel = true;
