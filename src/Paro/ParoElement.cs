@@ -54,8 +54,8 @@ namespace Dalritor.Paro
         }
 
         /// <summary>
-        /// Count of the six plaque sites currently set, 0..6. It is only recomputed on a click, so
-        /// Clear and Deserialize leave it stale until the next toggle.
+        /// Count of the six plaque sites currently set, 0..6. It is recomputed on a click, by Clear
+        /// and by Deserialize.
         /// </summary>
         public int Plaque { get; private set; }
         public int Bleeding { get; private set; }
@@ -572,8 +572,8 @@ namespace Dalritor.Paro
         }
 
         /// <summary>
-        /// Resets all site data but leaves Element, Flip, Plaque and Bleeding unchanged, and raises
-        /// no change events.
+        /// Resets all site data but leaves Element and Flip unchanged. Plaque and Bleeding become 0
+        /// and their change events are raised.
         /// </summary>
         public void Clear()
         {
@@ -586,6 +586,11 @@ namespace Dalritor.Paro
             for (int i = 0; i < 6; i++) { mPocketDepth[i] = 0; }
         
             mComment = "";
+
+            Plaque = 0;
+            Bleeding = 0;
+            PlaqueChanged?.Invoke(this, EventArgs.Empty);
+            BleedingChanged?.Invoke(this, EventArgs.Empty);
 
             Invalidate();
         }
@@ -641,7 +646,7 @@ namespace Dalritor.Paro
         /// <summary>
         /// Reads the fields in Serialize order. A truncated stream throws EndOfStreamException
         /// partway through, leaving the fields read so far overwritten. The Plaque/Bleeding counts
-        /// are not recomputed.
+        /// are recounted from the flags read and their change events are raised.
         /// </summary>
         public void Deserialize(
             BinaryReader reader)
@@ -659,15 +664,19 @@ namespace Dalritor.Paro
             }
 
             // bool[] mBleeding
+            Bleeding = 0;
             for (int I = 0; I < mBleeding.Length; I++)
             {
                 mBleeding[I] = reader.ReadBoolean();
+                if (mBleeding[I]) { Bleeding++; }
             }
 
             // bool[] mPlaque
+            Plaque = 0;
             for (int I = 0; I < mPlaque.Length; I++)
             {
                 mPlaque[I] = reader.ReadBoolean();
+                if (mPlaque[I]) { Plaque++; }
             }
 
             // Gingiva
@@ -683,6 +692,9 @@ namespace Dalritor.Paro
             }
 
             mComment = reader.ReadString();
+
+            PlaqueChanged?.Invoke(this, EventArgs.Empty);
+            BleedingChanged?.Invoke(this, EventArgs.Empty);
 
             Invalidate();
         }
