@@ -427,6 +427,7 @@ namespace Dalritor
 					CreatePatientProcedure(code, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
 				}
 			}
+			// The technical cost on the misc tab is booked with F724, as F401's is with F401.
 			decimal result;
 			if (!decimal.TryParse(txtTechnicalCost.Text, out result))
 			{
@@ -434,7 +435,7 @@ namespace Dalritor
 			}
 			if (chkF724.Checked)
 			{
-				CreatePatientProcedure("F724" + categorySuffix, null, 1, null, null, 0, "", "", "", "", 0m, 0m, 0, "", 0);
+				CreatePatientProcedure("F724" + categorySuffix, null, 1, null, null, 0, "", "", "", "", 0m, result, 0, "", 0);
 			}
 			if (chkF611.Checked)
 			{
