@@ -277,30 +277,37 @@ namespace Dalritor
 			// DataTable.Load update a row that has the same id instead of adding a second copy.
 			claimsTable.PrimaryKey = new DataColumn[] { claimsTable.Columns[0] };
 			claimsTable.BeginLoadData();
-			// The query runs off the UI thread. The table is bound only after the await, back on
-			// the UI thread.
-			await Task.Run(() => {
-				using (var conn = Database.Connection)
-				using (var cmd = conn.CreateCommand())
-				{
-					cmd.CommandText = 
-						"SELECT id, `date`, `recipient`, `status`, `total`, `total_granted`, `processor` " +
-						"FROM `claims` " +
-						"ORDER BY `id`";
-					using (var reader = cmd.ExecuteReader())
+			// The button and cursor come back in the finally block, also when the query fails.
+			try
+			{
+				// The query runs off the UI thread. The table is bound only after the await, back on
+				// the UI thread.
+				await Task.Run(() => {
+					using (var conn = Database.Connection)
+					using (var cmd = conn.CreateCommand())
 					{
-						claimsTable.Load(reader);
+						cmd.CommandText = 
+							"SELECT id, `date`, `recipient`, `status`, `total`, `total_granted`, `processor` " +
+							"FROM `claims` " +
+							"ORDER BY `id`";
+						using (var reader = cmd.ExecuteReader())
+						{
+							claimsTable.Load(reader);
+						}
 					}
-				}
-			});
-			claimsTable.EndLoadData();
-			claimsBindingSource.DataSource = claimsTable;
-			// Mono's DataGridView maps its columns only when its own DataSource is set, so it is set
-			// again once the binding source holds the loaded table.
-			claimsDataGridView.DataSource = null;
-			claimsDataGridView.DataSource = claimsBindingSource;
-			refreshButton.Enabled = true;
-			UseWaitCursor = false;
+				});
+				claimsTable.EndLoadData();
+				claimsBindingSource.DataSource = claimsTable;
+				// Mono's DataGridView maps its columns only when its own DataSource is set, so it is set
+				// again once the binding source holds the loaded table.
+				claimsDataGridView.DataSource = null;
+				claimsDataGridView.DataSource = claimsBindingSource;
+			}
+			finally
+			{
+				refreshButton.Enabled = true;
+				UseWaitCursor = false;
+			}
 		}
 
 		private void statusComboBox_SelectedIndexChanged(object sender, EventArgs e)

@@ -295,36 +295,43 @@ namespace Dalritor
             invoicesTable.Columns.Add("amount", typeof(decimal));
             invoicesTable.Columns.Add("amount_paid", typeof(decimal));
             invoicesTable.Columns.Add("amount_pending", typeof(decimal));
-            await Task.Run(() =>
+            // The button comes back in the finally block, also when the query fails.
+            try
             {
-                // BeginLoadData suspends notifications and constraint checks during the bulk Load.
-                invoicesTable.BeginLoadData();
-                using (var connection = Database.Connection)
-                using (var command = connection.CreateCommand())
+                await Task.Run(() =>
                 {
-                    // Because of the inner joins, an invoice appears only if it has a patient and
-                    // at least one patient_procedures row. The provider shown is the one the
-                    // grouped subquery picks for that invoice.
-                    command.CommandText = "SELECT i.`id`, i.`date`, `patient_id`, p.`display_name` AS `patient_name`, pp.`user_id`, pp.`name` AS `user`, i.`status`, i.`amount`, i.`amount_paid`, i.`amount_pending` FROM `invoices` i " +
-                                        "JOIN `patients` p ON p.`id` = i.`patient_id` " +
-                                        "JOIN (SELECT `user_id`, u.`name`, `invoice_id` FROM `patient_procedures` " +
-                                        "JOIN `users` u ON u.`id` = `user_id` GROUP BY `invoice_id`) pp ON " +
-                                        "pp.`invoice_id` = i.`id` ORDER BY `date`";
-                    using (var reader = command.ExecuteReader())
+                    // BeginLoadData suspends notifications and constraint checks during the bulk Load.
+                    invoicesTable.BeginLoadData();
+                    using (var connection = Database.Connection)
+                    using (var command = connection.CreateCommand())
                     {
-                        invoicesTable.Load(reader);
+                        // Because of the inner joins, an invoice appears only if it has a patient and
+                        // at least one patient_procedures row. The provider shown is the one the
+                        // grouped subquery picks for that invoice.
+                        command.CommandText = "SELECT i.`id`, i.`date`, `patient_id`, p.`display_name` AS `patient_name`, pp.`user_id`, pp.`name` AS `user`, i.`status`, i.`amount`, i.`amount_paid`, i.`amount_pending` FROM `invoices` i " +
+                                            "JOIN `patients` p ON p.`id` = i.`patient_id` " +
+                                            "JOIN (SELECT `user_id`, u.`name`, `invoice_id` FROM `patient_procedures` " +
+                                            "JOIN `users` u ON u.`id` = `user_id` GROUP BY `invoice_id`) pp ON " +
+                                            "pp.`invoice_id` = i.`id` ORDER BY `date`";
+                        using (var reader = command.ExecuteReader())
+                        {
+                            invoicesTable.Load(reader);
+                        }
                     }
-                }
-                invoicesTable.EndLoadData();
-            });
-            // Replacing the DataSource keeps the BindingSource's current Filter, so the status and
-            // provider selection survive a refresh.
-            invoicesBindingSource.DataSource = invoicesTable;
-            // Mono's DataGridView maps its columns only when its own DataSource is set, so it is set
-            // again once the binding source holds the loaded table.
-            invoicesDataGridView.DataSource = null;
-            invoicesDataGridView.DataSource = invoicesBindingSource;
-            refreshButton.Enabled = true;
+                    invoicesTable.EndLoadData();
+                });
+                // Replacing the DataSource keeps the BindingSource's current Filter, so the status and
+                // provider selection survive a refresh.
+                invoicesBindingSource.DataSource = invoicesTable;
+                // Mono's DataGridView maps its columns only when its own DataSource is set, so it is set
+                // again once the binding source holds the loaded table.
+                invoicesDataGridView.DataSource = null;
+                invoicesDataGridView.DataSource = invoicesBindingSource;
+            }
+            finally
+            {
+                refreshButton.Enabled = true;
+            }
             UpdateKpis();
         }
 

@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
 using Dalritor;
 using Dalritor.MZ301;
 using Dalritor.Plugins.MZ301;
@@ -31,6 +35,19 @@ namespace TelteTia.Tests
                 "VALUES (?p0, 1, ?p1, 'Consult', ?p2, ?p3, ?p4, ?p2 + ?p3, (?p2 + ?p3) * ?p4, ?p5, CURDATE(), CURDATE(), '')", patientId, procedure, price, extra, quantity, status);
         }
 
+        /// <summary>Loads a financial page while its table is missing: the load fails, and Refresh comes back.</summary>
+        static void LoadFails(TestDb db, Control page, string table, string load)
+        {
+            const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+            db.Scalar("RENAME TABLE `" + table + "` TO `gone`");
+            var context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            try { Assert.ThrowsAny<Exception>(() => ((Task)page.GetType().GetMethod(load, Private).Invoke(page, null)).GetAwaiter().GetResult()); }
+            finally { SynchronizationContext.SetSynchronizationContext(context); db.Scalar("RENAME TABLE `gone` TO `" + table + "`"); }
+            Assert.True(((Control)page.GetType().GetField("refreshButton", Private).GetValue(page)).Enabled);
+            Assert.False(page.UseWaitCursor);
+        }
+
         [Fact]
         public void InvoiceIsCreatedFromPerformedProcedures()
         {
@@ -50,6 +67,8 @@ namespace TelteTia.Tests
                 Assert.Equal(DateTime.Today.AddDays(14), (DateTime)db.Scalar("SELECT due_date FROM invoices WHERE id = ?p0", invoiceId));
                 // Billed procedures are not billed twice.
                 Assert.Equal(0, InvoiceHelper.CreateInvoice(patient, new[] { a, b }));
+                using (var page = new FinancialPageInvoices())
+                    LoadFails(db, page, "invoices", "LoadInvoices");
             }
         }
 
@@ -107,6 +126,8 @@ namespace TelteTia.Tests
                 Assert.Equal(100m, (decimal)db.Scalar("SELECT total_granted FROM claims WHERE id = ?p0", claim.Id));
                 Assert.Equal(0m, (decimal)db.Scalar("SELECT SUM(amount) FROM transactions WHERE claim_id = ?p0", claim.Id));
                 Directory.Delete(dir, true);
+                using (var page = new FinancialPageClaims())
+                    LoadFails(db, page, "claims", "LoadClaims");
             }
         }
 
