@@ -30,8 +30,8 @@ namespace Dalritor.OnlineBooking
         public static string Secret => Preferences.GetString(KeySecret, "").Trim();
 
         /// <summary>
-        /// Invalid, non-positive and duplicate entries are dropped, keeping first-seen order: "
-        /// 3,x,3,0,5" gives [3, 5].
+        /// Invalid, negative and duplicate entries are dropped, keeping first-seen order: "
+        /// 3,x,3,-1,5" gives [3, 5]. A lone 0, saved when no agenda is chosen, matches no agenda.
         /// </summary>
         public static List<int> BookIds
         {
@@ -40,7 +40,7 @@ namespace Dalritor.OnlineBooking
                 List<int> ids = new List<int>();
                 foreach (string part in Preferences.GetString(KeyBooks, "").Split(','))
                 {
-                    if (int.TryParse(part.Trim(), out int id) && id > 0 && !ids.Contains(id))
+                    if (int.TryParse(part.Trim(), out int id) && id >= 0 && !ids.Contains(id))
                         ids.Add(id);
                 }
                 return ids;

@@ -106,9 +106,9 @@ namespace Dalritor.OnlineBooking
                 if (booksCheckedListBox.GetItemChecked(i))
                     chosen.Add(bookIds[i].ToString());
             // An empty string is stored when every agenda is checked, which the sync reads as "all
-            // agendas", so agendas added later are included automatically.
+            // agendas", so agendas added later are included automatically. "0" stands for none.
             if (booksLoaded)
-                Preferences.Set("onlinebooking.books", chosen.Count == bookIds.Count ? "" : string.Join(",", chosen));
+                Preferences.Set("onlinebooking.books", chosen.Count == bookIds.Count ? "" : chosen.Count == 0 ? "0" : string.Join(",", chosen));
             // apply without a program restart
             try { OnlineBookingSync.StartIfConfigured(); } catch { }
         }
