@@ -424,10 +424,12 @@ namespace Dalritor
 			}
 
 			string content = RenderTemplate(row, smsTemplate);
-			Sms.Send(number, content);
+			// The SMS is logged only after Sms.Send returns true. Its text serves as both
+			// description and content.
+			if (!Sms.Send(number, content)) {
+				return false;
+			}
 
-			// The SMS is logged once Sms.Send returns. Its text serves as both description and
-			// content.
 			CreateCommunicationForPatient((int) row["id"], "sms", content, content);
 			return true;
 		}

@@ -21,6 +21,7 @@ namespace Dalritor
 
         List<int> patientIds;
         CancellationTokenSource cancellationTokenSource;
+        bool failed;
 
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Button cancelButton;
@@ -70,7 +71,7 @@ namespace Dalritor
         /// <summary>
         /// Patients with no row or a blank address are skipped without notice. The body is rendered
         /// for each patient separately. The log row is written only when MailService.Send reports
-        /// success, so a failed send leaves no record.
+        /// success, so a failed send leaves no record; it is noted in failed.
         /// </summary>
         private void SendEmail(int patientId)
         {
@@ -93,6 +94,10 @@ namespace Dalritor
                                 if (MailService.Send(recipientEmail, dataReader["email_cc"] as string ?? "", "", this.Subject, renderedBody, null, null))
                                 {
                                     CreateCommunicationForPatient(patientId, "email", this.Subject, renderedBody);
+                                }
+                                else
+                                {
+                                    this.failed = true;
                                 }
                             }
                         }
@@ -152,7 +157,7 @@ namespace Dalritor
                 return;
             }
             // Stays shown under the message: hiding a modal dialog ends its ShowDialog under Mono.
-            MessageBox.Show(Strings.emails_sent_succesfully, Strings.email, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(this.failed ? "Not every e-mail could be sent." : Strings.emails_sent_succesfully, Strings.email, MessageBoxButtons.OK, this.failed ? MessageBoxIcon.Warning : MessageBoxIcon.Information);
             // Only a run with no cancel request returns OK, and only then does the compose dialog
             // close.
             this.DialogResult = this.cancellationTokenSource.IsCancellationRequested == false ? DialogResult.OK : DialogResult.Cancel;

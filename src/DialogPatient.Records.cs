@@ -543,10 +543,10 @@ namespace Dalritor
                 if (dialogSms.ShowDialog(this) == DialogResult.OK &&
                     !String.IsNullOrWhiteSpace(dialogSms.Message))
                 {
-                    Sms.Send(dialogSms.Number, dialogSms.Message);
-                    // The message text is logged as both description and content; the description
-                    // is cut to 255 characters before saving.
-                    CreateCommunicationForPatient(patientId, "sms", dialogSms.Message, dialogSms.Message);
+                    // A sent message text is logged as both description and content; the
+                    // description is cut to 255 characters before saving.
+                    if (Sms.Send(dialogSms.Number, dialogSms.Message))
+                        CreateCommunicationForPatient(patientId, "sms", dialogSms.Message, dialogSms.Message);
                 }
             }
         }

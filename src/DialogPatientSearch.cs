@@ -556,11 +556,11 @@ namespace Dalritor
           {
             dialogSms.Number = (string) mobileNumber;
             // The text is sent and logged only when the dialog is confirmed and the message is not
-            // blank. The entry is recorded after Send returns.
+            // blank. The entry is recorded after Send returns true.
             if (dialogSms.ShowDialog(this) == DialogResult.OK && !string.IsNullOrWhiteSpace(dialogSms.Message))
             {
-              Communication.Sms.Send(dialogSms.Number, dialogSms.Message);
-              this.CreateCommunicationForPatient(patientId, "sms", dialogSms.Message, dialogSms.Message);
+              if (Communication.Sms.Send(dialogSms.Number, dialogSms.Message))
+                this.CreateCommunicationForPatient(patientId, "sms", dialogSms.Message, dialogSms.Message);
             }
           }
         }

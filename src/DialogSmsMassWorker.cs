@@ -17,6 +17,7 @@ namespace Dalritor
 
         List<int> patientIds;
         CancellationTokenSource cancellationTokenSource;
+        bool failed;
 
         private System.ComponentModel.IContainer components;
         private Dalritor.UI.SlButton cancelButton;
@@ -76,8 +77,9 @@ namespace Dalritor
 
         /// <summary>
         /// A patient with no row or a blank mobile number is skipped, with nothing logged.
-        /// Exceptions from sending or logging are swallowed so one patient never stops the run. If
-        /// Send succeeds and the insert fails, the message has gone out but has no log row.
+        /// Exceptions from sending or logging are swallowed so one patient never stops the run; they
+        /// and a send the gateway refuses set failed. If Send succeeds and the insert fails, the
+        /// message has gone out but has no log row.
         /// </summary>
         private void SendSms(int patientId)
         {
@@ -105,12 +107,14 @@ namespace Dalritor
 
                             try
                             {
-                                Communication.Sms.Send(mobileNumber, message);
-
-                                this.CreateCommunicationForPatient(patientId, "sms", message, message);
+                                if (Communication.Sms.Send(mobileNumber, message))
+                                    this.CreateCommunicationForPatient(patientId, "sms", message, message);
+                                else
+                                    this.failed = true;
                             }
                             catch 
                             { 
+                                this.failed = true;
                             }
                         }
                     }
@@ -174,9 +178,9 @@ namespace Dalritor
             // Stays shown under the message: hiding a modal dialog ends its ShowDialog under Mono.
 
             // Shown whenever the loop ends without an exception and without cancellation, including
-            // when some patients were skipped or failed silently.
+            // when some patients were skipped; a failed send or log turns it into a warning.
             if (!cancellationTokenSource.IsCancellationRequested)
-                MessageBox.Show(Strings.sms_sent_succesfully, Strings.sms, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(this.failed ? "Not every SMS could be sent and logged." : Strings.sms_sent_succesfully, Strings.sms, MessageBoxButtons.OK, this.failed ? MessageBoxIcon.Warning : MessageBoxIcon.Information);
 
             this.DialogResult = cancellationTokenSource.IsCancellationRequested ? System.Windows.Forms.DialogResult.Cancel : System.Windows.Forms.DialogResult.OK;
         }

@@ -723,11 +723,11 @@ namespace Dalritor
                     {
                         dialogSms.Number = (string)obj;
                         // Blank messages are neither sent nor logged. The communication row is
-                        // written after Sms.Send returned, so a send that throws leaves no row.
+                        // written after Sms.Send returned true, so a failed send leaves no row.
                         if (dialogSms.ShowDialog(this) == DialogResult.OK && !string.IsNullOrWhiteSpace(dialogSms.Message))
                         {
-                            Sms.Send(dialogSms.Number, dialogSms.Message);
-                            CreateCommunicationForPatient(patientId, "sms", dialogSms.Message, dialogSms.Message);
+                            if (Sms.Send(dialogSms.Number, dialogSms.Message))
+                                CreateCommunicationForPatient(patientId, "sms", dialogSms.Message, dialogSms.Message);
                         }
                     }
                 }

@@ -822,8 +822,8 @@ namespace Dalritor
                         // communication afterwards.
                         if (dialog.ShowDialog(this) == DialogResult.OK && !String.IsNullOrWhiteSpace(dialog.Message))
                         {
-                            Sms.Send(dialog.Number, dialog.Message);
-                            CreateCommunicationForPatient(patientId, "sms", dialog.Message, dialog.Message);
+                            if (Sms.Send(dialog.Number, dialog.Message))
+                                CreateCommunicationForPatient(patientId, "sms", dialog.Message, dialog.Message);
                             //
                         }
                     }
