@@ -35,7 +35,7 @@ namespace Dalritor.Forms
                 using (var command = connection.CreateCommand())
                 {
                     command.CommandText = @"
-                     SELECT id, NAME, username, password
+                     SELECT id, NAME, username
                      FROM users
                      WHERE active = 1 AND deleted = 0 AND id <> ?currentUserId
                 ";
@@ -49,7 +49,7 @@ namespace Dalritor.Forms
                                 (int)reader["id"],
                                 (string)reader["NAME"],
                                 (string)reader["username"],
-                                (string)reader["password"]
+                                null
                             ));
                         }
                     }
@@ -106,8 +106,8 @@ namespace Dalritor.Forms
                     }
                 }
 
-                // No password is typed here: the stored hash must still be the one listed.
-                if (user == null || user.Password != selectedUser.Password)
+                // No password is typed here, and none is listed: the user must still be active.
+                if (user == null)
                 {
                     Error("Invalid username or password.", usersComboBox);
                     return;
