@@ -151,6 +151,12 @@ namespace TelteTia.Tests
                 {
                     Call(dialog, "FindPatients", DateTime.Today.AddDays(1), DateTime.Today.AddDays(1), false);
                     Assert.Equal(id, Field<DataTable>(dialog, "patientsTable").Rows.Cast<DataRow>().Single()["appointment_id"]);
+                    // An SMS the gateway does not take leaves the appointment unreminded.
+                    Preferences.Set("sms.server", "http://127.0.0.1:1/");
+                    Field<CheckBox>(dialog, "smsCheckBox").Checked = true;
+                    typeof(DialogAppointmentReminders).GetField("smsTemplate", Any).SetValue(dialog, "See you");
+                    Call(dialog, "SendReminders", Field<DataTable>(dialog, "patientsTable").Rows[0]);
+                    Assert.Equal(DBNull.Value, db.Scalar("SELECT `reminder_date` FROM `appointments` WHERE `id` = ?p0", id));
                     db.Scalar("UPDATE `appointments` SET `reminder_date` = NOW() WHERE `id` = ?p0", id);
                     Call(dialog, "FindPatients", DateTime.Today.AddDays(1), DateTime.Today.AddDays(1), false);
                     Assert.Empty(Field<DataTable>(dialog, "patientsTable").Rows);
@@ -243,6 +249,20 @@ namespace TelteTia.Tests
                 }
                 Assert.Equal(1L, db.Scalar("SELECT COUNT(*) FROM `appointments` WHERE `patient_id` = ?p0 AND `start` = 600 AND `online_ref` IS NOT NULL", patient));
                 Assert.Empty((JArray)Http("GET", server.Url + "/api/practice/bookings?key=practice")["bookings"]);
+
+                // With every agenda unchecked, none is offered: the page shows them unchecked again.
+                using (var page = new SettingsPageOnlineBooking())
+                {
+                    page.Initialize();
+                    Field<CheckBox>(page, "enabledCheckBox").Checked = false;
+                    Field<CheckedListBox>(page, "booksCheckedListBox").SetItemChecked(0, false);
+                    page.Save();
+                }
+                using (var page = new SettingsPageOnlineBooking())
+                {
+                    page.Initialize();
+                    Assert.Empty(Field<CheckedListBox>(page, "booksCheckedListBox").CheckedItems);
+                }
             }
         }
 

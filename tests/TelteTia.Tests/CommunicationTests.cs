@@ -149,6 +149,12 @@ namespace TelteTia.Tests
                 Assert.Contains("Dear Anna", received[0]);
                 Assert.Equal("Dear Anna", db.Scalar("SELECT `content` FROM `communication` WHERE `patient_id` = ?p0 AND `type` = 'sms'", anna));
                 Assert.Equal(0L, db.Scalar("SELECT COUNT(*) FROM `communication` WHERE `patient_id` = ?p0", bert));
+
+                // A gateway that cannot be reached: nothing is logged, and the run is not a success.
+                Preferences.Set("sms.server", "http://127.0.0.1:1/");
+                Practice.Call(worker, "SendSms", anna);
+                Assert.Equal(1L, db.Scalar("SELECT COUNT(*) FROM `communication` WHERE `patient_id` = ?p0", anna));
+                Assert.True((bool)typeof(DialogSmsMassWorker).GetField("failed", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(worker));
             }
         }
 

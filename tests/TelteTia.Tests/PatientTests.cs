@@ -251,6 +251,8 @@ namespace TelteTia.Tests
                     Click(dialog, "parodontalSaveButton_Click");
                     Assert.Single(Field<DataTable>(dialog, "patientParodontalTable").Rows);
                 }
+                // One bleeding and five plaque sites on each of the 32 teeth.
+                Assert.Equal(100.0 * 160 / 192, (double)db.Scalar("SELECT `plaque` FROM `patient_parodontal`"), 6);
                 using (var dialog = new Dialog())
                 {
                     dialog.PatientId = id;
@@ -258,6 +260,9 @@ namespace TelteTia.Tests
                     Call(dialog, "ShowParodontalStatus", (int)charts.Rows[0]["id"]);
                     Assert.Equal(chart, Field<ParoControl>(dialog, "parodontalControl").Serialize());
                     Assert.Equal("recall in 3 months", Field<TextBox>(dialog, "parodontalNotesTextBox").Text);
+                    Assert.Equal(100.0 * 32 / 192, Field<ParoControl>(dialog, "parodontalControl").Bleeding, 6);
+                    Click(dialog, "parodontalNewButton_Click");
+                    Assert.Equal(0.0, Field<ParoControl>(dialog, "parodontalControl").Plaque);
                 }
             }
         }

@@ -195,7 +195,7 @@ namespace TelteTia.Tests
 		{
 			using (var db = SignedIn())
 			{
-				foreach (string code in new[] { "C90", "F431B", "F532B", "F612B" })
+				foreach (string code in new[] { "C90", "F431B", "F532B", "F612B", "F724B" })
 					db.Scalar("INSERT INTO `procedures` (`procedure_category_id`, `procedure_list_id`, `code`, `description`, `price`) SELECT MIN(`id`), ?p1, ?p0, ?p0, 100 FROM `procedure_categories`", code, db.Scalar("SELECT `value` FROM `settings` WHERE `key` = 'procedure_list_id'"));
 				Func<string, object> total = code => db.Scalar("SELECT SUM(pp.`total_price`) FROM `patient_procedures` pp JOIN `procedures` p ON p.`id` = pp.`procedure_id` WHERE p.`code` = ?p0", code);
 
@@ -207,9 +207,12 @@ namespace TelteTia.Tests
 					Field<TextBox>(dialog, "F401TechnicalCostTextBox").Text = "40";
 					Field<CheckBox>(dialog, "C90").Checked = true;
 					Field<TextBox>(dialog, "txtF612").Text = "250";
+					Field<CheckBox>(dialog, "chkF724").Checked = true;
+					Field<TextBox>(dialog, "txtTechnicalCost").Text = "15";
 					Click(dialog, "acceptButton_Click");
-					Assert.Equal(3, dialog.Procedures.Count);
+					Assert.Equal(4, dialog.Procedures.Count);
 				}
+				Assert.Equal(115m, total("F724B"));
 				Assert.Equal(140m, total("F431B"));
 				Assert.Equal(100m, total("C90"));
 				Assert.Equal(250m, total("F612B"));
